@@ -1,0 +1,4 @@
+namespace WMCfgUpgradeTool
+{
+    public enum FilterByUserType { None, ExcludeOnly, AllowOnly }
+}

@@ -1,0 +1,15 @@
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2013SR1
+{
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public class BrowsingPolicyFilterData
+    {
+        [DataMember]
+        public long Value;
+        [DataMember]
+        public BrowsingPolicyTimeUnits Units;
+        [DataMember]
+        public BrowsingPolicyTimePeriod Period;
+    }
+}

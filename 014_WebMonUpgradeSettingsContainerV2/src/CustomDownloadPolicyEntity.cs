@@ -1,0 +1,16 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2013SR1
+{
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public class CustomDownloadPolicyEntity
+    {
+        [DataMember]
+        public String ContentType;
+        [DataMember]
+        public String Description;
+        [DataMember]
+        public PolicyAction PolicyAction;
+    }
+}

@@ -1,0 +1,9 @@
+namespace WebMon.AgentListener.AgentHttpListener
+{
+    public class AgentRequestInfo
+    {
+        public int OperationCode { get; set; }
+
+        public byte[] Data { get; set; }
+    }
+}

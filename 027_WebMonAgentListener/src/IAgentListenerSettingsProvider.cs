@@ -1,0 +1,7 @@
+namespace WebMon.AgentListener
+{
+	public interface IAgentListenerSettingsProvider
+	{
+		AgentListenerSettings GetSettings();
+	}
+}

@@ -1,0 +1,7 @@
+namespace WebMon.AgentListener
+{
+	public interface IOperationCodeMetadata
+	{
+		int OperationCode { get; }
+	}
+}
