@@ -1,0 +1,10 @@
+using Xunit;
+
+namespace WebMon.Tests.Common
+{
+    public class SmokeTests
+    {
+        [Fact]
+        public void Runs() { Assert.True(true); }
+    }
+}
