@@ -33,7 +33,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 
         public override string ToString()
         {
-            return DatabaseType == DatabaseType.Embeded
+            return DatabaseType == DatabaseType.Firebird
                 ? string.Format("EmbededDatabasePath: {0}",
                     EmbededDatabasePath)
                 : string.Format("SQLServerAddress: {0}, DatabaseName = {1}, AuthentificationType: {2}, Username: {3}",

@@ -40,7 +40,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public ChainedProxyData ChainedProxyData = null;
 
         [DataMember]
-        public ProxyConfig.NetworkConfiguration NetworkConfiguration = null;
+        public ProxyConfig.NetworkConfiguration NetworkConfiguration;
 
         [DataMember]
         public int AuthenticationCacheInactiveUsersRemovalSec;

@@ -154,7 +154,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public PolicyType? PolicyType;
 
         [DataMember]
-        public BandwidthConstraints BandwidthConstraints = null;
+        public BandwidthConstraints BandwidthConstraints;
 
         [DataMember]
         public IList<long> FileTypeIds;

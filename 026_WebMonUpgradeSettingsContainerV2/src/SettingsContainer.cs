@@ -15,7 +15,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 		private string webmonPath;
 
 		public SettingsContainer()
-            : base(SettingsVersion.SettingsContainerV2016SR1)
+            : base(SettingsVersion.V2016SR1)
 		{
 			Data = new SettingsData();
 			Data.Versioning = VersionUtils.DetermineCurrentWebMonitorVersion();
@@ -65,7 +65,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 		{
 			Data = (SettingsData)Serializer.DeserializeObjectDataContract(filePath, typeof(SettingsData));
 			Data.Versioning = VersionUtils.DetermineCurrentWebMonitorVersion();
-			return SettingsOptions.All;
+			return SettingsOptions.AllSettings;
 		}
 
 		public override void SaveToContainerFile(string filePath, SettingsOptions saveOptions)
@@ -138,7 +138,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 					needSave = true;
 				}
 
-				if (options.HasFlag(SettingsOptions.ProxyHttpsSettings) && Data.ProxyHttpsSettingsData != null)
+				if (options.HasFlag(SettingsOptions.HTTPSSettings) && Data.ProxyHttpsSettingsData != null)
 				{
 					Utils.SetProxyHttpsSettings(proxyConfig, this.Data.ProxyHttpsSettingsData);
 					needSave = true;
@@ -150,7 +150,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 					needSave = true;
 				}
 
-				if (options.HasFlag(SettingsOptions.ProxyHiddenSettings) && Data.ProxyHiddenSettingsData != null)
+				if (options.HasFlag(SettingsOptions.ProxyHidden) && Data.ProxyHiddenSettingsData != null)
 				{
 					proxyConfig.SetProxyHTTPHeaders = Data.ProxyHiddenSettingsData.SetProxyHTTPHeaders;
 					needSave = true;
@@ -284,7 +284,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 		{
 			try
 			{
-				if (options.HasFlag(SettingsOptions.Miscellaneous) && Data.Miscellaneous != null)
+				if (options.HasFlag(SettingsOptions.MiscellaneousSettings) && Data.Miscellaneous != null)
 				{
 					Logger.Write("Saving MiscellaneousSettings");
 					DataContractSerializerUtility<Miscellaneous> serializer = new DataContractSerializerUtility<Miscellaneous>();
@@ -303,7 +303,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 		{
 			try
 			{
-				if (options.HasFlag(SettingsOptions.ActivityLogging) && Data.ActivityLogging != null)
+				if (options.HasFlag(SettingsOptions.ActivityLoggingSettings) && Data.ActivityLogging != null)
 				{
 					Logger.Write("Saving ActivityLoggingSettings");
 					DataContractSerializerUtility<ActivityLogging> serializer = new DataContractSerializerUtility<ActivityLogging>();
@@ -499,7 +499,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 		{
 			try
 			{
-				if (options.HasFlag(SettingsOptions.ReportsSettings) && Data.ReportsSettings != null)
+				if (options.HasFlag(SettingsOptions.ReportSettings) && Data.ReportsSettings != null)
 				{
 					Logger.Write("Saving ReportsSettings");
 					DataContractSerializerUtility<ReportData> reportSerializer = new DataContractSerializerUtility<ReportData>();

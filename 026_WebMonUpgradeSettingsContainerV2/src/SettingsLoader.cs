@@ -30,7 +30,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 
                 target.CustomReportEntries = LoadReportsEntries(Path.Combine(reportsDataPath, "Reports.xml"));
                 Logger.Write("Reports settings were loaded successfully");
-                return SettingsOptions.Reports;
+                return SettingsOptions.ReportSettings;
             }
             catch (Exception e)
             {
@@ -74,7 +74,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.AuthorizationSettings = serializer.Deserialize(path);
                 
                 Logger.Write("AuthorizationSettings were loaded successfully");
-                return SettingsOptions.Authorization;
+                return SettingsOptions.AuthorizationSettings;
             }
             catch (Exception e)
             {
@@ -94,7 +94,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.ActivityLogging = serializer.Deserialize(path);
                 
                 Logger.Write("ActivityLoggingSettings were loaded successfully");
-                return SettingsOptions.ActivityLogging;
+                return SettingsOptions.ActivityLoggingSettings;
             }
             catch (Exception e)
             {
@@ -114,7 +114,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.Miscellaneous = serializer.Deserialize(path);
 
                 Logger.Write("MiscellaneousSettings were loaded successfully");
-                return SettingsOptions.Miscellaneous;
+                return SettingsOptions.MiscellaneousSettings;
             }
             catch (Exception ex)
             {
@@ -171,7 +171,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 SetProxyData(config, target);
 
                 Logger.Write("Proxy Settings were loaded successfully");
-                return SettingsOptions.ProxyAll;
+                return SettingsOptions.ProxySettings;
             }
             catch (Exception e)
             {
@@ -191,7 +191,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.DatabaseSettings = serializer.Deserialize(path);
 
                 Logger.Write("Database Settings were loaded successfully");
-                return SettingsOptions.Database;
+                return SettingsOptions.DatabaseSettings;
             }
             catch (Exception e)
             {
@@ -251,7 +251,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.SecurityEnginesSettings = serializer.Deserialize(path);
                 
                 Logger.Write("Security Settings were loaded successfully");
-                return SettingsOptions.SecuritySettings;
+                return SettingsOptions.SecurityEnginesSettings;
             }
             catch (Exception e)
             {
@@ -271,7 +271,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.NotificationsSettingsData = serializer.Deserialize(path);
                 
                 Logger.Write("Notification Settings were loaded successfully");
-                return SettingsOptions.NotificationSettings;
+                return SettingsOptions.NotificationsSettings;
             }
             catch (Exception e)
             {
@@ -291,7 +291,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.SearchTermsSettingsData = serializer.Deserialize(path);
 
                 Logger.Write("Searches Settings were loaded successfully");
-                return SettingsOptions.SearchSettings;
+                return SettingsOptions.SearchTermsSettings;
             }
             catch (Exception e)
             {
@@ -311,7 +311,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.AgentListenerSettings = serializer.Deserialize(path);
 
                 Logger.Write("AgentListener Settings were loaded successfully");
-                return SettingsOptions.AgentListener;
+                return SettingsOptions.AgentListenerSettings;
             }
             catch (Exception e)
             {
@@ -331,7 +331,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 target.AgentsInfoData = serializer.Deserialize(path);
 
                 Logger.Write("AgentInfo Settings were loaded successfully");
-                return SettingsOptions.AgentInfo;
+                return SettingsOptions.AgentsInfoData;
             }
             catch (Exception ex)
             {
@@ -499,7 +499,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
             proxyData.IPsThatWillNotBeAuthenticated = config.IPsThatWillNotBeAuthenticated;
             proxyData.HostsThatWillNotBeAuthenticated = config.HostsThatWillNotBeAuthenticated;
             
-            proxyData.WPADType = config.UseProxyAsIP == false ? WPADListeningType.Port : WPADListeningType.Ip;
+            proxyData.WPADType = config.UseProxyAsIP == false ? WPADListeningType.PublishHostName : WPADListeningType.PublishIP;
             
             proxyData.ChainedProxyData = new ChainedProxyData
             {
