@@ -62,7 +62,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         /// <returns></returns>
         public override string ToString()
         {
-            return DatabaseType == DatabaseType.EmbededDatabase
+            return DatabaseType == DatabaseType.Firebird
                        ? $"EmbededDatabasePath: {EmbededDatabasePath}"
                        : $"SQLServerAddress: {SQLServerAddress}, DatabaseName = {DatabaseName}, AuthentificationType: {AuthentificationType}, Username: {UserName}";
         }

@@ -14,7 +14,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         public SettingsData Data { get; private set; }
 
         public SettingsContainer()
-            : base(SettingsVersion.v2015SR2)
+            : base(SettingsVersion.V2015SR2)
         {
             Data = new SettingsData();
         }
@@ -67,7 +67,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         public override SettingsOptions LoadFromContainerFile(string filePath)
         {
             Data = (SettingsData)Serializer.DeserializeObjectDataContract(filePath, typeof(SettingsData));
-            return SettingsOptions.All;
+            return SettingsOptions.AllSettings;
         }
 
         public override void SaveToContainerFile(string filePath, SettingsOptions saveOptions)
@@ -134,22 +134,22 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
             {
                 var obj = new ProxyConfiguration();
                 var save = false;
-                if (options.HasFlag(SettingsOptions.ProxyPorts) && Data.ProxySettingsData != null)
+                if (options.HasFlag(SettingsOptions.GeneralProxySettings) && Data.ProxySettingsData != null)
                 {
                     Utils.SetProxySettingsData(obj, Data);
                     save = true;
                 }
-                if (options.HasFlag(SettingsOptions.ProxySSL) && Data.ProxyHttpsSettingsData != null)
+                if (options.HasFlag(SettingsOptions.HTTPSSettings) && Data.ProxyHttpsSettingsData != null)
                 {
                     Utils.SetProxyHttpsSettings(obj, Data.ProxyHttpsSettingsData);
                     save = true;
                 }
-                if (options.HasFlag(SettingsOptions.ProxyCaching) && Data.ProxyCacheSettingsData != null)
+                if (options.HasFlag(SettingsOptions.ProxyCacheSettings) && Data.ProxyCacheSettingsData != null)
                 {    
                     Utils.SetProxyCacheSettings(obj, Data.ProxyCacheSettingsData);
                     save = true;
                 }
-                if (options.HasFlag(SettingsOptions.ProxyHiddenSettings) && Data.ProxyHiddenSettingsData != null)
+                if (options.HasFlag(SettingsOptions.ProxyHidden) && Data.ProxyHiddenSettingsData != null)
                 {
                     obj.SetProxyHTTPHeaders = Data.ProxyHiddenSettingsData.SetProxyHTTPHeaders;
                     save = true;
@@ -172,7 +172,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Database) && Data.DatabaseSettings != null)
+                if (options.HasFlag(SettingsOptions.DatabaseSettings) && Data.DatabaseSettings != null)
                 {
                     Logger.Write("Saving DatabaseSettings");
                     var utility = new DataContractSerializerUtility<DatabaseSettings>();
@@ -203,7 +203,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.AgentsInformation) && Data.AgentsInfoData != null)
+                if (options.HasFlag(SettingsOptions.AgentsInfoData) && Data.AgentsInfoData != null)
                 {
                     Logger.Write("Saving AgentsInfoData");
                     var utility = new DataContractSerializerUtility<AgentsInfoData>();
@@ -222,7 +222,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.AgentListener) && Data.AgentListenerSettings != null)
+                if (options.HasFlag(SettingsOptions.AgentListenerSettings) && Data.AgentListenerSettings != null)
                 {
                     Logger.Write("Saving AgentListenerSettings");
                     var utility = new DataContractSerializerUtility<AgentListenerSettings>();
@@ -254,7 +254,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.LicenseKey) && Data.Licensing != null)
+                if (options.HasFlag(SettingsOptions.Licensing) && Data.Licensing != null)
                 {
                     Logger.Write("Saving License Key");
                     var utility = new DataContractSerializerUtility<Licensing>();
@@ -273,7 +273,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Miscellaneous) && Data.Miscellaneous != null)
+                if (options.HasFlag(SettingsOptions.MiscellaneousSettings) && Data.Miscellaneous != null)
                 {
                     Logger.Write("Saving MiscellaneousSettings");
                     var utility = new DataContractSerializerUtility<Miscellaneous>();
@@ -292,7 +292,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.ActivityLogging) && Data.ActivityLogging != null)
+                if (options.HasFlag(SettingsOptions.ActivityLoggingSettings) && Data.ActivityLogging != null)
                 {
                     Logger.Write("Saving ActivityLoggingSettings");
                     var utility = new DataContractSerializerUtility<ActivityLogging>();
@@ -340,7 +340,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.SecurityEngines) && Data.SecurityEnginesSettings != null)
+                if (options.HasFlag(SettingsOptions.SecurityEnginesSettings) && Data.SecurityEnginesSettings != null)
                 {
                     Logger.Write("Saving SecurityEnginesSettings");
                     var utility = new DataContractSerializerUtility<SecurityEnginesSettings>();
@@ -382,7 +382,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Notifications) && Data.NotificationsSettingsData != null)
+                if (options.HasFlag(SettingsOptions.NotificationsSettings) && Data.NotificationsSettingsData != null)
                 {
                     Logger.Write("Saving NotificationsSettings");
                     var utility = new DataContractSerializerUtility<NotificationsSettingsData>();
@@ -405,7 +405,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Searches) && Data.SearchTermsSettingsData != null)
+                if (options.HasFlag(SettingsOptions.SearchTermsSettings) && Data.SearchTermsSettingsData != null)
                 {
                     Logger.Write("Saving SearchTermsSettings");
                     var utility = new DataContractSerializerUtility<SearchTermsSettingsData>();
@@ -484,7 +484,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.ReportsSettings) && Data.ReportsSettings != null)
+                if (options.HasFlag(SettingsOptions.ReportSettings) && Data.ReportsSettings != null)
                 {
                     Logger.Write("Saving ReportsSettings");
                     var utility = new DataContractSerializerUtility<ReportData>();

@@ -36,7 +36,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
                 target.CustomReportEntries = LoadReportsEntries(customReportsPath);
 
                 Logger.Write("Reports settings were loaded successfully");
-                return SettingsOptions.Reports;
+                return SettingsOptions.ReportSettings;
             }
             catch (Exception ex)
             {
@@ -93,7 +93,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.ActivityLogging = manager.Deserialize(fullPath);
                 Logger.Write("ActivityLoggingSettings were loaded successfully");
-                return SettingsOptions.ActivityLogging;
+                return SettingsOptions.ActivityLoggingSettings;
             }
             catch (Exception ex)
             {
@@ -112,7 +112,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.Miscellaneous = manager.Deserialize(fullPath);
                 Logger.Write("MiscellaneousSettings were loaded successfully");
-                return SettingsOptions.Miscellaneous;
+                return SettingsOptions.MiscellaneousSettings;
             }
             catch (Exception ex)
             {
@@ -159,8 +159,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
                 SetProxyData(configuration, target);
 
                 Logger.Write("Proxy Settings were loaded successfully");
-                return SettingsOptions.Proxy | SettingsOptions.ProxyAuthentication |
-                       SettingsOptions.ProxyChaining | SettingsOptions.NtlmHack;
+                return SettingsOptions.ProxySettings;
             }
             catch (Exception ex)
             {
@@ -179,7 +178,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.DatabaseSettings = manager.Deserialize(fullPath);
                 Logger.Write("Database Settings were loaded successfully");
-                return SettingsOptions.Database;
+                return SettingsOptions.DatabaseSettings;
             }
             catch (Exception ex)
             {
@@ -215,7 +214,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.AutoUpdateSettings = manager.Deserialize(fullPath);
                 Logger.Write("AutoUpdate Settings were loaded successfully");
-                return SettingsOptions.AutoUpdate;
+                return SettingsOptions.AutoUpdateSettings;
             }
             catch (Exception ex)
             {
@@ -234,7 +233,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.SecurityEnginesSettings = manager.Deserialize(fullPath);
                 Logger.Write("Security Settings were loaded successfully");
-                return SettingsOptions.SecurityEngines;
+                return SettingsOptions.SecurityEnginesSettings;
             }
             catch (Exception ex)
             {
@@ -253,7 +252,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.NotificationsSettingsData = manager.Deserialize(fullPath);
                 Logger.Write("Notification Settings were loaded successfully");
-                return SettingsOptions.Notifications;
+                return SettingsOptions.NotificationsSettings;
             }
             catch (Exception ex)
             {
@@ -272,7 +271,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.SearchTermsSettingsData = manager.Deserialize(fullPath);
                 Logger.Write("Searches Settings were loaded successfully");
-                return SettingsOptions.Searches;
+                return SettingsOptions.SearchTermsSettings;
             }
             catch (Exception ex)
             {
@@ -291,7 +290,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.AgentListenerSettings = manager.Deserialize(fullPath);
                 Logger.Write("AgentListener Settings were loaded successfully");
-                return SettingsOptions.AgentListener;
+                return SettingsOptions.AgentListenerSettings;
             }
             catch (Exception ex)
             {
@@ -310,7 +309,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.AgentsInfoData = manager.Deserialize(fullPath);
                 Logger.Write("AgentInfo Settings were loaded successfully");
-                return SettingsOptions.AgentInfo;
+                return SettingsOptions.AgentsInfoData;
             }
             catch (Exception ex)
             {
@@ -353,7 +352,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.Policies = manager.Deserialize(fullPath);
                 Logger.Write("Policies Settings were loaded successfully");
-                return SettingsOptions.ContentFiltering;
+                return SettingsOptions.Policies;
             }
             catch (Exception ex)
             {
@@ -391,7 +390,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 target.CustomFileTypes = manager.Deserialize(fullPath);
                 Logger.Write("CustomFileTypes were loaded successfully");
-                return SettingsOptions.ContentFiltering;
+                return SettingsOptions.Policies;
             }
             catch (Exception ex)
             {
@@ -452,7 +451,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
             proxySettings.IPsThatWillNotBeAuthenticated = config.IPsThatWillNotBeAuthenticated;
 
-            proxySettings.WPADType = config.UseProxyAsIP ? WPADListeningType.ProxyAddress : WPADListeningType.WebServicesAddress;
+            proxySettings.WPADType = config.UseProxyAsIP ? WPADListeningType.PublishIP : WPADListeningType.PublishHostName;
 
             proxySettings.ChainedProxyData = new ChainedProxyData
             {
