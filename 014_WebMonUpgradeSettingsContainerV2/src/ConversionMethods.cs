@@ -3,14 +3,14 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
     /// <summary>
     /// Helper class providing conversions from values stored in db to more readable format.
     /// </summary>
-    internal class ConversionMethods
+    internal static class ConversionMethods
     {
         /// <summary>
         /// Converts entity type to the UserEntityType enum.
         /// </summary>
         /// <param name="entityType">entity type.</param>
         /// <returns>user entity type.</returns>
-        public static UserEntityType ToUserEntityType(string entityType)
+        public static UserEntityType ToUserEntityType(this string entityType)
         {
             switch (entityType.ToLowerInvariant())
             {
@@ -30,7 +30,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         /// </summary>
         /// <param name="actionType">action type.</param>
         /// <returns>WebFilteringPolicyAction object.</returns>
-        public static WebFilteringPolicyAction ToWebFilteringPolicyAction(int actionType)
+        public static WebFilteringPolicyAction ToWebFilteringPolicyAction(this int actionType)
         {
             switch (actionType)
             {
@@ -52,7 +52,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         /// </summary>
         /// <param name="actionType">action type.</param>
         /// <returns>PolicyAction object.</returns>
-        public static PolicyAction ToSecurityPolicyAction(int actionType)
+        public static PolicyAction ToSecurityPolicyAction(this int actionType)
         {
             switch (actionType)
             {
@@ -72,7 +72,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         /// </summary>
         /// <param name="period">string representation of period.</param>
         /// <returns>BrowsingPolicyTimePeriod enum value.</returns>
-        public static BrowsingPolicyTimePeriod ToBrowsingPolicyTimePeriod(string period)
+        public static BrowsingPolicyTimePeriod ToBrowsingPolicyTimePeriod(this string period)
         {
             switch (period.ToLowerInvariant())
             {
@@ -92,7 +92,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         /// </summary>
         /// <param name="type">string representation of limited entity type.</param>
         /// <returns>LimitedEntityType enum value.</returns>
-        public static LimitedEntityType ToLimitedEntityType(string type)
+        public static LimitedEntityType ToLimitedEntityType(this string type)
         {
             switch (type.ToLowerInvariant())
             {
@@ -110,7 +110,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         /// </summary>
         /// <param name="actionType">Integer representation of action type.</param>
         /// <returns>PolicyAction enum.</returns>
-        public static PolicyAction ToDownloadControlPolicyAction(int actionType)
+        public static PolicyAction ToDownloadControlPolicyAction(this int actionType)
         {
             switch (actionType)
             {
@@ -130,7 +130,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         /// </summary>
         /// <param name="action">Action in integer format.</param>
         /// <returns>Policy action.</returns>
-        public static PolicyAction ToPolicyAction(int action)
+        public static PolicyAction ToPolicyAction(this int action)
         {
             if (action == 2)
             {
@@ -145,7 +145,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         /// </summary>
         /// <param name="mediaType">Media type representation.</param>
         /// <returns>Media type.</returns>
-        public static StreamingMediaType ToMediaType(string mediaType)
+        public static StreamingMediaType ToMediaType(this string mediaType)
         {
             switch (mediaType)
             {

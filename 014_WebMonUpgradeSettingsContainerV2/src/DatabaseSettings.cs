@@ -28,7 +28,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 
         public override string ToString()
         {
-            if (DatabaseType == DatabaseType.Embeded)
+            if (DatabaseType == DatabaseType.Firebird)
             {
                 return string.Format("EmbededDatabasePath: {0}", EmbededDatabasePath);
             }

@@ -10,7 +10,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
     public class SettingsContainer:SettingsContainerBase
     {
         public SettingsContainer()
-            :base(SettingsVersion.v2013Sr1)
+            :base(SettingsVersion.V2013SR1)
         {
             
         }
@@ -66,7 +66,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         {
             this.data = (SettingsData)Serializer.DeserializeObjectDataContract(filePath, typeof(SettingsData));
 
-            return SettingsOptions.All;
+            return SettingsOptions.AllSettings;
         }
         public override void SaveToContainerFile(string filePath, SettingsOptions saveOptions)
         {

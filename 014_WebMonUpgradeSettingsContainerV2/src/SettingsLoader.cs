@@ -26,7 +26,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 				target.CustomReportsEntries =
 					LoadReportsEntries(Path.Combine(dictionaryWithReportData, Resources.FileName_CustomReports));
 				Logger.Write("Reports settings were loaded successfully");
-				return SettingsOptions.ReportsSettings;
+				return SettingsOptions.ReportSettings;
 			}
 			catch (Exception ex)
 			{
@@ -297,7 +297,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 			success |= LoadWebBrowsingPolicies(webmonPath, target);
 			success |= LoadInstantMessagingPolicies(webmonPath, target);
 			success |= LoadStreamingMediaPolicies(webmonPath, target);
-			return success ? SettingsOptions.InternetPolicySettings : SettingsOptions.None;
+			return success ? SettingsOptions.Policies : SettingsOptions.None;
 		}
 
 		private static bool LoadWebFilteringPolicies(string webmonPath, SettingsData target)
@@ -386,7 +386,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 				target.SecurityPoliciesSettings = policyLoader.GetAllPolicies();
 
 				Logger.Write("Security Policies were loaded successfully");
-				return target.SecurityPoliciesSettings.Any() ? SettingsOptions.InternetPolicySettings : SettingsOptions.None;
+				return target.SecurityPoliciesSettings.Any() ? SettingsOptions.Policies : SettingsOptions.None;
 			}
 			catch (Exception exception)
 			{
@@ -405,7 +405,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 				target.DownloadPoliciesSettings = policyLoader.GetAllPolicies();
 
 				Logger.Write("DownloadControlPolicies were loaded successfully");
-				return target.DownloadPoliciesSettings.Any() ? SettingsOptions.InternetPolicySettings : SettingsOptions.None;
+				return target.DownloadPoliciesSettings.Any() ? SettingsOptions.Policies : SettingsOptions.None;
 			}
 			catch (Exception exception)
 			{
@@ -424,7 +424,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 				target.BlacklistPolicySettings = policyLoader.GetBlacklistPolicy();
 
 				Logger.Write("AlwaysBlockedPolicy was loaded successfully");
-				return SettingsOptions.InternetPolicySettings;
+				return SettingsOptions.Policies;
 			}
 			catch (Exception exception)
 			{
@@ -443,7 +443,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 				target.WhitelistPolicySettings = policyLoader.GetWhitelistPolicy();
 
 				Logger.Write("AlwaysAllowedPolicy was loaded successfully");
-				return SettingsOptions.InternetPolicySettings;
+				return SettingsOptions.Policies;
 			}
 			catch (Exception exception)
 			{
@@ -472,7 +472,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 					Logger.Write("RemoteFilteringPolicies file {0} not found.", path);
 				}
 
-				return SettingsOptions.RemoteFilteringPolicySettings;
+				return SettingsOptions.RemotePolicies;
 			}
 			catch (Exception exception)
 			{
@@ -492,7 +492,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 				target.ActionAlertSettings = actionAlertsSettingsList.ActionAlerts;
 
 				Logger.Write("Alerts were loaded successfully");
-				return SettingsOptions.InternetPolicySettings;
+				return SettingsOptions.Policies;
 			}
 			catch (Exception exception)
 			{
@@ -515,7 +515,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 				target.IsSafeSearchEnabled = configDbHelper.GetItemBoolValue(Resources.DbItemName_EnforceSafeSearch);
 
 				Logger.Write("SearchSettings were loaded successfully");
-				return SettingsOptions.SearchSettings;
+				return SettingsOptions.SearchTermsSettings;
 			}
 			catch (Exception exception)
 			{
@@ -639,7 +639,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 				Port = proxyConfiguration.PortNumber,
 				ListenToAllInterfaces = string.Compare(proxyConfiguration.ProxyInterface, "0.0.0.0", true) == 0,
 				UseWPADService = proxyConfiguration.UseWPADService,
-				WPADType = proxyConfiguration.UseProxyAsIP ? WPADListeningType.IP : WPADListeningType.Name,
+				WPADType = proxyConfiguration.UseProxyAsIP ? WPADListeningType.PublishIP : WPADListeningType.PublishHostName,
 				AuthenticationEnabled = !(string.Compare(proxyConfiguration.AuthenticationType, "None", true) == 0),
 				AuthenticationType = StringToAuthenticationType(proxyConfiguration.AuthenticationType),
 				IPsThatWillNotBeAuthenticated = proxyConfiguration.IPsThatWillNotBeAuthenticated,
