@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2015SR3
+{
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public enum DatabaseType
+    {
+        [EnumMember] Firebird,
+        [EnumMember] MsSql,
+    }
+}

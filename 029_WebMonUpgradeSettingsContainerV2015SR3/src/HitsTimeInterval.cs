@@ -1,0 +1,14 @@
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2015SR3
+{
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public enum HitsTimeInterval
+    {
+        [EnumMember] Minute,
+        [EnumMember] Hour,
+        [EnumMember] Day,
+        [EnumMember] Week,
+        [EnumMember] Month,
+    }
+}
