@@ -14,3 +14,4 @@ using System.Resources;
 [assembly:CLSCompliantAttribute(false)]
 
 [assembly:NeutralResourcesLanguage("en")]
+[assembly:System.Runtime.CompilerServices.InternalsVisibleTo("WebMon.Tests")]

@@ -232,6 +232,7 @@ public class LogUtils
 		return;
 	}
 
+	public const int kMaxBackupFileDepth = 10;
 	private static int TIMESTAMP_BUFF_SIZE = 100;
 	private static int ITOA_BUFF_SIZE = 20;
 	private static int SUFIX_BUFF_SIZE = 100;
@@ -290,7 +291,7 @@ internal class ModuleLogWriter : IDisposable
 					if (m_maxQueueMessages + newLineNo >= m_maxLineNo)
 					{
 						ShutDown();
-						Module1.ez(m_fileName);
+						LogBackup.PerformBackup(m_fileName);
 						Initialize();
 						m_currentLineNo = 0;
 					}

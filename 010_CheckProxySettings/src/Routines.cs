@@ -10,6 +10,8 @@ namespace CheckProxySettings
 {
     public class CheckProxy
     {
+        /// <summary>The address asked for through the proxy under test.</summary>
+        public static string TestUrl = "http://www.google.com/";
 
         protected static void LogInfo(string template, params object[] parameters)
         {
@@ -60,7 +62,7 @@ namespace CheckProxySettings
                 socket.LingerState = new LingerOption(false, 0);
                 socket.NoDelay = false;
                 
-                string dataToSend = "GET http://www.google.com/ HTTP/1.1 \r\n" +
+                string dataToSend = "GET " + TestUrl + " HTTP/1.1 \r\n" +
                     "Content-Type: text/html\r\n" +
                     "Content-Length: 0\r\n\r\n";
 
@@ -103,6 +105,12 @@ namespace CheckProxySettings
     public class CheckWPADServices
     {
         private static bool m_wpadOnLocalHost;
+
+        /// <summary>The host name looked up for WPAD settings on DNS.</summary>
+        public static string WpadHostName = "WPAD";
+        /// <summary>Where the DHCP discover is sent, and the port it is sent from.</summary>
+        public static IPEndPoint DhcpServerEndPoint = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 67);
+        public static int DhcpClientPort = 68;
 
         protected static string GetWPADURLFromDHCPOffer(byte[] response)
         {
@@ -201,7 +209,7 @@ namespace CheckProxySettings
             result.Append("Remote hosts having WPAD settings on DNS:\n");
             try
             {
-                IPHostEntry hostEntry = Dns.GetHostEntry("WPAD");
+                IPHostEntry hostEntry = Dns.GetHostEntry(WpadHostName);
                 m_wpadOnLocalHost = false;
                 foreach (IPAddress ipAddress in hostEntry.AddressList)
                 {
@@ -224,8 +232,8 @@ namespace CheckProxySettings
             result.Append("Remote hosts having WPAD settings on DHCP (option 252):\n");
             try
             {
-                IPEndPoint ep_sender = new IPEndPoint(IPAddress.Parse("0.0.0.0"), 68);
-                IPEndPoint ep_receiver = new IPEndPoint(IPAddress.Parse("255.255.255.255"), 67);
+                IPEndPoint ep_sender = new IPEndPoint(IPAddress.Parse("0.0.0.0"), DhcpClientPort);
+                IPEndPoint ep_receiver = DhcpServerEndPoint;
 
                 byte[] receivedData;
                 byte[] _sendingPacket = new byte[246];
@@ -286,7 +294,7 @@ namespace CheckProxySettings
                 _sendingPacket[244] = 0x01;
                 _sendingPacket[245] = 0xfc;
 
-                ep_sender = new IPEndPoint(IPAddress.Parse("0.0.0.0"), 68);
+                ep_sender = new IPEndPoint(IPAddress.Parse("0.0.0.0"), DhcpClientPort);
                 Socket server = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 server.Bind(ep_sender);
                 server.EnableBroadcast = true;
