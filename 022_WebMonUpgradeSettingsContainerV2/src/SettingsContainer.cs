@@ -86,7 +86,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         public override SettingsOptions LoadFromContainerFile(string filePath)
         {
             Data = (SettingsData)Serializer.DeserializeObjectDataContract(filePath, typeof(SettingsData));
-            return SettingsOptions.All;
+            return SettingsOptions.AllSettings;
         }
 
         #region Saving
@@ -137,19 +137,19 @@ namespace WebMon.Upgrade.SettingsContainerV2015
                 var proxyConfiguration = new ProxyConfiguration();
                 var hadChanges = false;
 
-                if (options.HasFlag(SettingsOptions.Proxy) && Data.ProxySettingsData != null)
+                if (options.HasFlag(SettingsOptions.GeneralProxySettings) && Data.ProxySettingsData != null)
                 {
                     SetProxySettingsData(proxyConfiguration);
                     hadChanges = true;
                 }
 
-                if (options.HasFlag(SettingsOptions.ProxyHttps) && Data.ProxyHttpsSettingsData != null)
+                if (options.HasFlag(SettingsOptions.HTTPSSettings) && Data.ProxyHttpsSettingsData != null)
                 {
                     SetProxyHttpsSettings(proxyConfiguration);
                     hadChanges = true;
                 }
 
-                if (options.HasFlag(SettingsOptions.ProxyCache) && Data.ProxyCacheSettingsData != null)
+                if (options.HasFlag(SettingsOptions.ProxyCacheSettings) && Data.ProxyCacheSettingsData != null)
                 {
                     SetProxyCacheSettings(proxyConfiguration);
                     hadChanges = true;
@@ -182,7 +182,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Database) && Data.DatabaseSettings != null)
+                if (options.HasFlag(SettingsOptions.DatabaseSettings) && Data.DatabaseSettings != null)
                 {
                     Logger.Write("Saving DatabaseSettings");
                     var dbSerializer = new DataContractSerializerUtility<DatabaseSettings>();
@@ -338,7 +338,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.AgentsInfo) && Data.AgentsInfoData != null)
+                if (options.HasFlag(SettingsOptions.AgentsInfoData) && Data.AgentsInfoData != null)
                 {
                     Logger.Write("Saving AgentsInfoData");
                     var dbSerializer = new DataContractSerializerUtility<AgentsInfoData>();
@@ -361,7 +361,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.AgentListener) && Data.AgentListenerSettings != null)
+                if (options.HasFlag(SettingsOptions.AgentListenerSettings) && Data.AgentListenerSettings != null)
                 {
                     Logger.Write("Saving AgentListenerSettings");
                     var dbSerializer = new DataContractSerializerUtility<AgentListenerSettings>();
@@ -396,7 +396,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.LicenseKey) && Data.Licensing != null)
+                if (options.HasFlag(SettingsOptions.Licensing) && Data.Licensing != null)
                 {
                     Logger.Write("Saving License Key");
                     var dbSerializer = new DataContractSerializerUtility<Licensing>();
@@ -419,7 +419,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Miscellaneous) && Data.Miscellaneous != null)
+                if (options.HasFlag(SettingsOptions.MiscellaneousSettings) && Data.Miscellaneous != null)
                 {
                     Logger.Write("Saving MiscellaneousSettings");
                     var dbSerializer = new DataContractSerializerUtility<Miscellaneous>();
@@ -442,7 +442,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.ActivityLogging) && Data.ActivityLogging != null)
+                if (options.HasFlag(SettingsOptions.ActivityLoggingSettings) && Data.ActivityLogging != null)
                 {
                     Logger.Write("Saving ActivityLoggingSettings");
                     var dbSerializer = new DataContractSerializerUtility<ActivityLogging>();
@@ -498,7 +498,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.SecurityEngines) && Data.SecurityEnginesSettings != null)
+                if (options.HasFlag(SettingsOptions.SecurityEnginesSettings) && Data.SecurityEnginesSettings != null)
                 {
                     Logger.Write("Saving SecurityEnginesSettings");
                     var dbSerializer = new DataContractSerializerUtility<SecurityEnginesSettings>();
@@ -521,7 +521,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.AutoUpdate) && Data.AutoUpdateSettings != null)
+                if (options.HasFlag(SettingsOptions.AutoUpdateSettings) && Data.AutoUpdateSettings != null)
                 {
                     Logger.Write("Saving AutoUpdateSettings");
                     var dbSerializer = new DataContractSerializerUtility<AutoUpdateSettings>();
@@ -544,7 +544,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Notifications) && Data.NotificationsSettingsData != null)
+                if (options.HasFlag(SettingsOptions.NotificationsSettings) && Data.NotificationsSettingsData != null)
                 {
                     Logger.Write("Saving NotificationsSettings");
                     var dbSerializer = new DataContractSerializerUtility<NotificationsSettingsData>();
@@ -567,7 +567,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Searches) && Data.SearchTermsSettingsData != null)
+                if (options.HasFlag(SettingsOptions.SearchTermsSettings) && Data.SearchTermsSettingsData != null)
                 {
                     Logger.Write("Saving SearchTermsSettings");
                     var dbSerializer = new DataContractSerializerUtility<SearchTermsSettingsData>();
@@ -659,7 +659,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             try
             {
-                if (options.HasFlag(SettingsOptions.Reports) && Data.ReportsSettings != null)
+                if (options.HasFlag(SettingsOptions.ReportSettings) && Data.ReportsSettings != null)
                 {
                     Logger.Write("Saving ReportsSettings");
                     var dbSerializer = new DataContractSerializerUtility<ReportData>();

@@ -43,7 +43,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"Reports settings were loaded successfully");
 
-				return SettingsOptions.Reports;
+				return SettingsOptions.ReportSettings;
 			}
 			catch (Exception ex)
 			{
@@ -90,7 +90,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"AuthorizationSettings were loaded successfully");
 
-				return SettingsOptions.Auth;
+				return SettingsOptions.AuthorizationSettings;
 			}
 			catch (Exception ex)
 			{
@@ -110,7 +110,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"ActivityLoggingSettings were loaded successfully");
 
-				return SettingsOptions.ActivityLogging;
+				return SettingsOptions.ActivityLoggingSettings;
 			}
 			catch (Exception ex)
 			{
@@ -130,7 +130,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"MiscellaneousSettings were loaded successfully");
 
-				return SettingsOptions.Miscellaneous;
+				return SettingsOptions.MiscellaneousSettings;
 			}
 			catch (Exception ex)
 			{
@@ -182,7 +182,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"Proxy Settings were loaded successfully");
 
-				return SettingsOptions.Proxy;
+				return SettingsOptions.ProxySettings;
 			}
 			catch (Exception ex)
 			{
@@ -202,7 +202,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"Database Settings were loaded successfully");
 
-				return SettingsOptions.Database;
+				return SettingsOptions.DatabaseSettings;
 			}
 			catch (Exception ex)
 			{
@@ -248,7 +248,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 					Logger.Write(@"AutoUpdate Settings file {0} not found.", autoUpdateSettingsFile);
 				}
 
-				return SettingsOptions.AutoUpdate;
+				return SettingsOptions.AutoUpdateSettings;
 			}
 			catch (Exception ex)
 			{
@@ -268,7 +268,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"Security Settings were loaded successfully");
 
-				return SettingsOptions.Security;
+				return SettingsOptions.SecurityEnginesSettings;
 			}
 			catch (Exception ex)
 			{
@@ -288,7 +288,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"Notification Settings were loaded successfully");
 
-				return SettingsOptions.Notification;
+				return SettingsOptions.NotificationsSettings;
 			}
 			catch (Exception ex)
 			{
@@ -308,7 +308,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"Searches Settings were loaded successfully");
 
-				return SettingsOptions.Searches;
+				return SettingsOptions.SearchTermsSettings;
 			}
 			catch (Exception ex)
 			{
@@ -334,7 +334,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 					Logger.Write(@"AgentListener Settings file {0} not found.", agentListenerSettingsFile);
 				}
 
-				return SettingsOptions.AgentListener;
+				return SettingsOptions.AgentListenerSettings;
 			}
 			catch (Exception ex)
 			{
@@ -360,7 +360,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 					Logger.Write(@"AgentsInfoData file {0} not found.", agentsInfoDataFile);
 				}
 
-				return SettingsOptions.AgentInfo;
+				return SettingsOptions.AgentsInfoData;
 			}
 			catch (Exception ex)
 			{
@@ -384,7 +384,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 				
 				Logger.Write(@"Policies Settings were loaded successfully");
 
-				return SettingsOptions.FilteringRules;
+				return SettingsOptions.Policies;
 			}
 			catch (Exception ex)
 			{
@@ -411,7 +411,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 					Logger.Write(@"RemotePolicies Settings file {0} not found.", remoteRulesFileName);
 				}
 
-				return SettingsOptions.RemoteFilteringRules;
+				return SettingsOptions.RemotePolicies;
 			}
 			catch (Exception ex)
 			{
@@ -440,7 +440,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 					Logger.Write(@"CustomFileTypes file {0} not found.", customfiletypesFileName);
 				}
 
-				return SettingsOptions.FilteringRules;
+				return SettingsOptions.Policies;
 			}
 			catch (Exception ex)
 			{
@@ -513,8 +513,8 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 
 			proxySettingsData.IPsThatWillNotBeAuthenticated = config.IPsThatWillNotBeAuthenticated;
 
-			proxySettingsData.WPADType = config.UseProxyAsIP ? WPADListeningType.ListenUsingInterface :
-															   WPADListeningType.ListenUsingDNSName;
+			proxySettingsData.WPADType = config.UseProxyAsIP ? WPADListeningType.PublishIP :
+															   WPADListeningType.PublishHostName;
 			proxySettingsData.ChainedProxyData = new ChainedProxyData
 												   {
 													   Enabled = !String.IsNullOrEmpty(config.ChainedProxyName),

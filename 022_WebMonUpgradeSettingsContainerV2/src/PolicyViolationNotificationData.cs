@@ -1,0 +1,43 @@
+using System.Runtime.Serialization;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2015
+{
+    /// <summary>
+    /// PolicyViolationNotificationData container.
+    /// </summary>
+    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    public class PolicyViolationNotificationData
+    {
+        /// <summary>
+        /// Should administrators be notified.
+        /// </summary>
+        [DataMember]
+        public bool NotifyAdministrators = false;
+
+        /// <summary>
+        /// Should the user be notified.
+        /// </summary>
+        [DataMember]
+        public bool NotifyUsers = false;
+
+        /// <summary>
+        /// Administrator message.
+        /// </summary>
+        [DataMember]
+        public string AdminMessage;
+
+        /// <summary>
+        /// User notification message.
+        /// </summary>
+        [DataMember]
+        public string UserMessage;
+
+        /// <summary>
+        /// List of administrator emails.
+        /// </summary>
+        [DataMember]
+        public IEnumerable<string> AdminNotificationEmails;
+    }
+}

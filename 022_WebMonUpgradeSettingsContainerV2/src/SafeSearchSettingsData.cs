@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2015
+{
+    /// <summary>
+    /// Represents a data structure containing safe search settings.
+    /// </summary>
+    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    public class SafeSearchSettingsData
+    {
+        /// <summary>
+        /// Gets or sets a value indicating whether safe search is enabled or not.
+        /// </summary>
+        [DataMember]
+        public bool IsSafeSearchEnabled { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2015
+{
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public enum SecurityType
+    {
+        [EnumMember] Malicious,
+        [EnumMember] Infected,
+    }
+}

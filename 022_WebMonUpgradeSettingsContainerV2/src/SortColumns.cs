@@ -1,0 +1,55 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2015
+{
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public enum SortColumns
+    {
+        [EnumMember] ID = 0,
+        [EnumMember] Name = 1,
+        [EnumMember] Time = 2,
+        [EnumMember] User = 3,
+        [EnumMember] IP = 4,
+        [EnumMember] Bandwidth = 5,
+        [EnumMember] Downloaded = 6,
+        [EnumMember] Uploaded = 7,
+        [EnumMember] SurfTime = 8,
+        [EnumMember] HitsCount = 9,
+        [EnumMember] UsersCount = 10, 
+        [EnumMember] BlockedHitsCount = 11,
+        [EnumMember] SitesAccessedCount = 12,
+        [EnumMember] Policy = 13,
+        [EnumMember] PoliciesCount = 14,
+        [EnumMember] PolicyAction = 15,
+        [EnumMember] PolicyActionBlocked = 16,
+        [EnumMember] PolicyActionLimited = 17,
+        [EnumMember] PolicyActionWarned = 18,
+        [EnumMember] InfectedCount = 19,
+        [EnumMember] MaliciousCount = 20,
+        [EnumMember] ReputationIndex = 21,
+        [EnumMember] FullUrl = 22,
+        [EnumMember] URL = 23,
+        [EnumMember] Datastamp = 24,
+        [EnumMember] Quarantined = 25,
+        [EnumMember] Security = 26,
+        [EnumMember] Filter = 27,
+        [EnumMember] Download = 28,
+        [EnumMember] VirusName = 29,
+        [EnumMember] StartTime = 30,
+        [EnumMember] ThresholdType = 31,
+        [EnumMember] CurrentThresholdValue = 32,
+        [EnumMember] ThresholdValue = 33,
+        [EnumMember] Version = 34,
+        [EnumMember] LastRequest = 35,
+        [EnumMember] NrOfOutDatedAgents = 36,
+        [EnumMember] Hostname = 37,
+        [EnumMember] NrOfUpToDateAgents = 38,
+        [EnumMember] Build = 39,
+        [EnumMember] IsRelayAgent = 40,
+        [EnumMember] ComputerName = 41,
+        [EnumMember] Metadata = 42,
+        [EnumMember] AlertType = 43,
+        [EnumMember] Message = 44,
+    }
+}

@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV2015
+{
+    /// <summary>
+    /// Base class for thresholds.
+    /// </summary>
+    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/"), KnownType(typeof(SurfTimeThreshold)), KnownType(typeof(BandwidthThreshold))]
+    public class Threshold
+    {
+        /// <summary>
+        /// The threshold's interval.
+        /// </summary>
+        [DataMember]
+        public TimeIntervalType Interval{get;set;}
+    }
+}

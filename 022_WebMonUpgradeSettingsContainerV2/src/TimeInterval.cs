@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+using System;
+
+namespace WebMon.Upgrade.SettingsContainerV2015
+{
+    /// <summary>
+    /// DataContract-serializable interval definition with a start and an end time.
+    /// </summary>
+    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    public class TimeInterval
+    {
+        /// <summary>
+        /// The interval's start time.
+        /// </summary>
+        [DataMember(Order = 0)]
+        public DateTime Start;
+
+        /// <summary>
+        /// The interval's end time.
+        /// </summary>
+        [DataMember(Order = 1)]
+        public DateTime End;
+    }
+}
