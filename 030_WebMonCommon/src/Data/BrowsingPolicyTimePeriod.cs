@@ -1,0 +1,10 @@
+namespace WebMon.Common.Data
+{
+    public enum BrowsingPolicyTimePeriod
+    {
+        Hour,
+        Day,
+        Week,
+        Month
+    }
+}

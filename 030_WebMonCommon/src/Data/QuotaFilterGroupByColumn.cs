@@ -1,0 +1,8 @@
+namespace WebMon.Common.Data
+{
+    public enum QuotaFilterGroupByColumn
+    {
+        UserName,
+        ThresholdType
+    }
+}

@@ -1,0 +1,9 @@
+namespace WebMon.Common.Data
+{
+    public class SortInfo
+    {
+        public SortColumns SortColumn { get; set; }
+
+        public SortOrder SortDirection { get; set; }
+    }
+}

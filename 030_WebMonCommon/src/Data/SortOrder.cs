@@ -1,0 +1,9 @@
+namespace WebMon.Common.Data
+{
+    public enum SortOrder
+    {
+        NotSet,
+        Ascending,
+        Descending
+    }
+}

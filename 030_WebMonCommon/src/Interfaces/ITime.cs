@@ -1,0 +1,9 @@
+using System;
+
+namespace WebMon.Common.Interfaces
+{
+    public interface ITime
+    {
+        DateTime GetCurrentTime();
+    }
+}
