@@ -32,7 +32,7 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
         IsFavorite = source.IsFavorite,
         IsFilterableByApplication = source.IsFilterableByApplication,
         IsFilterableByContentType = source.IsFilterableByContentType,
-        ActionType = source.ActionType,
+        ActionType = (ActionType)source.ActionType,
         BandwidthConstraints = DataConversionHelper.ToBandwidthConstraints(source.BandwidthConstraints),
         Metric = source.Metric == null ? (Metric?)null : DataConversionHelper.ToMetric(source.Metric.Value),
         templateId = source.templateId,
@@ -140,7 +140,7 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
 
       return new ReporterBasicDataFilter
       {
-        Action = source.Action,
+        Action = (ActionType)source.Action,
         BandwidthConstraints = DataConversionHelper.ToBandwidthConstraints(source.BandwidthConstraints),
         SecurityType = source.SecurityType == null ? (SecurityType?)null : DataConversionHelper.ToSecurityType(source.SecurityType.Value),
         UserIds = source.UserIds == null ? new System.Collections.Generic.List<string>() : new System.Collections.Generic.List<string>(source.UserIds),
@@ -301,7 +301,7 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
       {
         RunAt = source.RunAt,
         ExpireAt = source.ExpireAt,
-        DaysOfWeek = source.DaysOfWeek,
+        DaysOfWeek = (DaysOfTheWeek)source.DaysOfWeek,
         WeeksInterval = source.WeeksInterval
       };
     }
@@ -321,7 +321,7 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
         RunAt = source.RunAt,
         ExpireAt = source.ExpireAt,
         DayOfMonth = source.DayOfMonth,
-        MonthsOfYear = source.MonthsOfYear
+        MonthsOfYear = (MonthsOfTheYear)source.MonthsOfYear
       };
     }
 
@@ -461,7 +461,7 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
                   CheckInterval = source.CheckInterval,
                   RunAt = source.RunAt,
                   WeeksInterval = source.WeeksInterval,
-                  DayOfTheWeek = source.DayOfTheWeek
+                  DayOfTheWeek = (DaysOfTheWeek)source.DayOfTheWeek
                 };
     }
 
@@ -479,18 +479,18 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
 
       target = new UpdateStatus
                {
-                 StatusMessage = StatusMessage.NotUpdated
+                 StatusMessage = StatusMessage.DownloadNotStarted
                };
 
       switch (engineType)
       {
-        case SettingsV2016SR1.EngineType.ClassificatorNormal:
+        case SettingsV2016SR1.EngineType.BitDefender:
           //// no break
 
-        case SettingsV2016SR1.EngineType.ClassificatorPattern:
+        case SettingsV2016SR1.EngineType.PatchFiles:
           //// no break
 
-        case SettingsV2016SR1.EngineType.WebGrade:
+        case SettingsV2016SR1.EngineType.Categorization:
           target.LastUpdated = source.LastUpdated;
           target.LastLocalEngineVersion = source.LastServerEngineVersion;
           break;
@@ -634,7 +634,7 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
         FileTypes = source.FileTypes != null ? source.FileTypes.Select(filter => ToFileTypeFilter(filter)).ToList() : null,
         AVFilters = ToAvScanning(source.AVFilters),
         Schedules = source.Schedules != null ? source.Schedules.Select(schedule => DataConversionHelper.ToSchedulerFilter(schedule)).ToList() : null,
-        AccessApprovalEnabled = source.RuleInfo.Behavior == SettingsV2016SR1.RuleBehavior.Allow,
+        AccessApprovalEnabled = source.RuleInfo.Behavior == SettingsV2016SR1.RuleBehavior.AlwaysAllow,
         Threshold = ToThreshold(source.Threshold),
         Version = source.Version
       };
@@ -733,10 +733,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (networkConfiguration)
       {
-        case SettingsV2016SR1.ProxyConfig.NetworkConfiguration.OfflineMode:
-          return SettingsContainerV11.ProxyConfig.NetworkConfiguration.OfflineMode;
-        case SettingsV2016SR1.ProxyConfig.NetworkConfiguration.OnlineMode:
-          return SettingsContainerV11.ProxyConfig.NetworkConfiguration.OnlineMode;
+        case SettingsV2016SR1.ProxyConfig.NetworkConfiguration.SimpleProxy:
+          return SettingsContainerV11.ProxyConfig.NetworkConfiguration.SimpleProxy;
+        case SettingsV2016SR1.ProxyConfig.NetworkConfiguration.GatewayMode:
+          return SettingsContainerV11.ProxyConfig.NetworkConfiguration.GatewayMode;
         default:
           throw new System.ArgumentOutOfRangeException(string.Format("unknown network configuration type: {0}", networkConfiguration));
       }
@@ -753,7 +753,7 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
                   {
                     AuthenticationEnabled = source.AuthenticationEnabled,
                     AuthenticationExceptedIPs = source.AuthenticationExceptedIPs,
-                    AuthenticationType = source.AuthenticationType,
+                    AuthenticationType = ToProxyAuthenticationType(source.AuthenticationType),
                     Enabled = source.Enabled,
                     InheritGeneralProxyAuthSettings = source.InheritGeneralProxyAuthSettings,
                     TransparentProxyExceptedClientIPs = source.TransparentProxyExceptedClientIPs,
@@ -1411,18 +1411,18 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
       {
         case SettingsV2016SR1.DateRangeType.Custom:
           return DateRangeType.Custom;
-        case SettingsV2016SR1.DateRangeType.CurrentDay:
-          return DateRangeType.CurrentDay;
-        case SettingsV2016SR1.DateRangeType.CurrentMonth:
-          return DateRangeType.CurrentMonth;
-        case SettingsV2016SR1.DateRangeType.PreviousDay:
-          return DateRangeType.PreviousDay;
-        case SettingsV2016SR1.DateRangeType.PreviousMonth:
-          return DateRangeType.PreviousMonth;
+        case SettingsV2016SR1.DateRangeType.Today:
+          return DateRangeType.Today;
+        case SettingsV2016SR1.DateRangeType.ThisMonth:
+          return DateRangeType.ThisMonth;
+        case SettingsV2016SR1.DateRangeType.Yesterday:
+          return DateRangeType.Yesterday;
+        case SettingsV2016SR1.DateRangeType.LastMonth:
+          return DateRangeType.LastMonth;
         case SettingsV2016SR1.DateRangeType.ThisWeek:
           return DateRangeType.ThisWeek;
-        case SettingsV2016SR1.DateRangeType.Last7Days:
-          return DateRangeType.Last7Days;
+        case SettingsV2016SR1.DateRangeType.LastWeek:
+          return DateRangeType.LastWeek;
         default:
           throw new System.ArgumentOutOfRangeException("DateRangeType is not supported: " + dateRangeType);
       }
@@ -1432,12 +1432,12 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (reportType)
       {
-        case SettingsV2016SR1.ReportType.Details:
-          return ReportType.Details;
-        case SettingsV2016SR1.ReportType.SingleQuery:
-          return ReportType.SingleQuery;
-        case SettingsV2016SR1.ReportType.Summary:
-          return ReportType.Summary;
+        case SettingsV2016SR1.ReportType.Bandwidth:
+          return ReportType.Bandwidth;
+        case SettingsV2016SR1.ReportType.Activity:
+          return ReportType.Activity;
+        case SettingsV2016SR1.ReportType.Security:
+          return ReportType.Security;
         default:
           throw new System.ArgumentOutOfRangeException("ReportType is not supported: " + reportType);
       }
@@ -1447,12 +1447,12 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (dataType)
       {
-        case SettingsV2016SR1.DataType.Access:
-          return DataType.Access;
-        case SettingsV2016SR1.DataType.Filtering:
-          return DataType.Filtering;
-        case SettingsV2016SR1.DataType.Bandwidth:
-          return DataType.Bandwidth;
+        case SettingsV2016SR1.DataType.All:
+          return DataType.All;
+        case SettingsV2016SR1.DataType.Applications:
+          return DataType.Applications;
+        case SettingsV2016SR1.DataType.WebSites:
+          return DataType.WebSites;
         default:
           throw new System.ArgumentOutOfRangeException("DataType is not supported: " + dataType);
       }
@@ -1464,10 +1464,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
       {
         case SettingsV2016SR1.BandwidthConstraints.NoConstraints:
           return BandwidthConstraints.NoConstraints;
-        case SettingsV2016SR1.BandwidthConstraints.WholeNetworkConstraints:
-          return BandwidthConstraints.WholeNetworkConstraints;
-        case SettingsV2016SR1.BandwidthConstraints.TrafficConstraints:
-          return BandwidthConstraints.TrafficConstraints;
+        case SettingsV2016SR1.BandwidthConstraints.DownloadOnly:
+          return BandwidthConstraints.DownloadOnly;
+        case SettingsV2016SR1.BandwidthConstraints.UploadOnly:
+          return BandwidthConstraints.UploadOnly;
         default:
           throw new System.ArgumentOutOfRangeException("BandwidthConstraints is not supported: " + constraint);
       }
@@ -1477,18 +1477,18 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (metric)
       {
-        case SettingsV2016SR1.Metric.KeepOpen:
-          return Metric.KeepOpen;
-        case SettingsV2016SR1.Metric.Quarantine:
-          return Metric.Quarantine;
-        case SettingsV2016SR1.Metric.Block:
-          return Metric.Block;
-        case SettingsV2016SR1.Metric.Allow:
-          return Metric.Allow;
-        case SettingsV2016SR1.Metric.All:
-          return Metric.All;
-        case SettingsV2016SR1.Metric.MonitorOnly:
-          return Metric.MonitorOnly;
+        case SettingsV2016SR1.Metric.Hits:
+          return Metric.Hits;
+        case SettingsV2016SR1.Metric.Bandwidth:
+          return Metric.Bandwidth;
+        case SettingsV2016SR1.Metric.BlockedHits:
+          return Metric.BlockedHits;
+        case SettingsV2016SR1.Metric.Download:
+          return Metric.Download;
+        case SettingsV2016SR1.Metric.Upload:
+          return Metric.Upload;
+        case SettingsV2016SR1.Metric.SurfTime:
+          return Metric.SurfTime;
         default:
           throw new System.ArgumentOutOfRangeException("Metric is not supported: " + metric);
       }
@@ -1498,10 +1498,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (securityType)
       {
-        case SettingsV2016SR1.SecurityType.UncategorizedMalware:
-          return SecurityType.UncategorizedMalware;
-        case SettingsV2016SR1.SecurityType.CategorizedMalware:
-          return SecurityType.CategorizedMalware;
+        case SettingsV2016SR1.SecurityType.Malicious:
+          return SecurityType.Malicious;
+        case SettingsV2016SR1.SecurityType.Infected:
+          return SecurityType.Infected;
         default:
           throw new System.ArgumentOutOfRangeException("SecurityType is not supported: " + securityType);
       }
@@ -1511,12 +1511,12 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (policyType)
       {
-        case SettingsV2016SR1.PolicyType.Inherited:
-          return PolicyType.Inherited;
-        case SettingsV2016SR1.PolicyType.System:
-          return PolicyType.System;
-        case SettingsV2016SR1.PolicyType.User:
-          return PolicyType.User;
+        case SettingsV2016SR1.PolicyType.Filter:
+          return PolicyType.Filter;
+        case SettingsV2016SR1.PolicyType.Security:
+          return PolicyType.Security;
+        case SettingsV2016SR1.PolicyType.Download:
+          return PolicyType.Download;
         default:
           throw new System.ArgumentOutOfRangeException("PolicyType is not supported: " + policyType);
       }
@@ -1526,16 +1526,16 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (format)
       {
-        case SettingsV2016SR1.ReportRenderFormat.LocalCSV:
-          return ReportRenderFormat.LocalCSV;
-        case SettingsV2016SR1.ReportRenderFormat.LocalHTML:
-          return ReportRenderFormat.LocalHTML;
-        case SettingsV2016SR1.ReportRenderFormat.LocalPDF:
-          return ReportRenderFormat.LocalPDF;
-        case SettingsV2016SR1.ReportRenderFormat.LocalXLS:
-          return ReportRenderFormat.LocalXLS;
-        case SettingsV2016SR1.ReportRenderFormat.LocalXML:
-          return ReportRenderFormat.LocalXML;
+        case SettingsV2016SR1.ReportRenderFormat.None:
+          return ReportRenderFormat.None;
+        case SettingsV2016SR1.ReportRenderFormat.Word:
+          return ReportRenderFormat.Word;
+        case SettingsV2016SR1.ReportRenderFormat.PDF:
+          return ReportRenderFormat.PDF;
+        case SettingsV2016SR1.ReportRenderFormat.Excel:
+          return ReportRenderFormat.Excel;
+        case SettingsV2016SR1.ReportRenderFormat.Image:
+          return ReportRenderFormat.Image;
         default:
           throw new System.ArgumentOutOfRangeException("ReportRenderFormat is not supported: " + format);
       }
@@ -1545,96 +1545,96 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (column)
       {
-        case SettingsV2016SR1.SortColumns.Count:
-          return SortColumns.Count;
-        case SettingsV2016SR1.SortColumns.DateTime:
-          return SortColumns.DateTime;
-        case SettingsV2016SR1.SortColumns.Description:
-          return SortColumns.Description;
-        case SettingsV2016SR1.SortColumns.DownloadSize:
-          return SortColumns.DownloadSize;
-        case SettingsV2016SR1.SortColumns.DownloadTime:
-          return SortColumns.DownloadTime;
-        case SettingsV2016SR1.SortColumns.InboundBandwidth:
-          return SortColumns.InboundBandwidth;
-        case SettingsV2016SR1.SortColumns.Machine:
-          return SortColumns.Machine;
-        case SettingsV2016SR1.SortColumns.OutboundBandwidth:
-          return SortColumns.OutboundBandwidth;
-        case SettingsV2016SR1.SortColumns.Port:
-          return SortColumns.Port;
-        case SettingsV2016SR1.SortColumns.Protocol:
-          return SortColumns.Protocol;
-        case SettingsV2016SR1.SortColumns.SID:
-          return SortColumns.SID;
-        case SettingsV2016SR1.SortColumns.Threats:
-          return SortColumns.Threats;
-        case SettingsV2016SR1.SortColumns.TotalBandwidth:
-          return SortColumns.TotalBandwidth;
+        case SettingsV2016SR1.SortColumns.IP:
+          return SortColumns.IP;
+        case SettingsV2016SR1.SortColumns.Time:
+          return SortColumns.Time;
+        case SettingsV2016SR1.SortColumns.Message:
+          return SortColumns.Message;
+        case SettingsV2016SR1.SortColumns.UsersCount:
+          return SortColumns.UsersCount;
+        case SettingsV2016SR1.SortColumns.BlockedHitsCount:
+          return SortColumns.BlockedHitsCount;
+        case SettingsV2016SR1.SortColumns.SitesAccessedCount:
+          return SortColumns.SitesAccessedCount;
+        case SettingsV2016SR1.SortColumns.ComputerName:
+          return SortColumns.ComputerName;
+        case SettingsV2016SR1.SortColumns.PoliciesCount:
+          return SortColumns.PoliciesCount;
+        case SettingsV2016SR1.SortColumns.PolicyActionBlocked:
+          return SortColumns.PolicyActionBlocked;
+        case SettingsV2016SR1.SortColumns.PolicyActionLimited:
+          return SortColumns.PolicyActionLimited;
+        case SettingsV2016SR1.SortColumns.ID:
+          return SortColumns.ID;
+        case SettingsV2016SR1.SortColumns.InfectedCount:
+          return SortColumns.InfectedCount;
+        case SettingsV2016SR1.SortColumns.Bandwidth:
+          return SortColumns.Bandwidth;
         case SettingsV2016SR1.SortColumns.URL:
           return SortColumns.URL;
         case SettingsV2016SR1.SortColumns.User:
           return SortColumns.User;
-        case SettingsV2016SR1.SortColumns.NoColumn:
-          return SortColumns.NoColumn;
-        case SettingsV2016SR1.SortColumns.Bytes:
-          return SortColumns.Bytes;
-        case SettingsV2016SR1.SortColumns.TotalOpenedSites:
-          return SortColumns.TotalOpenedSites;
-        case SettingsV2016SR1.SortColumns.TotalBytesRx:
-          return SortColumns.TotalBytesRx;
-        case SettingsV2016SR1.SortColumns.TotalBytesTx:
-          return SortColumns.TotalBytesTx;
-        case SettingsV2016SR1.SortColumns.MachinesData:
-          return SortColumns.MachinesData;
-        case SettingsV2016SR1.SortColumns.BytesRx:
-          return SortColumns.BytesRx;
-        case SettingsV2016SR1.SortColumns.BytesTx:
-          return SortColumns.BytesTx;
-        case SettingsV2016SR1.SortColumns.Status:
-          return SortColumns.Status;
-        case SettingsV2016SR1.SortColumns.HostReputationIndex:
-          return SortColumns.HostReputationIndex;
-        case SettingsV2016SR1.SortColumns.Opened:
-          return SortColumns.Opened;
-        case SettingsV2016SR1.SortColumns.Urls:
-          return SortColumns.Urls;
-        case SettingsV2016SR1.SortColumns.Reputation:
-          return SortColumns.Reputation;
-        case SettingsV2016SR1.SortColumns.TopTreat:
-          return SortColumns.TopTreat;
-        case SettingsV2016SR1.SortColumns.Details:
-          return SortColumns.Details;
-        case SettingsV2016SR1.SortColumns.Category:
-          return SortColumns.Category;
-        case SettingsV2016SR1.SortColumns.Application:
-          return SortColumns.Application;
-        case SettingsV2016SR1.SortColumns.Domain:
-          return SortColumns.Domain;
-        case SettingsV2016SR1.SortColumns.Site:
-          return SortColumns.Site;
+        case SettingsV2016SR1.SortColumns.PolicyActionWarned:
+          return SortColumns.PolicyActionWarned;
+        case SettingsV2016SR1.SortColumns.MaliciousCount:
+          return SortColumns.MaliciousCount;
+        case SettingsV2016SR1.SortColumns.Datastamp:
+          return SortColumns.Datastamp;
+        case SettingsV2016SR1.SortColumns.Quarantined:
+          return SortColumns.Quarantined;
+        case SettingsV2016SR1.SortColumns.Security:
+          return SortColumns.Security;
+        case SettingsV2016SR1.SortColumns.Filter:
+          return SortColumns.Filter;
+        case SettingsV2016SR1.SortColumns.Downloaded:
+          return SortColumns.Downloaded;
+        case SettingsV2016SR1.SortColumns.Uploaded:
+          return SortColumns.Uploaded;
+        case SettingsV2016SR1.SortColumns.Download:
+          return SortColumns.Download;
+        case SettingsV2016SR1.SortColumns.VirusName:
+          return SortColumns.VirusName;
+        case SettingsV2016SR1.SortColumns.StartTime:
+          return SortColumns.StartTime;
+        case SettingsV2016SR1.SortColumns.ThresholdType:
+          return SortColumns.ThresholdType;
+        case SettingsV2016SR1.SortColumns.ReputationIndex:
+          return SortColumns.ReputationIndex;
+        case SettingsV2016SR1.SortColumns.CurrentThresholdValue:
+          return SortColumns.CurrentThresholdValue;
+        case SettingsV2016SR1.SortColumns.ThresholdValue:
+          return SortColumns.ThresholdValue;
+        case SettingsV2016SR1.SortColumns.CategoryList:
+          return SortColumns.CategoryList;
+        case SettingsV2016SR1.SortColumns.Version:
+          return SortColumns.Version;
+        case SettingsV2016SR1.SortColumns.LastRequest:
+          return SortColumns.LastRequest;
+        case SettingsV2016SR1.SortColumns.FullUrl:
+          return SortColumns.FullUrl;
         case SettingsV2016SR1.SortColumns.Policy:
           return SortColumns.Policy;
-        case SettingsV2016SR1.SortColumns.Action:
-          return SortColumns.Action;
-        case SettingsV2016SR1.SortColumns.FileType:
-          return SortColumns.FileType;
-        case SettingsV2016SR1.SortColumns.ContentType:
-          return SortColumns.ContentType;
-        case SettingsV2016SR1.SortColumns.SearchTerm:
-          return SortColumns.SearchTerm;
-        case SettingsV2016SR1.SortColumns.SearchEngine:
-          return SortColumns.SearchEngine;
-        case SettingsV2016SR1.SortColumns.Hits:
-          return SortColumns.Hits;
-        case SettingsV2016SR1.SortColumns.Risk:
-          return SortColumns.Risk;
-        case SettingsV2016SR1.SortColumns.Productivity:
-          return SortColumns.Productivity;
-        case SettingsV2016SR1.SortColumns.Duration:
-          return SortColumns.Duration;
-        case SettingsV2016SR1.SortColumns.Group:
-          return SortColumns.Group;
+        case SettingsV2016SR1.SortColumns.PolicyAction:
+          return SortColumns.PolicyAction;
+        case SettingsV2016SR1.SortColumns.NrOfOutDatedAgents:
+          return SortColumns.NrOfOutDatedAgents;
+        case SettingsV2016SR1.SortColumns.Hostname:
+          return SortColumns.Hostname;
+        case SettingsV2016SR1.SortColumns.Name:
+          return SortColumns.Name;
+        case SettingsV2016SR1.SortColumns.NrOfUpToDateAgents:
+          return SortColumns.NrOfUpToDateAgents;
+        case SettingsV2016SR1.SortColumns.HitsCount:
+          return SortColumns.HitsCount;
+        case SettingsV2016SR1.SortColumns.Build:
+          return SortColumns.Build;
+        case SettingsV2016SR1.SortColumns.Metadata:
+          return SortColumns.Metadata;
+        case SettingsV2016SR1.SortColumns.SurfTime:
+          return SortColumns.SurfTime;
+        case SettingsV2016SR1.SortColumns.AlertType:
+          return SortColumns.AlertType;
         default:
           throw new System.ArgumentOutOfRangeException("SortColumns is not supported: " + column);
       }
@@ -1644,12 +1644,12 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (order)
       {
-        case SettingsV2016SR1.SortOrder.Ascending:
-          return SortOrder.Ascending;
-        case SettingsV2016SR1.SortOrder.Descending:
-          return SortOrder.Descending;
-        case SettingsV2016SR1.SortOrder.None:
-          return SortOrder.None;
+        case SettingsV2016SR1.SortOrder.SortAscending:
+          return SortOrder.SortAscending;
+        case SettingsV2016SR1.SortOrder.SortDescending:
+          return SortOrder.SortDescending;
+        case SettingsV2016SR1.SortOrder.SortDefault:
+          return SortOrder.SortDefault;
         default:
           throw new System.ArgumentOutOfRangeException("SortOrder is not supported: " + order);
       }
@@ -1659,18 +1659,18 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (type)
       {
-        case SettingsV2016SR1.ScheduledRunType.Once:
-          return ScheduledRunType.Once;
-        case SettingsV2016SR1.ScheduledRunType.Hourly:
-          return ScheduledRunType.Hourly;
+        case SettingsV2016SR1.ScheduledRunType.RunOnce:
+          return ScheduledRunType.RunOnce;
+        case SettingsV2016SR1.ScheduledRunType.No:
+          return ScheduledRunType.No;
         case SettingsV2016SR1.ScheduledRunType.Daily:
           return ScheduledRunType.Daily;
         case SettingsV2016SR1.ScheduledRunType.Weekly:
           return ScheduledRunType.Weekly;
         case SettingsV2016SR1.ScheduledRunType.Monthly:
           return ScheduledRunType.Monthly;
-        case SettingsV2016SR1.ScheduledRunType.CustomTime:
-          return ScheduledRunType.CustomTime;
+        case SettingsV2016SR1.ScheduledRunType.Yearly:
+          return ScheduledRunType.Yearly;
         default:
           throw new System.ArgumentOutOfRangeException("ScheduledRunType is not supported: " + type);
       }
@@ -1680,18 +1680,18 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (type)
       {
-        case SettingsV2016SR1.EngineType.URLClassification:
-          return EngineType.USDB;
-        case SettingsV2016SR1.EngineType.RepEngine:
-          return EngineType.RepEngine;
-        case SettingsV2016SR1.EngineType.USDB:
-          return EngineType.USDB;
-        case SettingsV2016SR1.EngineType.ClassificatorNormal:
-          return EngineType.ClassificatorNormal;
-        case SettingsV2016SR1.EngineType.ClassificatorPattern:
-          return EngineType.ClassificatorPattern;
-        case SettingsV2016SR1.EngineType.WebGrade:
-          return EngineType.WebGrade;
+        case SettingsV2016SR1.EngineType.ThreatTrack:
+          return EngineType.ThreatTrack;
+        case SettingsV2016SR1.EngineType.AntiPhishing:
+          return EngineType.AntiPhishing;
+        case SettingsV2016SR1.EngineType.VIPRE:
+          return EngineType.BitDefender;
+        case SettingsV2016SR1.EngineType.BitDefender:
+          return EngineType.BitDefender;
+        case SettingsV2016SR1.EngineType.PatchFiles:
+          return EngineType.PatchFiles;
+        case SettingsV2016SR1.EngineType.Categorization:
+          return EngineType.Categorization;
         case SettingsV2016SR1.EngineType.Kaspersky:
           return EngineType.Kaspersky;
         default:
@@ -1703,10 +1703,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (type)
       {
-        case SettingsV2016SR1.DatabaseType.Embedded:
-          return DatabaseType.Embedded;
-        case SettingsV2016SR1.DatabaseType.SQLServer:
-          return DatabaseType.SQLServer;
+        case SettingsV2016SR1.DatabaseType.Firebird:
+          return DatabaseType.Firebird;
+        case SettingsV2016SR1.DatabaseType.MsSql:
+          return DatabaseType.MsSql;
         default:
           throw new System.ArgumentOutOfRangeException("DatabseType is not supported: " + type);
       }
@@ -1716,12 +1716,12 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (type)
       {
-        case SettingsV2016SR1.AuthentificationType.SQLServer:
-          return AuthentificationType.SQLServer;
-        case SettingsV2016SR1.AuthentificationType.WindowsOS:
-          return AuthentificationType.WindowsOS;
-        case SettingsV2016SR1.AuthentificationType.Unknown:
-          return AuthentificationType.Unknown;
+        case SettingsV2016SR1.AuthentificationType.SQLServerAuthentification:
+          return AuthentificationType.SQLServerAuthentification;
+        case SettingsV2016SR1.AuthentificationType.WindowsAuthentification:
+          return AuthentificationType.WindowsAuthentification;
+        case SettingsV2016SR1.AuthentificationType.FirebirdAuthentification:
+          return AuthentificationType.FirebirdAuthentification;
         default:
           throw new System.ArgumentOutOfRangeException("AuthenticationType is not supported: " + type);   
       }
@@ -1731,14 +1731,14 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (name)
       {
-        case SettingsV2016SR1.SmtpServiceName.SmtpSrvMs:
-          return SmtpServiceName.SmtpSrvMs;
-        case SettingsV2016SR1.SmtpServiceName.SendGrid:
-          return SmtpServiceName.SendGrid;
-        case SettingsV2016SR1.SmtpServiceName.GoogleMail:
-          return SmtpServiceName.GoogleMail;
-        case SettingsV2016SR1.SmtpServiceName.Office365:
-          return SmtpServiceName.Office365;
+        case SettingsV2016SR1.SmtpServiceName.Custom:
+          return SmtpServiceName.Custom;
+        case SettingsV2016SR1.SmtpServiceName.Yahoo:
+          return SmtpServiceName.Yahoo;
+        case SettingsV2016SR1.SmtpServiceName.Google:
+          return SmtpServiceName.Google;
+        case SettingsV2016SR1.SmtpServiceName.Hotmail:
+          return SmtpServiceName.Hotmail;
         default:
           throw new System.ArgumentOutOfRangeException("SmtpServerName is not supported: " + name);   
       }
@@ -1752,10 +1752,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
           return FinalAction.Allow;
         case SettingsV2016SR1.FinalAction.Block:
           return FinalAction.Block;
-        case SettingsV2016SR1.FinalAction.Quarantine:
-          return FinalAction.Quarantine;
-        case SettingsV2016SR1.FinalAction.MonitorOnly:
-          return FinalAction.MonitorOnly;
+        case SettingsV2016SR1.FinalAction.Warn:
+          return FinalAction.Warn;
+        case SettingsV2016SR1.FinalAction.None:
+          return FinalAction.None;
         default:
           throw new System.ArgumentOutOfRangeException("FinalAction is not supported: " + action);   
       }
@@ -1765,10 +1765,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (interval)
       {
-        case SettingsV2016SR1.HitsTimeInterval.Andlessthan:
-          return HitsTimeInterval.Andlessthan;
-        case SettingsV2016SR1.HitsTimeInterval.Andmorethan:
-          return HitsTimeInterval.Andmorethan;
+        case SettingsV2016SR1.HitsTimeInterval.Minute:
+          return HitsTimeInterval.Minute;
+        case SettingsV2016SR1.HitsTimeInterval.Month:
+          return HitsTimeInterval.Month;
         case SettingsV2016SR1.HitsTimeInterval.Day:
           return HitsTimeInterval.Day;
         case SettingsV2016SR1.HitsTimeInterval.Hour:
@@ -1784,16 +1784,16 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (behaviour)
       {
-        case SettingsV2016SR1.RuleBehavior.Disabled:
-          return RuleBehavior.Disabled;
-        case SettingsV2016SR1.RuleBehavior.Filtering:
-          return RuleBehavior.Filtering;
-        case SettingsV2016SR1.RuleBehavior.Allow:
-          return RuleBehavior.Allow;
-        case SettingsV2016SR1.RuleBehavior.Reporting:
-          return RuleBehavior.Reporting;
-        case SettingsV2016SR1.RuleBehavior.Scheduler:
-          return RuleBehavior.Scheduler;
+        case SettingsV2016SR1.RuleBehavior.Regular:
+          return RuleBehavior.Regular;
+        case SettingsV2016SR1.RuleBehavior.Default:
+          return RuleBehavior.Default;
+        case SettingsV2016SR1.RuleBehavior.AlwaysAllow:
+          return RuleBehavior.AlwaysAllow;
+        case SettingsV2016SR1.RuleBehavior.AlwaysBlock:
+          return RuleBehavior.AlwaysBlock;
+        case SettingsV2016SR1.RuleBehavior.TemporaryAllow:
+          return RuleBehavior.TemporaryAllow;
         default:
           throw new System.ArgumentOutOfRangeException("RuleBehaviour is not supported: " + behaviour);   
       }
@@ -1807,8 +1807,8 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
           return InetDirection.Download;
         case SettingsV2016SR1.InetDirection.Upload:
           return InetDirection.Upload;
-        case SettingsV2016SR1.InetDirection.Both:
-          return InetDirection.Both;
+        case SettingsV2016SR1.InetDirection.All:
+          return InetDirection.All;
         default:
           throw new System.ArgumentOutOfRangeException("InetDirection is not supported: " + direction);   
       }
@@ -1835,12 +1835,12 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (unit)
       {
-        case SettingsV2016SR1.BandwithDataUnits.Bytes:
-          return BandwithDataUnits.Bytes;
-        case SettingsV2016SR1.BandwithDataUnits.Kbytes:
-          return BandwithDataUnits.Kbytes;
-        case SettingsV2016SR1.BandwithDataUnits.Mbytes:
-          return BandwithDataUnits.Mbytes;
+        case SettingsV2016SR1.BandwithDataUnits.GB:
+          return BandwithDataUnits.GB;
+        case SettingsV2016SR1.BandwithDataUnits.KB:
+          return BandwithDataUnits.KB;
+        case SettingsV2016SR1.BandwithDataUnits.MB:
+          return BandwithDataUnits.MB;
         default:
           throw new System.ArgumentOutOfRangeException("BandwidthDataUnits is not supported: " + unit);   
       }
@@ -1850,8 +1850,8 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (unit)
       {
-        case SettingsV2016SR1.SurfTimeUnits.Seconds:
-          return SurfTimeUnits.Seconds;
+        case SettingsV2016SR1.SurfTimeUnits.Hours:
+          return SurfTimeUnits.Hours;
         case SettingsV2016SR1.SurfTimeUnits.Minutes:
           return SurfTimeUnits.Minutes;
         default:
@@ -1863,10 +1863,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (type)
       {
-        case SettingsV2016SR1.ProxyAuthenticationType.IntegratedAes256:
-          return ProxyAuthenticationType.IntegratedAes256;
-        case SettingsV2016SR1.ProxyAuthenticationType.IntegratedAes128:
-          return ProxyAuthenticationType.IntegratedAes128;
+        case SettingsV2016SR1.ProxyAuthenticationType.Integrated:
+          return ProxyAuthenticationType.Integrated;
+        case SettingsV2016SR1.ProxyAuthenticationType.None:
+          return ProxyAuthenticationType.None;
         case SettingsV2016SR1.ProxyAuthenticationType.Basic:
           return ProxyAuthenticationType.Basic;
         default:
@@ -1878,10 +1878,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
     {
       switch (type)
       {
-        case SettingsV2016SR1.WPADListeningType.Dns:
-          return WPADListeningType.Dns;
-        case SettingsV2016SR1.WPADListeningType.Dynamic:
-          return WPADListeningType.Dynamic;
+        case SettingsV2016SR1.WPADListeningType.PublishHostName:
+          return WPADListeningType.PublishHostName;
+        case SettingsV2016SR1.WPADListeningType.PublishIP:
+          return WPADListeningType.PublishIP;
         default:
           throw new System.ArgumentOutOfRangeException("WPADListeningType is not supported: " + type);   
       }
@@ -1893,10 +1893,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
       {
         case SettingsV2016SR1.UserEntityType.User:
           return UserEntityType.User;
-        case SettingsV2016SR1.UserEntityType.UserOUSingle:
-          return UserEntityType.UserOUSingle;
-        case SettingsV2016SR1.UserEntityType.UserOU:
-          return UserEntityType.UserOU;
+        case SettingsV2016SR1.UserEntityType.Group:
+          return UserEntityType.Group;
+        case SettingsV2016SR1.UserEntityType.IpOrIpRange:
+          return UserEntityType.IpOrIpRange;
         default:
           throw new System.ArgumentOutOfRangeException("UserEntityType is not supported: " + type);   
       }

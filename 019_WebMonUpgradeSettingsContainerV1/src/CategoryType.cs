@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV11
+{
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public class CategoryType
+    {
+        [DataMember]
+        public int ID;
+
+        [DataMember]
+        public string Name;
+
+        [DataMember]
+        public IEnumerable<Category> Categories;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV11
+{
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public class GoogleEncryptedSearchSettings
+    {
+        [DataMember]
+        public bool DisableEncryptedGoogleSearch { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV11 {
+    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    public class Licensing {
+
+        [DataMember]
+        public string LicenseKey {get; set;}
+    }
+}

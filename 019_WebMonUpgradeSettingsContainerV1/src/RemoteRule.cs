@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Security.AccessControl;
+using System.Xml.Serialization;
+
+namespace WebMon.Upgrade.SettingsContainerV11
+{
+    [Serializable] 	 
+    public class RemoteRulesConversionException : Exception 	 
+    { 	 
+        public RemoteRulesConversionException(string message) : base(message) 	 
+        {
+        } 	 
+    }
+
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
+    public class RemoteRule : GenericRule
+    {
+        [DataMember]
+        public List<WindowsIdentityFilter> Source { set; get; }
+        [DataMember]
+        public long Version { get; set; }
+
+    }
+}
