@@ -1,3 +1,5 @@
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("WebMon.Net")]
+
 namespace WebMon.Upgrade.Common
 {
     using System;

@@ -13,6 +13,7 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Security.Principal;
 using System.Text.RegularExpressions;
+using WebMon.Common.Data;
 
 namespace WebMon.Upgrade.Common
 {

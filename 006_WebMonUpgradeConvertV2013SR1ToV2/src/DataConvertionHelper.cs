@@ -9,6 +9,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
     using System.Linq;
     using System.Text;
     using WebMon.Upgrade.Common;
+    using NetworkEntityData = WebMon.Common.Data.NetworkEntityData;
     using WebMon.Upgrade.SettingsContainerV2015;
 
     /// <summary>

@@ -18,6 +18,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using WebMon.Common;
 using WebMon.Common.Data;
+using WebMon.Upgrade.Common;
 
 namespace WebMon.Net
 {

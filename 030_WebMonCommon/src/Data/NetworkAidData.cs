@@ -6,7 +6,7 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace WebMon.Upgrade.Common
+namespace WebMon.Common.Data
 {
     [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum NetworkEntityType

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using WebMon.Common.Data;
+
+namespace WebMon.Common.Interfaces
+{
+    public interface INetworkDevicesManager
+    {
+        IEnumerable<NetworkDevice> GetNetworkDevices();
+    }
+}
