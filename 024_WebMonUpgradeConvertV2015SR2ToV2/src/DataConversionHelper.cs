@@ -36,7 +36,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
                 IsFavorite = source.IsFavorite,
                 IsFilterableByApplication = source.IsFilterableByApplication,
                 IsFilterableByContentType = source.IsFilterableByContentType,
-                ActionType = source.ActionType,
+                ActionType = (SerDest.ActionType)source.ActionType,
                 BandwidthConstraints = ToBandwidthConstraints(source.BandwidthConstraints),
                 Metric = source.Metric.HasValue ? (Metric?)ToMetric(source.Metric.Value) : null,
                 templateId = source.templateId,
@@ -145,7 +145,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
 
             var destObject = new SerDest.ReporterBasicDataFilter
             {
-                Action = source.Action,
+                Action = (SerDest.ActionType)source.Action,
                 BandwidthConstraints = ToBandwidthConstraints(source.BandwidthConstraints),
                 SecurityType = source.SecurityType.HasValue ? (SecurityType?)ToSecurityType(source.SecurityType.Value) : null,
                 UserIds = source.UserIds == null
@@ -179,7 +179,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             return destObject;
         }
 
-        internal static SerDest.FileTypesList ToFileTypesList(SerSource.FileTypesList source)
+        internal static SerDest.FileTypesList ToFileTypesList(this SerSource.FileTypesList source)
         {
             if (source == null)
             {
@@ -330,7 +330,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             {
                 RunAt = source.RunAt,
                 ExpireAt = source.ExpireAt,
-                DaysOfWeek = source.DaysOfWeek,
+                DaysOfWeek = (SerDest.DaysOfTheWeek)source.DaysOfWeek,
                 WeeksInterval = source.WeeksInterval,
             };
 
@@ -350,7 +350,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
                 RunAt = source.RunAt,
                 ExpireAt = source.ExpireAt,
                 DayOfMonth = source.DayOfMonth,
-                MonthsOfYear = source.MonthsOfYear,
+                MonthsOfYear = (SerDest.MonthsOfTheYear)source.MonthsOfYear,
             };
 
 
@@ -518,7 +518,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
                 CheckInterval = source.CheckInterval,
                 RunAt = source.RunAt,
                 WeeksInterval = source.WeeksInterval,
-                DayOfTheWeek = source.DayOfTheWeek,
+                DayOfTheWeek = (SerDest.DaysOfTheWeek)source.DayOfTheWeek,
             };
 
 
@@ -1601,10 +1601,10 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
                     return SerDest.DateRangeType.ThisWeek;
                 case SerSource.DateRangeType.ThisMonth:
                     return SerDest.DateRangeType.ThisMonth;
-                case SerSource.DateRangeType.ThisYear:
-                    return SerDest.DateRangeType.ThisYear;
-                case SerSource.DateRangeType.LastSevenDays:
-                    return SerDest.DateRangeType.LastSevenDays;
+                case SerSource.DateRangeType.LastMonth:
+                    return SerDest.DateRangeType.LastMonth;
+                case SerSource.DateRangeType.LastWeek:
+                    return SerDest.DateRangeType.LastWeek;
                 default:
                     throw new ArgumentOutOfRangeException("DateRangeType is not supported: " + dateRangeType);
             }
@@ -1615,12 +1615,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (reportType)
             {
-                case SerSource.ReportType.Searches:
-                    return SerDest.ReportType.Searches;
-                case SerSource.ReportType.Surfing:
-                    return SerDest.ReportType.Surfing;
-                case SerSource.ReportType.IPS:
-                    return SerDest.ReportType.IPS;
+                case SerSource.ReportType.Bandwidth:
+                    return SerDest.ReportType.Bandwidth;
+                case SerSource.ReportType.Activity:
+                    return SerDest.ReportType.Activity;
+                case SerSource.ReportType.Security:
+                    return SerDest.ReportType.Security;
                 default:
                     throw new ArgumentOutOfRangeException("ReportType is not supported: " + reportType);
             }
@@ -1631,12 +1631,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (dataType)
             {
-                case SerSource.DataType.Toplist:
-                    return SerDest.DataType.Toplist;
-                case SerSource.DataType.Drilldown:
-                    return SerDest.DataType.Drilldown;
-                case SerSource.DataType.RecordSet:
-                    return SerDest.DataType.RecordSet;
+                case SerSource.DataType.All:
+                    return SerDest.DataType.All;
+                case SerSource.DataType.Applications:
+                    return SerDest.DataType.Applications;
+                case SerSource.DataType.WebSites:
+                    return SerDest.DataType.WebSites;
                 default:
                     throw new ArgumentOutOfRangeException("DataType is not supported: " + dataType);
             }
@@ -1647,12 +1647,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (constraint)
             {
-                case SerSource.BandwidthConstraints.None:
-                    return SerDest.BandwidthConstraints.None;
-                case SerSource.BandwidthConstraints.Incoming:
-                    return SerDest.BandwidthConstraints.Incoming;
-                case SerSource.BandwidthConstraints.Outgoing:
-                    return SerDest.BandwidthConstraints.Outgoing;
+                case SerSource.BandwidthConstraints.NoConstraints:
+                    return SerDest.BandwidthConstraints.NoConstraints;
+                case SerSource.BandwidthConstraints.DownloadOnly:
+                    return SerDest.BandwidthConstraints.DownloadOnly;
+                case SerSource.BandwidthConstraints.UploadOnly:
+                    return SerDest.BandwidthConstraints.UploadOnly;
                 default:
                     throw new ArgumentOutOfRangeException("BandwidthConstraints is not supported: " + constraint);
             }
@@ -1663,14 +1663,14 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (metric)
             {
-                case SerSource.Metric.Activity:
-                    return SerDest.Metric.Activity;
+                case SerSource.Metric.BlockedHits:
+                    return SerDest.Metric.BlockedHits;
                 case SerSource.Metric.Hits:
                     return SerDest.Metric.Hits;
-                case SerSource.Metric.Visits:
-                    return SerDest.Metric.Visits;
-                case SerSource.Metric.Sessions:
-                    return SerDest.Metric.Sessions;
+                case SerSource.Metric.Download:
+                    return SerDest.Metric.Download;
+                case SerSource.Metric.Upload:
+                    return SerDest.Metric.Upload;
                 case SerSource.Metric.Bandwidth:
                     return SerDest.Metric.Bandwidth;
                 case SerSource.Metric.SurfTime:
@@ -1685,10 +1685,10 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (securityType)
             {
-                case SerSource.SecurityType.Security:
-                    return SerDest.SecurityType.Security;
-                case SerSource.SecurityType.NotSecurity:
-                    return SerDest.SecurityType.NotSecurity;
+                case SerSource.SecurityType.Malicious:
+                    return SerDest.SecurityType.Malicious;
+                case SerSource.SecurityType.Infected:
+                    return SerDest.SecurityType.Infected;
                 default:
                     throw new ArgumentOutOfRangeException("SecurityType is not supported: " + securityType);
             }
@@ -1699,12 +1699,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (policyType)
             {
-                case SerSource.PolicyType.Anonymous:
-                    return SerDest.PolicyType.Anonymous;
-                case SerSource.PolicyType.Authenticated:
-                    return SerDest.PolicyType.Authenticated;
-                case SerSource.PolicyType.Both:
-                    return SerDest.PolicyType.Both;
+                case SerSource.PolicyType.Filter:
+                    return SerDest.PolicyType.Filter;
+                case SerSource.PolicyType.Security:
+                    return SerDest.PolicyType.Security;
+                case SerSource.PolicyType.Download:
+                    return SerDest.PolicyType.Download;
                 default:
                     throw new ArgumentOutOfRangeException("PolicyType is not supported: " + policyType);
             }
@@ -1715,16 +1715,16 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (format)
             {
-                case SerSource.ReportRenderFormat.NoFormat:
-                    return SerDest.ReportRenderFormat.NoFormat;
+                case SerSource.ReportRenderFormat.None:
+                    return SerDest.ReportRenderFormat.None;
                 case SerSource.ReportRenderFormat.PDF:
                     return SerDest.ReportRenderFormat.PDF;
                 case SerSource.ReportRenderFormat.Excel:
                     return SerDest.ReportRenderFormat.Excel;
-                case SerSource.ReportRenderFormat.HTML:
-                    return SerDest.ReportRenderFormat.HTML;
-                case SerSource.ReportRenderFormat.CSV:
-                    return SerDest.ReportRenderFormat.CSV;
+                case SerSource.ReportRenderFormat.Word:
+                    return SerDest.ReportRenderFormat.Word;
+                case SerSource.ReportRenderFormat.Image:
+                    return SerDest.ReportRenderFormat.Image;
                 default:
                     throw new ArgumentOutOfRangeException("ReportRenderFormat is not supported: " + format);
             }
@@ -1735,88 +1735,88 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (column)
             {
-                case SerSource.SortColumns.None:
-                    return SerDest.SortColumns.None;
-                case SerSource.SortColumns.Application_TYPE:
-                    return SerDest.SortColumns.Application_TYPE;
-                case SerSource.SortColumns.Application_NAME:
-                    return SerDest.SortColumns.Application_NAME;
-                case SerSource.SortColumns.Application_RISK_LEVEL:
-                    return SerDest.SortColumns.Application_RISK_LEVEL;
-                case SerSource.SortColumns.Application_DESCRIPTION:
-                    return SerDest.SortColumns.Application_DESCRIPTION;
-                case SerSource.SortColumns.Application_PRODUCTIVITY_INDEX:
-                    return SerDest.SortColumns.Application_PRODUCTIVITY_INDEX;
-                case SerSource.SortColumns.SecurityEngine_ThreatName:
-                    return SerDest.SortColumns.SecurityEngine_ThreatName;
-                case SerSource.SortColumns.BandwidthCharge_Description:
-                    return SerDest.SortColumns.BandwidthCharge_Description;
-                case SerSource.SortColumns.BandwidthTotalDownload:
-                    return SerDest.SortColumns.BandwidthTotalDownload;
-                case SerSource.SortColumns.BandwidthTotalUpload:
-                    return SerDest.SortColumns.BandwidthTotalUpload;
-                case SerSource.SortColumns.FileType_Name:
-                    return SerDest.SortColumns.FileType_Name;
-                case SerSource.SortColumns.FileType_MimeType:
-                    return SerDest.SortColumns.FileType_MimeType;
-                case SerSource.SortColumns.WebCategory_NAME:
-                    return SerDest.SortColumns.WebCategory_NAME;
-                case SerSource.SortColumns.WebCategory_DESCRIPTION:
-                    return SerDest.SortColumns.WebCategory_DESCRIPTION;
-                case SerSource.SortColumns.Process_USER:
-                    return SerDest.SortColumns.Process_USER;
-                case SerSource.SortColumns.Process_NAME:
-                    return SerDest.SortColumns.Process_NAME;
-                case SerSource.SortColumns.Process_CMD:
-                    return SerDest.SortColumns.Process_CMD;
-                case SerSource.SortColumns.Process_PID:
-                    return SerDest.SortColumns.Process_PID;
-                case SerSource.SortColumns.Size:
-                    return SerDest.SortColumns.Size;
-                case SerSource.SortColumns.SecurityEngine:
-                    return SerDest.SortColumns.SecurityEngine;
-                case SerSource.SortColumns.RecordsCount:
-                    return SerDest.SortColumns.RecordsCount;
-                case SerSource.SortColumns.Visits:
-                    return SerDest.SortColumns.Visits;
-                case SerSource.SortColumns.Sessions:
-                    return SerDest.SortColumns.Sessions;
-                case SerSource.SortColumns.Hits:
-                    return SerDest.SortColumns.Hits;
-                case SerSource.SortColumns.Group_NAME:
-                    return SerDest.SortColumns.Group_NAME;
-                case SerSource.SortColumns.Group_SID:
-                    return SerDest.SortColumns.Group_SID;
+                case SerSource.SortColumns.ID:
+                    return SerDest.SortColumns.ID;
+                case SerSource.SortColumns.Name:
+                    return SerDest.SortColumns.Name;
+                case SerSource.SortColumns.Time:
+                    return SerDest.SortColumns.Time;
+                case SerSource.SortColumns.User:
+                    return SerDest.SortColumns.User;
+                case SerSource.SortColumns.IP:
+                    return SerDest.SortColumns.IP;
+                case SerSource.SortColumns.Bandwidth:
+                    return SerDest.SortColumns.Bandwidth;
+                case SerSource.SortColumns.Downloaded:
+                    return SerDest.SortColumns.Downloaded;
+                case SerSource.SortColumns.Uploaded:
+                    return SerDest.SortColumns.Uploaded;
+                case SerSource.SortColumns.HitsCount:
+                    return SerDest.SortColumns.HitsCount;
+                case SerSource.SortColumns.UsersCount:
+                    return SerDest.SortColumns.UsersCount;
+                case SerSource.SortColumns.BlockedHitsCount:
+                    return SerDest.SortColumns.BlockedHitsCount;
+                case SerSource.SortColumns.SitesAccessedCount:
+                    return SerDest.SortColumns.SitesAccessedCount;
+                case SerSource.SortColumns.Policy:
+                    return SerDest.SortColumns.Policy;
+                case SerSource.SortColumns.PoliciesCount:
+                    return SerDest.SortColumns.PoliciesCount;
+                case SerSource.SortColumns.PolicyAction:
+                    return SerDest.SortColumns.PolicyAction;
+                case SerSource.SortColumns.PolicyActionBlocked:
+                    return SerDest.SortColumns.PolicyActionBlocked;
+                case SerSource.SortColumns.PolicyActionLimited:
+                    return SerDest.SortColumns.PolicyActionLimited;
+                case SerSource.SortColumns.PolicyActionWarned:
+                    return SerDest.SortColumns.PolicyActionWarned;
+                case SerSource.SortColumns.InfectedCount:
+                    return SerDest.SortColumns.InfectedCount;
+                case SerSource.SortColumns.MaliciousCount:
+                    return SerDest.SortColumns.MaliciousCount;
+                case SerSource.SortColumns.ReputationIndex:
+                    return SerDest.SortColumns.ReputationIndex;
+                case SerSource.SortColumns.FullUrl:
+                    return SerDest.SortColumns.FullUrl;
+                case SerSource.SortColumns.Datastamp:
+                    return SerDest.SortColumns.Datastamp;
+                case SerSource.SortColumns.Quarantined:
+                    return SerDest.SortColumns.Quarantined;
+                case SerSource.SortColumns.Security:
+                    return SerDest.SortColumns.Security;
+                case SerSource.SortColumns.Filter:
+                    return SerDest.SortColumns.Filter;
                 case SerSource.SortColumns.SurfTime:
                     return SerDest.SortColumns.SurfTime;
-                case SerSource.SortColumns.Blocked:
-                    return SerDest.SortColumns.Blocked;
-                case SerSource.SortColumns.Allowed:
-                    return SerDest.SortColumns.Allowed;
-                case SerSource.SortColumns.Operation:
-                    return SerDest.SortColumns.Operation;
-                case SerSource.SortColumns.AuthenticationResult:
-                    return SerDest.SortColumns.AuthenticationResult;
-                case SerSource.SortColumns.Reason:
-                    return SerDest.SortColumns.Reason;
-                case SerSource.SortColumns.Search:
-                    return SerDest.SortColumns.Search;
-                case SerSource.SortColumns.Domain:
-                    return SerDest.SortColumns.Domain;
+                case SerSource.SortColumns.Download:
+                    return SerDest.SortColumns.Download;
+                case SerSource.SortColumns.VirusName:
+                    return SerDest.SortColumns.VirusName;
+                case SerSource.SortColumns.StartTime:
+                    return SerDest.SortColumns.StartTime;
+                case SerSource.SortColumns.ThresholdType:
+                    return SerDest.SortColumns.ThresholdType;
+                case SerSource.SortColumns.CurrentThresholdValue:
+                    return SerDest.SortColumns.CurrentThresholdValue;
+                case SerSource.SortColumns.ThresholdValue:
+                    return SerDest.SortColumns.ThresholdValue;
+                case SerSource.SortColumns.Version:
+                    return SerDest.SortColumns.Version;
                 case SerSource.SortColumns.URL:
                     return SerDest.SortColumns.URL;
                 case SerSource.SortColumns.Hostname:
                     return SerDest.SortColumns.Hostname;
-                case SerSource.SortColumns.AuthenticationMethod:
-                    return SerDest.SortColumns.AuthenticationMethod;
-                case SerSource.SortColumns.MimeType:
-                    return SerDest.SortColumns.MimeType;
-                case SerSource.SortColumns.IsNotSecure:
-                    return SerDest.SortColumns.IsNotSecure;
-                case SerSource.SortColumns.Status:
-                    return SerDest.SortColumns.Status;
-                case SerSource.SortColumns.Cached:
-                    return SerDest.SortColumns.Cached;
+                case SerSource.SortColumns.LastRequest:
+                    return SerDest.SortColumns.LastRequest;
+                case SerSource.SortColumns.NrOfOutDatedAgents:
+                    return SerDest.SortColumns.NrOfOutDatedAgents;
+                case SerSource.SortColumns.NrOfUpToDateAgents:
+                    return SerDest.SortColumns.NrOfUpToDateAgents;
+                case SerSource.SortColumns.Build:
+                    return SerDest.SortColumns.Build;
+                case SerSource.SortColumns.IsRelayAgent:
+                    return SerDest.SortColumns.IsRelayAgent;
                 default:
                     throw new ArgumentOutOfRangeException("SortColumns is not supported: " + column);
             }
@@ -1827,12 +1827,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (order)
             {
-                case SerSource.SortOrder.Ascending:
-                    return SerDest.SortOrder.Ascending;
-                case SerSource.SortOrder.Descending:
-                    return SerDest.SortOrder.Descending;
-                case SerSource.SortOrder.None:
-                    return SerDest.SortOrder.None;
+                case SerSource.SortOrder.SortAscending:
+                    return SerDest.SortOrder.SortAscending;
+                case SerSource.SortOrder.SortDescending:
+                    return SerDest.SortOrder.SortDescending;
+                case SerSource.SortOrder.SortDefault:
+                    return SerDest.SortOrder.SortDefault;
                 default:
                     throw new ArgumentOutOfRangeException("SortOrder is not supported: " + order);
             }
@@ -1843,16 +1843,16 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (type)
             {
-                case SerSource.ScheduledRunType.NoSchedule:
-                    return SerDest.ScheduledRunType.NoSchedule;
+                case SerSource.ScheduledRunType.No:
+                    return SerDest.ScheduledRunType.No;
                 case SerSource.ScheduledRunType.Daily:
                     return SerDest.ScheduledRunType.Daily;
                 case SerSource.ScheduledRunType.Weekly:
                     return SerDest.ScheduledRunType.Weekly;
                 case SerSource.ScheduledRunType.Monthly:
                     return SerDest.ScheduledRunType.Monthly;
-                case SerSource.ScheduledRunType.RepeatEvery:
-                    return SerDest.ScheduledRunType.RepeatEvery;
+                case SerSource.ScheduledRunType.Yearly:
+                    return SerDest.ScheduledRunType.Yearly;
                 case SerSource.ScheduledRunType.RunOnce:
                     return SerDest.ScheduledRunType.RunOnce;
                 default:
@@ -1865,20 +1865,20 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (type)
             {
-                case SerSource.EngineType.DAL:
-                    return SerDest.EngineType.DAL;
-                case SerSource.EngineType.Applications:
-                    return SerDest.EngineType.Applications;
-                case SerSource.EngineType.BandwidthCharges:
-                    return SerDest.EngineType.BandwidthCharges;
-                case SerSource.EngineType.MimeTypes:
-                    return SerDest.EngineType.MimeTypes;
-                case SerSource.EngineType.SearchTerms:
-                    return SerDest.EngineType.SearchTerms;
-                case SerSource.EngineType.SecurityTraffic:
-                    return SerDest.EngineType.SecurityTraffic;
-                case SerSource.EngineType.SecurityStrategies:
-                    return SerDest.EngineType.SecurityStrategies;
+                case SerSource.EngineType.BitDefender:
+                    return SerDest.EngineType.BitDefender;
+                case SerSource.EngineType.AntiPhishing:
+                    return SerDest.EngineType.AntiPhishing;
+                case SerSource.EngineType.Kaspersky:
+                    return SerDest.EngineType.Kaspersky;
+                case SerSource.EngineType.VIPRE:
+                    return SerDest.EngineType.VIPRE;
+                case SerSource.EngineType.ThreatTrack:
+                    return SerDest.EngineType.ThreatTrack;
+                case SerSource.EngineType.Categorization:
+                    return SerDest.EngineType.Categorization;
+                case SerSource.EngineType.PatchFiles:
+                    return SerDest.EngineType.PatchFiles;
                 default:
                     throw new ArgumentOutOfRangeException("EngineType is not supported: " + type);
             }
@@ -1889,10 +1889,10 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (type)
             {
-                case SerSource.DatabaseType.Embedded:
-                    return SerDest.DatabaseType.Embedded;
-                case SerSource.DatabaseType.External:
-                    return SerDest.DatabaseType.External;
+                case SerSource.DatabaseType.Firebird:
+                    return SerDest.DatabaseType.Firebird;
+                case SerSource.DatabaseType.MsSql:
+                    return SerDest.DatabaseType.MsSql;
                 default:
                     throw new ArgumentOutOfRangeException("DatabseType is not supported: " + type);
             }
@@ -1903,12 +1903,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (type)
             {
-                case SerSource.AuthentificationType.None:
-                    return SerDest.AuthentificationType.None;
-                case SerSource.AuthentificationType.UsernamePassword:
-                    return SerDest.AuthentificationType.UsernamePassword;
-                case SerSource.AuthentificationType.WindowsIntegrated:
-                    return SerDest.AuthentificationType.WindowsIntegrated;
+                case SerSource.AuthentificationType.FirebirdAuthentification:
+                    return SerDest.AuthentificationType.FirebirdAuthentification;
+                case SerSource.AuthentificationType.SQLServerAuthentification:
+                    return SerDest.AuthentificationType.SQLServerAuthentification;
+                case SerSource.AuthentificationType.WindowsAuthentification:
+                    return SerDest.AuthentificationType.WindowsAuthentification;
                 default:
                     throw new ArgumentOutOfRangeException("AuthenticationType is not supported: " + type);
             }
@@ -1919,12 +1919,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (name)
             {
-                case SerSource.SmtpServiceName.NotSecured:
-                    return SerDest.SmtpServiceName.NotSecured;
-                case SerSource.SmtpServiceName.TransportLayerSecurity:
-                    return SerDest.SmtpServiceName.TransportLayerSecurity;
-                case SerSource.SmtpServiceName.Gmail:
-                    return SerDest.SmtpServiceName.Gmail;
+                case SerSource.SmtpServiceName.Hotmail:
+                    return SerDest.SmtpServiceName.Hotmail;
+                case SerSource.SmtpServiceName.Custom:
+                    return SerDest.SmtpServiceName.Custom;
+                case SerSource.SmtpServiceName.Google:
+                    return SerDest.SmtpServiceName.Google;
                 case SerSource.SmtpServiceName.Yahoo:
                     return SerDest.SmtpServiceName.Yahoo;
                 default:
@@ -1941,10 +1941,10 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
                     return SerDest.FinalAction.Block;
                 case SerSource.FinalAction.Allow:
                     return SerDest.FinalAction.Allow;
-                case SerSource.FinalAction.ContinueScanning:
-                    return SerDest.FinalAction.ContinueScanning;
-                case SerSource.FinalAction.Require:
-                    return SerDest.FinalAction.Require;
+                case SerSource.FinalAction.None:
+                    return SerDest.FinalAction.None;
+                case SerSource.FinalAction.Warn:
+                    return SerDest.FinalAction.Warn;
                 default:
                     throw new ArgumentOutOfRangeException("FinalAction is not supported: " + action);
             }
@@ -1954,16 +1954,16 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (interval)
             {
-                case SerSource.HitsTimeInterval.Seconds:
-                    return SerDest.HitsTimeInterval.Seconds;
-                case SerSource.HitsTimeInterval.Minutes:
-                    return SerDest.HitsTimeInterval.Minutes;
-                case SerSource.HitsTimeInterval.Hours:
-                    return SerDest.HitsTimeInterval.Hours;
-                case SerSource.HitsTimeInterval.Days:
-                    return SerDest.HitsTimeInterval.Days;
-                case SerSource.HitsTimeInterval.Months:
-                    return SerDest.HitsTimeInterval.Months;
+                case SerSource.HitsTimeInterval.Week:
+                    return SerDest.HitsTimeInterval.Week;
+                case SerSource.HitsTimeInterval.Minute:
+                    return SerDest.HitsTimeInterval.Minute;
+                case SerSource.HitsTimeInterval.Hour:
+                    return SerDest.HitsTimeInterval.Hour;
+                case SerSource.HitsTimeInterval.Day:
+                    return SerDest.HitsTimeInterval.Day;
+                case SerSource.HitsTimeInterval.Month:
+                    return SerDest.HitsTimeInterval.Month;
                 default:
                     throw new ArgumentOutOfRangeException("HitsTimeInterval is not supported: " + interval);
             }
@@ -1972,16 +1972,16 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (behaviour)
             {
-                case SerSource.RuleBehavior.None:
-                    return SerDest.RuleBehavior.None;
-                case SerSource.RuleBehavior.Category:
-                    return SerDest.RuleBehavior.Category;
-                case SerSource.RuleBehavior.Search_Engine:
-                    return SerDest.RuleBehavior.Search_Engine;
-                case SerSource.RuleBehavior.Application:
-                    return SerDest.RuleBehavior.Application;
-                case SerSource.RuleBehavior.File_Type:
-                    return SerDest.RuleBehavior.File_Type;
+                case SerSource.RuleBehavior.Regular:
+                    return SerDest.RuleBehavior.Regular;
+                case SerSource.RuleBehavior.Default:
+                    return SerDest.RuleBehavior.Default;
+                case SerSource.RuleBehavior.AlwaysAllow:
+                    return SerDest.RuleBehavior.AlwaysAllow;
+                case SerSource.RuleBehavior.AlwaysBlock:
+                    return SerDest.RuleBehavior.AlwaysBlock;
+                case SerSource.RuleBehavior.TemporaryAllow:
+                    return SerDest.RuleBehavior.TemporaryAllow;
                 default:
                     throw new ArgumentOutOfRangeException("RuleBehaviour is not supported: " + behaviour);
             }
@@ -1994,8 +1994,8 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
                     return SerDest.InetDirection.Download;
                 case SerSource.InetDirection.Upload:
                     return SerDest.InetDirection.Upload;
-                case SerSource.InetDirection.Both:
-                    return SerDest.InetDirection.Both;
+                case SerSource.InetDirection.All:
+                    return SerDest.InetDirection.All;
                 default:
                     throw new ArgumentOutOfRangeException("InetDirection is not supported: " + direction);
             }
@@ -2004,14 +2004,14 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (type)
             {
-                case SerSource.TimeIntervalType.Immediate:
-                    return SerDest.TimeIntervalType.Immediate;
-                case SerSource.TimeIntervalType.ThisDay:
-                    return SerDest.TimeIntervalType.ThisDay;
-                case SerSource.TimeIntervalType.ThisWeek:
-                    return SerDest.TimeIntervalType.ThisWeek;
-                case SerSource.TimeIntervalType.ThisMonth:
-                    return SerDest.TimeIntervalType.ThisMonth;
+                case SerSource.TimeIntervalType.Hourly:
+                    return SerDest.TimeIntervalType.Hourly;
+                case SerSource.TimeIntervalType.Daily:
+                    return SerDest.TimeIntervalType.Daily;
+                case SerSource.TimeIntervalType.Weekly:
+                    return SerDest.TimeIntervalType.Weekly;
+                case SerSource.TimeIntervalType.Monthly:
+                    return SerDest.TimeIntervalType.Monthly;
                 default:
                     throw new ArgumentOutOfRangeException("TimeIntervalType is not supported: " + type);
             }
@@ -2034,8 +2034,8 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (unit)
             {
-                case SerSource.SurfTimeUnits.Seconds:
-                    return SerDest.SurfTimeUnits.Seconds;
+                case SerSource.SurfTimeUnits.Hours:
+                    return SerDest.SurfTimeUnits.Hours;
                 case SerSource.SurfTimeUnits.Minutes:
                     return SerDest.SurfTimeUnits.Minutes;
                 default:
@@ -2046,8 +2046,8 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (type)
             {
-                case SerSource.ProxyAuthenticationType.Ntlm:
-                    return SerDest.ProxyAuthenticationType.Ntlm;
+                case SerSource.ProxyAuthenticationType.Integrated:
+                    return SerDest.ProxyAuthenticationType.Integrated;
                 case SerSource.ProxyAuthenticationType.Basic:
                     return SerDest.ProxyAuthenticationType.Basic;
                 default:
@@ -2058,10 +2058,10 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (type)
             {
-                case SerSource.WPADListeningType.Encrypted:
-                    return SerDest.WPADListeningType.Encrypted;
-                case SerSource.WPADListeningType.Unencrypted:
-                    return SerDest.WPADListeningType.Unencrypted;
+                case SerSource.WPADListeningType.PublishIP:
+                    return SerDest.WPADListeningType.PublishIP;
+                case SerSource.WPADListeningType.PublishHostName:
+                    return SerDest.WPADListeningType.PublishHostName;
                 default:
                     throw new ArgumentOutOfRangeException("WPADListeningType is not supported: " + type);
             }
@@ -2070,12 +2070,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
         {
             switch (type)
             {
-                case SerSource.UserEntityType.IP:
-                    return SerDest.UserEntityType.IP;
-                case SerSource.UserEntityType.Mac:
-                    return SerDest.UserEntityType.Mac;
-                case SerSource.UserEntityType.Domain:
-                    return SerDest.UserEntityType.Domain;
+                case SerSource.UserEntityType.IPAddress:
+                    return SerDest.UserEntityType.IPAddress;
+                case SerSource.UserEntityType.User:
+                    return SerDest.UserEntityType.User;
+                case SerSource.UserEntityType.Group:
+                    return SerDest.UserEntityType.Group;
                 default:
                     throw new ArgumentOutOfRangeException("UserEntityType is not supported: " + type);
             }

@@ -13,8 +13,8 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             ReportData report = new ReportData();
             report.reportId = "NewReportID";
             report.reportTitle = "New Report";
-            report.ActionType = ActionType.actAll;
-            report.BandwidthConstraints = BandwidthConstraints.all;
+            report.ActionType = ActionType.All;
+            report.BandwidthConstraints = BandwidthConstraints.NoConstraints;
             report.IsCloned = false;
             report.IsFavorite = false;
             report.IsFilterableByApplication = false;
@@ -23,18 +23,18 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             report.RecordSetLimit = 1000;
             report.ReporterDataFilter = new ReporterDataFilter()
             {
-                DataType = DataType.Category,
+                DataType = DataType.All,
                 DateRangeType = DateRangeType.Today,
                 DateRange = new DateRange(),
                 Include = new ReporterBasicDataFilter()
                 {
-                    Action = ActionType.actAll,
-                    BandwidthConstraints = BandwidthConstraints.all
+                    Action = ActionType.All,
+                    BandwidthConstraints = BandwidthConstraints.NoConstraints
                 },
                 Exclude = new ReporterBasicDataFilter()
                 {
                     Action = default(ActionType),
-                    BandwidthConstraints = BandwidthConstraints.all
+                    BandwidthConstraints = BandwidthConstraints.NoConstraints
                 }
             };
             report.ScheduledSettings = new ScheduledSettings()
@@ -44,12 +44,12 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
                 {
                     new ScheduleReportDistribution()
                     {
-                        SchedulerFormat = ReportRenderFormat.XLS,
+                        SchedulerFormat = ReportRenderFormat.Excel,
                         exportPath = ExportPathPlaceHolder
                     },
                     new ScheduleReportDistribution()
                     {
-                        SchedulerFormat = ReportRenderFormat.CSV,
+                        SchedulerFormat = ReportRenderFormat.Image,
                         exportPath = ExportPathPlaceHolder
                     },
                     new ScheduleReportDistribution()
@@ -61,8 +61,8 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             };
             report.SortInfo = new SortInfo()
             {
-                SortColumn = SortColumns.NumberHits,
-                SortDirection = SortOrder.Descending
+                SortColumn = SortColumns.HitsCount,
+                SortDirection = SortOrder.SortDescending
             };
             report.templateId = "TemplateID";
             report.version = "1.0";
@@ -79,11 +79,11 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             report.reportId = "WebServicesAccessApplications";
             report.reportTitle = "Web Services Access - Applications";
             report.templateId = "WebServicesAccessApplications";
-            report.ReportType = ReportType.Application;
+            report.ReportType = ReportType.Activity;
             report.IsFilterableByApplication = true;
             report.ReporterDataFilter.Include = new ReporterBasicDataFilter();
-            report.ReporterDataFilter.Include.Action = ActionType.actAll;
-            report.ReporterDataFilter.Include.BandwidthConstraints = BandwidthConstraints.all;
+            report.ReporterDataFilter.Include.Action = ActionType.All;
+            report.ReporterDataFilter.Include.BandwidthConstraints = BandwidthConstraints.NoConstraints;
             report.ReporterDataFilter.Include.AppCategoryIds = new List<string>();
             report.ReporterDataFilter.Include.AppCategoryIds.Add("Web Services");
             report.ReporterDataFilter.Include.AppCategoryIds.Add("Messaging");
@@ -93,8 +93,8 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             report.ReporterDataFilter.Include.AppCategoryIds.Add("Streaming Media");
             report.ReporterDataFilter.Include.AppCategoryIds.Add("Collaboration");
             report.ReporterDataFilter.Include.AppCategoryIds.Add("VPN and Tunneling");
-            report.ReporterDataFilter.DataType = DataType.Application;
-            report.SortInfo.SortColumn = SortColumns.NumberKeystrokes;
+            report.ReporterDataFilter.DataType = DataType.Applications;
+            report.SortInfo.SortColumn = SortColumns.HitsCount;
             return report;
         }
 
@@ -106,11 +106,11 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             report.reportId = "WebServicesAccessWebsites";
             report.reportTitle = "Web Services Access - Websites";
             report.templateId = "WebServicesAccessWebsites";
-            report.ReportType = ReportType.Application;
+            report.ReportType = ReportType.Activity;
             report.IsFilterableByApplication = false;
             report.ReporterDataFilter.Include = new ReporterBasicDataFilter();
-            report.ReporterDataFilter.Include.Action = ActionType.actAll;
-            report.ReporterDataFilter.Include.BandwidthConstraints = BandwidthConstraints.all;
+            report.ReporterDataFilter.Include.Action = ActionType.All;
+            report.ReporterDataFilter.Include.BandwidthConstraints = BandwidthConstraints.NoConstraints;
             report.ReporterDataFilter.Include.WebCategoryIds = new List<string>();
             report.ReporterDataFilter.Include.WebCategoryIds.Add("Computer and Internet Info");
             report.ReporterDataFilter.Include.WebCategoryIds.Add("Web Hosting");
@@ -125,8 +125,8 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             report.ReporterDataFilter.Include.WebCategoryIds.Add("Internet Portals");
             report.ReporterDataFilter.Include.WebCategoryIds.Add("CDNs");
             report.ReporterDataFilter.Include.WebCategoryIds.Add("Search Engines");
-            report.ReporterDataFilter.DataType = DataType.Site;
-            report.SortInfo.SortColumn = SortColumns.NumberKeystrokes;
+            report.ReporterDataFilter.DataType = DataType.WebSites;
+            report.SortInfo.SortColumn = SortColumns.HitsCount;
             return report;
         }
     }
