@@ -12,7 +12,5 @@ namespace WebMon.Upgrade.SettingsContainerV2016
         [DataMember]
         public string Name;
 
-        [DataMember]
-        public IEnumerable<Category> Categories;
     }
 }

@@ -10,22 +10,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016
 {
     public static class Utils
     {
-        public static void BackupFolder(string targetPath, string backupPath)
-        {
-            try
-            {
-                Directory.CreateDirectory(backupPath);
-                var files = Directory.EnumerateFiles(targetPath).Select(file => new FileInfo(file));
 
-                CopyFiles(files, backupPath);
-                Logger.Write("Backup successfully completed for folder", targetPath);
-            }
-            catch (Exception ex)
-            {
-                Logger.Write("Failed to backup data folder settings files: {0}", ex.Message);
-                throw;
-            }
-        }
 
         public static void BackupFolder(string targetPath, string backupPath, StringConditionDelegate fileCondition)
         {
@@ -153,21 +138,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
             proxyConfiguration.AuthenticationCacheInactiveUsersRemovalSec = sourceData.ProxySettingsData.AuthenticationCacheInactiveUsersRemovalSec;
         }
 
-        public static void RecomputePriorities(List<Rule> rules)
-        {
-            rules.Sort((x, y) => x.RuleInfo.Priority.CompareTo(y.RuleInfo.Priority));
-
-            int increment = 1;
-            foreach (var rule in rules.Where(r => r.RuleInfo.Behavior == RuleBehavior.TemporaryAllow))
-            {
-                rule.RuleInfo.Priority = increment++;
-            }
-
-            foreach (var rule in rules.Where(r => r.RuleInfo.Behavior != RuleBehavior.TemporaryAllow))
-            {
-                rule.RuleInfo.Priority = rule.RuleInfo.Behavior != RuleBehavior.Default ? increment++ : rule.RuleInfo.Priority;
-            }
-        }
 
         #region private methods
 

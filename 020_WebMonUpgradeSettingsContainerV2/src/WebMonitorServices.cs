@@ -16,15 +16,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class WebInsightsTrendData
-    {
-        [DataMember]
-        public DateTime Key;
-
-        [DataMember]
-        public Dictionary<WebInsightsResultType, Int64> Value;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -32,16 +23,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class TopUserResultData
-    {
-        [DataMember]
-        public Int64 ID;
-        [DataMember]
-        public String Username;
-        [DataMember]
-        public Dictionary<WebInsightsResultType, Int64> Values;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -49,16 +30,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class UnproductiveCategoryData
-    {
-        [DataMember]
-        public Int64 ID;
-        [DataMember]
-        public String Name;
-        [DataMember]
-        public Int64 Value;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -66,18 +37,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class UnproductiveUserResultData
-    {
-        [DataMember]
-        public Int64 ID;
-        [DataMember]
-        public String Username;
-        [DataMember]
-        public Int64 TotalValue;
-        [DataMember]
-        public List<UnproductiveCategoryData> Categories;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -85,18 +44,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class EntityDistributionData
-    {
-        [DataMember]
-        public String EntityName;
-        [DataMember]
-        public Int64 UsersCount;
-        [DataMember]
-        public Int64 HitsCount;
-        [DataMember]
-        public String Category;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -104,34 +51,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Security.Permissions;
     using System.Runtime.Serialization;
 
-    [Serializable]
-    public class ExtensionControllerException : Exception
-    {
-        private EngineType faultyEngine;
-
-        public EngineType FaultyEngine
-        {
-            get
-            {
-                return faultyEngine;
-            }
-        }
-
-        public ExtensionControllerException(EngineType faultyEngine, string message) :
-            base(string.Format("Faulty extension: {0}, error message: {1}", Enum.GetName(typeof(EngineType), faultyEngine), message))
-        {
-            this.faultyEngine = faultyEngine;
-        }
-
-        [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            if (info == null)
-                throw new ArgumentNullException("info");
-
-            base.GetObjectData(info, context);
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -139,22 +58,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class FileTypeCategoryList
-    {
-        [DataMember(Order = 0)]
-        public int Version
-        {
-            get;
-            set;
-        }
-        [DataMember(Order = 1)]
-        public IEnumerable<FileTypeCategory> CategoriesList
-        {
-            get;
-            set;
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -162,28 +65,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class FileTypeCategory
-    {
-        [DataMember(Order = 0)]
-        public int ID
-        {
-            get;
-            set;
-        }
-        [DataMember(Order = 1)]
-        public String Name
-        {
-            get;
-            set;
-        }
-        [DataMember(Order = 2)]
-        public IEnumerable<FileType> FileTypes
-        {
-            get;
-            set;
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -337,12 +218,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
             set;
         }
 
-        [DataMember]
-        public bool IsCustom
-        {
-            get;
-            set;
-        }
     }
 
     [DataContract(Namespace = Constants.Services.Namespace)]
@@ -598,12 +473,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016
             get;
             set;
         }
-        [DataMember(Order = 1)]
-        public bool IsExcluded
-        {
-            get;
-            set;
-        }
+
     }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
@@ -661,16 +531,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class ExtendedRuleInfo : RuleInfo
-    {
-        [DataMember(Order = 0)]
-        public Boolean IsExpired
-        {
-            get;
-            set;
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -763,19 +623,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [Serializable]
-    public class RulesOutOfDateException : Exception
-    {
-    }
-    [Serializable]
-    public class InvalidRuleException : Exception
-    {
-        public InvalidRuleException(string message) : base(message) { }
-    }
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class RulesOutOfDateFault
-    {
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -850,15 +697,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     {
     }
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class BlockAnonymousLogonAction : ExecutableAction
-    {
-    }
-
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class UrlApprovalRequestAction : ExecutableAction
-    {
-    }
 
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
@@ -867,32 +705,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class NotificationsCenterData
-    {
-        [DataMember(Order = 0)]
-        public DateTime ExpiresAt;
-
-        [DataMember(Order = 1)]
-        public List<AccessApprovalAlertData> AccessApprovalAlerts
-        {
-            get;
-            set;
-        }
-    }
-
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class AccessApprovalAlertData
-    {
-        [DataMember(Order = 0)]
-        public string Username;
-
-        [DataMember(Order = 1)]
-        public string Domain;
-
-        [DataMember(Order = 2)]
-        public Int64 AlertID;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -973,12 +785,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016
             get;
             set;
         }
-        [DataMember(Order = 3)]
-        public bool ShowManagePoliciesTutorial
-        {
-            get;
-            set;
-        }
+
         [DataMember(Order = 4)]
         public bool ShowWarningForDefaultPolicy
         {
@@ -1025,66 +832,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class ApplicationInfo
-    {
-        [DataMember]
-        public String BuildNumber
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public String ApplicationPath
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public WebMonVersionType VersionType
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public String LicenseKey
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public String ProductVersion
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public String InstallID
-        {
-            get;
-            set;
-        }
-
-        public override string ToString()
-        {
-            return String.Format
-                (
-                    "BuildNumber: {0}, " +
-                    "ApplicationPath: {1}, " +
-                    "VersionType: {2}, " +
-                    "LicenseKey: {3}, " +
-                    "ProductVersion: {4}, " +
-                    "InstallID: {5}",
-
-                    this.BuildNumber,
-                    this.ApplicationPath,
-                    this.VersionType,
-                    this.LicenseKey,
-                    this.ProductVersion,
-                    this.InstallID
-                );
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -1092,31 +839,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class AnonymizationData
-    {
-        [DataMember]
-        public Boolean Enable;
-        [DataMember]
-        public String FirstPassword;
-        [DataMember]
-        public String SecondPassword;
-    }
-
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class GeneralSettingsData
-    {
-        [DataMember]
-        public Int32 DataRetentionDays;
-        [DataMember]
-        public Int32 CacheValidityHours;
-        [DataMember]
-        public Int32 TemporaryWhitelistHours;
-        [DataMember]
-        public Int32 StatisticsRecordsPerPage;
-        [DataMember]
-        public string Language;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV2016
 {
@@ -1124,10 +846,4 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class AccessControlData
-    {
-        [DataMember]
-        public IEnumerable<UserEntity> Users;
-    }
 }

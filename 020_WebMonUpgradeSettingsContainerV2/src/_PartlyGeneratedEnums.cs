@@ -29,62 +29,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016 {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         AllBlocked = 64,
     }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum AgentInfoFilterGroupByColumn : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Version = 0,
-    }
-    
-    [System.Flags()]
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum AlertType : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        None = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Information = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Success = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Warning = 4,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Critical = 8,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        AccessRequest = 16,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        All = 1024,
-    }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum AntivirusEngine : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        BitDefender = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Kaspersky = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        VIPRE = 2,
-    }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum ApplicationControlAction : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Allow = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Block = 1,
-    }
+
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum AuthentificationType : int {
@@ -124,105 +69,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016 {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         GB = 2,
     }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum BasicPolicyType : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Antiphishing = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        DownloadControl = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        WebFiltering = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ScanEngines = 3,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Blacklist = 4,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        WebBrowsing = 5,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        InstantMessaging = 6,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        StreamingMedia = 7,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ThreatTrack = 8,
-    }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum BlockActionType : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Blocked = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Limited = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Warned = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        WarnedAndContinue = 3,
-    }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum DalEntityType : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Website = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        WebCategory = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Application = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        AppCategory = 3,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        AllRequests = 4,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        AllCategories = 5,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        User = 6,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Domain = 7,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Policy = 8,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        FileType = 9,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Virus = 10,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Group = 11,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Protocol = 12,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        IPAddresses = 13,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ComputerName = 14,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Metadata = 15,
-    }
+
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum DataType : int {
@@ -325,46 +172,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016 {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         PatchFiles = 7,
     }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum EntityType : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        User = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Domain = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Policy = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        FileType = 3,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Virus = 4,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Group = 5,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Protocol = 6,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        IPAddresses = 7,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ComputerName = 8,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Metadata = 9,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Request = 10,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Category = 11,
-    }
+
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum FinalAction : int {
@@ -413,22 +221,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016 {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Upload = 2,
     }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum MessageType : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        BlockAction = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Access = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        NonCachableAccess = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        SoftBlockAction = 3,
-    }
+
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum Metric : int {
@@ -495,32 +288,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016 {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         AllMonths = 4095,
     }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum OS : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Any = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Win2k3 = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        VistaAndAbove = 2,
-    }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum PatchStatus : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        NotApplied = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Applied = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ApplyFailed = 2,
-    }
+
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum PolicyType : int {
@@ -547,16 +315,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016 {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Integrated = 2,
     }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum Recipient : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Administrators = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Breacher = 2,
-    }
+
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum ReportRenderFormat : int {
@@ -629,26 +388,5 @@ namespace WebMon.Upgrade.SettingsContainerV2016 {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Yearly = 5,
     }
-    
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum SchemaCheckResult : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Valid = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        NotPresent = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Different = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ConnectFailed = 3,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        InvalidDatabase = 4,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ReadOnly = 5,
-    }
+
 }

@@ -14,7 +14,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016.ProxyConfig
 		public string ProxyInterface;
 		public int PortNumber;
         public string AuthenticationType;
-        public string DomainName;
+
 		public string NetMask;
 		public bool UseWPADService;
 		public bool UseProxyAsIP;
@@ -28,7 +28,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016.ProxyConfig
         // Filtering settings
         public List<string> IPsThatWillNotBeAuthenticated;
         public List<string> HostsThatWillNotBeAuthenticated;
-        public FilterByUserType FilterUserType;
+
         
         // Direct internet caching
         public bool IsCacheActive;
@@ -68,96 +68,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016.ProxyConfig
         public bool DisplayHttpsWarning;
         public int AuthenticationCacheInactiveUsersRemovalSec;
 
-		[XmlIgnore]
-		public List<string> UsersList;
-
-		/// <summary>
-		/// List of users to be filtered seperated by the separator chars. The filtering is against authenticated user name
-		/// or IP address, if user is not authenticated
-		/// </summary>
-		public string UsersInFilter
-		{
-			get
-			{
-				return UsersToString();
-			}
-			set
-			{
-				ExtractUsers(value);
-			}
-		}
-		protected string UsersToString()
-		{
-			if(UsersList != null && UsersList.Count > 0)
-			{
-				StringBuilder sb = new StringBuilder();
-				foreach(string s in UsersList)
-				{
-					sb.AppendFormat("{0};",s);
-				}
-				sb.Remove(sb.Length-1,1);
-                return sb.ToString();
-			}
-			else
-				return "";
-		}
-		protected void ExtractUsers(string strUsersList)
-		{
-			if (UsersList == null)
-				UsersList = new List<string>();
-			else
-				UsersList.Clear();
-			string[] arrUsers = strUsersList.Split(new char[] {' ', ',', ';', '&'});
-			foreach (string strUser in arrUsers)
-			{
-				if(strUser.Length > 0)
-					UsersList.Add(strUser);
-			}
-		}
-
-		[XmlIgnore]
-		public List<string> IpsList;
-		/// <summary>
-		/// List of IP addresses to be filtered seperated by the separator chars. 
-		/// </summary>
-		public string IPsInFilter	{
-			get
-			{
-				return IpsToString();
-			}
-			set
-			{
-				ExtractIps(value);
-			}
-		}
-		protected string IpsToString()
-		{
-			if(IpsList != null && IpsList.Count > 0)
-			{
-				StringBuilder sb = new StringBuilder();
-				foreach(string s in IpsList)
-				{
-					sb.AppendFormat("{0};",s);
-				}
-				sb.Remove(sb.Length-1,1);
-                return sb.ToString();
-			}
-			else
-				return "";
-		}
-		protected void ExtractIps(string strIpsList)
-		{
-			if (IpsList == null)
-				IpsList = new List<string>();
-			else
-				IpsList.Clear();
-			string[] arrIps = strIpsList.Split(new char[] {' ', ',', ';', '&'});
-			foreach (string strUser in arrIps)
-			{
-				if(strUser.Length > 0)
-					IpsList.Add(strUser);
-			}
-		}
 
         public bool SetProxyHTTPHeaders;
 	}
