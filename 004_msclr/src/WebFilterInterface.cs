@@ -607,6 +607,19 @@ public partial class WebFilterInterface : IDisposable
         return 0;
     }
 
+    /// <summary>
+    /// Ends the session's active request, which releases its per-request memory; the session stays
+    /// in the map for its next request.
+    /// </summary>
+    internal static void OnEndSession(Int32 sessionId)
+    {
+        WebSession session = GetSession(sessionId);
+        if (null != session)
+        {
+            session.EndRequest();
+        }
+    }
+
     // .NET2 Dispose pattern implementation
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -180,7 +180,7 @@ public class WebSession : IDisposable
     public Dictionary<string, string> GetServerVars()
     {
         CreateActiveRequestIfNecessary();
-        return null;
+        return m_activeRequest.GetServerVars();
     }
 
     public void SetServerVars(Dictionary<string, string> serverVars)
