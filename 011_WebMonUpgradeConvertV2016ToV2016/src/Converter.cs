@@ -19,7 +19,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
         private string destinationPath;
 
         public Converter(string destinationPath)
-            : base(SettingsVersion.V60_R1)
+            : base(SettingsVersion.V2016SR1)
         {
             this.destinationPath = destinationPath;
         }

@@ -46,7 +46,7 @@ using Miscellaneous = WebMon.Upgrade.SettingsContainerV2016.Miscellaneous;
 using ActivityLogging = WebMon.Upgrade.SettingsContainerV2016.ActivityLogging;
 using Licensing = WebMon.Upgrade.SettingsContainerV2016.Licensing;
 using MonthlyTrigger = WebMon.Upgrade.SettingsContainerV2016.MonthlyTrigger;
-using NetworkConfiguration = WebMon.Upgrade.SettingsContainerV2016.NetworkConfiguration;
+using NetworkConfiguration = WebMon.Upgrade.SettingsContainerV2016.ProxyConfig.NetworkConfiguration;
 using NotificationsSettingsData = WebMon.Upgrade.SettingsContainerV2016.NotificationsSettingsData;
 using ProxyCacheSettingsData = WebMon.Upgrade.SettingsContainerV2016.ProxyCacheSettingsData;
 using ProxyHiddenSettingsData = WebMon.Upgrade.SettingsContainerV2016.ProxyHiddenSettingsData;
@@ -134,7 +134,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 				IsFavorite = source.IsFavorite,
 				IsFilterableByApplication = source.IsFilterableByApplication,
 				IsFilterableByContentType = source.IsFilterableByContentType,
-				ActionType = source.ActionType,
+				ActionType = (WebMon.Upgrade.SettingsContainerV2016SR1.ActionType)source.ActionType,
 				BandwidthConstraints = ToBandwidthConstraints(source.BandwidthConstraints),
 				Metric = source.Metric.HasValue ? ToMetric(source.Metric.Value) : (WebMon.Upgrade.SettingsContainerV2016SR1.Metric?) null,
 				templateId = source.templateId,
@@ -231,7 +231,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 
 			var target = new WebMon.Upgrade.SettingsContainerV2016SR1.ReporterBasicDataFilter
 			{
-				Action = source.Action,
+				Action = (WebMon.Upgrade.SettingsContainerV2016SR1.ActionType)source.Action,
 				BandwidthConstraints = ToBandwidthConstraints(source.BandwidthConstraints),
 				SecurityType = source.SecurityType.HasValue
 					? ToSecurityType(source.SecurityType.Value)
@@ -378,7 +378,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 			{
 				RunAt = source.RunAt,
 				ExpireAt = source.ExpireAt,
-				DaysOfWeek = source.DaysOfWeek,
+				DaysOfWeek = (WebMon.Upgrade.SettingsContainerV2016SR1.DaysOfTheWeek)source.DaysOfWeek,
 				WeeksInterval = source.WeeksInterval
 			};
 		}
@@ -395,7 +395,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 				RunAt = source.RunAt,
 				ExpireAt = source.ExpireAt,
 				DayOfMonth = source.DayOfMonth,
-				MonthsOfYear = source.MonthsOfYear
+				MonthsOfYear = (WebMon.Upgrade.SettingsContainerV2016SR1.MonthsOfTheYear)source.MonthsOfYear
 			};
 		}
 
@@ -543,7 +543,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 				CheckInterval = source.CheckInterval,
 				RunAt = source.RunAt,
 				WeeksInterval = source.WeeksInterval,
-				DayOfTheWeek = source.DayOfTheWeek
+				DayOfTheWeek = (WebMon.Upgrade.SettingsContainerV2016SR1.DaysOfTheWeek)source.DayOfTheWeek
 			};
 		}
 
@@ -558,15 +558,15 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 
 			target = new WebMon.Upgrade.SettingsContainerV2016SR1.UpdateStatus
 			{
-				StatusMessage = WebMon.Upgrade.SettingsContainerV2016SR1.StatusMessage.NoUpdateHappned
+				StatusMessage = WebMon.Upgrade.SettingsContainerV2016SR1.StatusMessage.DownloadNotStarted
 			};
 
 			switch (engineType)
 			{
-				case EngineType.ThreatTrackEngine:
-				case EngineType.IPGeoLocationDB:
-				case EngineType.SecurityPluginLogic:
-				case EngineType.VipreAvEngine:
+				case EngineType.ThreatTrack:
+				case EngineType.Categorization:
+				case EngineType.AntiPhishing:
+				case EngineType.VIPRE:
 					target.LastUpdated = source.LastUpdated;
 					target.LastLocalEngineVersion = source.LastServerEngineVersion;
 					break;
@@ -717,7 +717,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 				{
 					return ToSchedulerFilter(schedule);
 				}).ToList() : null,
-				AccessApprovalEnabled = source.RuleInfo.Behavior == WebMon.Upgrade.SettingsContainerV2016.RuleBehavior.Allow ? true : false,
+				AccessApprovalEnabled = source.RuleInfo.Behavior == WebMon.Upgrade.SettingsContainerV2016.RuleBehavior.AlwaysAllow ? true : false,
 				Threshold = ToThreshold(source.Threshold),
 				Version = source.Version
 			};
@@ -783,10 +783,10 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch (networkConfiguration)
 			{
-				case NetworkConfiguration.BehindNat:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyConfig.NetworkConfiguration.BehindNat;
-				case NetworkConfiguration.RoutingEnabled:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyConfig.NetworkConfiguration.RoutingEnabled;
+				case NetworkConfiguration.SimpleProxy:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyConfig.NetworkConfiguration.SimpleProxy;
+				case NetworkConfiguration.GatewayMode:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyConfig.NetworkConfiguration.GatewayMode;
 				default:
 					throw new ArgumentOutOfRangeException(string.Format("unknown network configuration type: {0}", networkConfiguration));
 			}
@@ -801,9 +801,9 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 
 			return new WebMon.Upgrade.SettingsContainerV2016SR1.TransparentProxySettingsData
 			{
-				AuthenticationEnabled = source.TransparentAuthenticationType != WebMon.Upgrade.SettingsContainerV2016.ProxyAuthenticationType.NoAuthentication,
+				AuthenticationEnabled = source.TransparentAuthenticationType != WebMon.Upgrade.SettingsContainerV2016.ProxyAuthenticationType.None,
 				AuthenticationExceptedIPs = source.TransparentAuthenticationExceptedIPs,
-				AuthenticationType = source.TransparentAuthenticationType,
+				AuthenticationType = ToProxyAuthenticationType(source.TransparentAuthenticationType),
 				Enabled = source.IsTransparentProxyActive,
 				InheritGeneralProxyAuthSettings = source.InheritGeneralProxyAuthSettings,
 				TransparentProxyExceptedClientIPs = source.TransparentProxyExceptedClientIPs,
@@ -1504,16 +1504,16 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(dateRangeType)
 			{
-				case DateRangeType.Last30Days:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.DateRangeType.Last30Days;
+				case DateRangeType.LastMonth:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.DateRangeType.LastMonth;
 				case DateRangeType.ThisMonth:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.DateRangeType.ThisMonth;
 				case DateRangeType.ThisWeek:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.DateRangeType.ThisWeek;
 				case DateRangeType.Today:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.DateRangeType.Today;
-				case DateRangeType.ThisYear:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.DateRangeType.ThisYear;
+				case DateRangeType.LastWeek:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.DateRangeType.LastWeek;
 				case DateRangeType.Yesterday:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.DateRangeType.Yesterday;
 				case DateRangeType.Custom:
@@ -1527,12 +1527,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(reportType)
 			{
-				case ReportType.ActivityLog:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportType.ActivityLog;
-				case ReportType.SearchTermsReport:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportType.SearchTermsReport;
-				case ReportType.WebCategoryLogReport:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportType.WebCategoryLogReport;
+				case ReportType.Activity:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportType.Activity;
+				case ReportType.Bandwidth:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportType.Bandwidth;
+				case ReportType.Security:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportType.Security;
 				default:
 					throw new ArgumentOutOfRangeException("ReportType is not supported: " + reportType);
 			}
@@ -1542,12 +1542,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(dataType)
 			{
-				case DataType.Site:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.DataType.Site;
-				case DataType.Group:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.DataType.Group;
-				case DataType.Users:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.DataType.Users;
+				case DataType.WebSites:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.DataType.WebSites;
+				case DataType.All:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.DataType.All;
+				case DataType.Applications:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.DataType.Applications;
 				default:
 					throw new ArgumentOutOfRangeException("DataType is not supported: " + dataType);
 			}
@@ -1557,12 +1557,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(constraint)
 			{
-				case BandwidthConstraints.Downloads:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.BandwidthConstraints.Downloads;
-				case BandwidthConstraints.Uploads:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.BandwidthConstraints.Uploads;
-				case BandwidthConstraints.Undefined:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.BandwidthConstraints.Undefined;
+				case BandwidthConstraints.DownloadOnly:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.BandwidthConstraints.DownloadOnly;
+				case BandwidthConstraints.UploadOnly:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.BandwidthConstraints.UploadOnly;
+				case BandwidthConstraints.NoConstraints:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.BandwidthConstraints.NoConstraints;
                 default:
 					throw new ArgumentOutOfRangeException("BandwidthConstraints is not supported: " + constraint);
 			}
@@ -1572,18 +1572,18 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(metric)
 			{
-				case Metric.Activity:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.Activity;
+				case Metric.Download:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.Download;
 				case Metric.Bandwidth:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.Bandwidth;
 				case Metric.Hits:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.Hits;
-				case Metric.SecurityThreat:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.SecurityThreat;
+				case Metric.BlockedHits:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.BlockedHits;
 				case Metric.SurfTime:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.SurfTime;
-				case Metric.Undefined:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.Undefined;
+				case Metric.Upload:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.Metric.Upload;
 				default:
 					throw new ArgumentOutOfRangeException("Metric is not supported: " + metric);
 			}
@@ -1593,10 +1593,10 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(securityType)
 			{
-				case SecurityType.Suspicious:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SecurityType.Suspicious;
-				case SecurityType.Undefined:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SecurityType.Undefined;
+				case SecurityType.Malicious:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SecurityType.Malicious;
+				case SecurityType.Infected:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SecurityType.Infected;
 				default:
 					throw new ArgumentOutOfRangeException("SecurityType is not supported: " + securityType);
 			}
@@ -1606,12 +1606,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(policyType)
 			{
-				case PolicyType.Blacklist:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.PolicyType.Blacklist;
-				case PolicyType.HTTP:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.PolicyType.HTTP;
-				case PolicyType.Whitelist:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.PolicyType.Whitelist;
+				case PolicyType.Filter:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.PolicyType.Filter;
+				case PolicyType.Security:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.PolicyType.Security;
+				case PolicyType.Download:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.PolicyType.Download;
 				default:
 					throw new ArgumentOutOfRangeException("PolicyType is not supported: " + policyType);
 			}
@@ -1621,16 +1621,16 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(format)
 			{
-				case ReportRenderFormat.CSV:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportRenderFormat.CSV;
+				case ReportRenderFormat.Word:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportRenderFormat.Word;
 				case ReportRenderFormat.Excel:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportRenderFormat.Excel;
 				case ReportRenderFormat.PDF:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportRenderFormat.PDF;
-				case ReportRenderFormat.Undefined:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportRenderFormat.Undefined;
-				case ReportRenderFormat.Html:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportRenderFormat.Html;
+				case ReportRenderFormat.None:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportRenderFormat.None;
+				case ReportRenderFormat.Image:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ReportRenderFormat.Image;
 				default:
 					throw new ArgumentOutOfRangeException("ReportRenderFormat is not supported: " + format);
 			}
@@ -1640,76 +1640,76 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(column)
 			{
-				case SortColumns.DateTime:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.DateTime;
-				case SortColumns.Domain:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Domain;
-				case SortColumns.DownloadBytes:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.DownloadBytes;
-				case SortColumns.DownloadTime:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.DownloadTime;
-				case SortColumns.Duration:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Duration;
-				case SortColumns.FileType:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.FileType;
-				case SortColumns.FirstVisit:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.FirstVisit;
-				case SortColumns.Group:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Group;
-				case SortColumns.Hits:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Hits;
-				case SortColumns.LastVisit:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.LastVisit;
-				case SortColumns.Method:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Method;
+				case SortColumns.Datastamp:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Datastamp;
+				case SortColumns.URL:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.URL;
+				case SortColumns.Downloaded:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Downloaded;
+				case SortColumns.Download:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Download;
+				case SortColumns.ThresholdValue:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ThresholdValue;
+				case SortColumns.Filter:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Filter;
+				case SortColumns.LastRequest:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.LastRequest;
+				case SortColumns.Policy:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Policy;
+				case SortColumns.HitsCount:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.HitsCount;
+				case SortColumns.CurrentThresholdValue:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.CurrentThresholdValue;
+				case SortColumns.PolicyAction:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.PolicyAction;
 				case SortColumns.Name:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Name;
 				case SortColumns.ReputationIndex:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ReputationIndex;
-				case SortColumns.ScanThreatName:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ScanThreatName;
+				case SortColumns.VirusName:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.VirusName;
 				case SortColumns.StartTime:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.StartTime;
 				case SortColumns.SurfTime:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.SurfTime;
 				case SortColumns.Time:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Time;
-				case SortColumns.TotalHits:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.TotalHits;
-				case SortColumns.Undefined:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Undefined;
-				case SortColumns.UploadBytes:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.UploadBytes;
-				case SortColumns.UploadTime:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.UploadTime;
-				case SortColumns.UrlItem:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.UrlItem;
-				case SortColumns.UserAgent:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.UserAgent;
-				case SortColumns.UserName:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.UserName;
-				case SortColumns.ApplicationHits:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ApplicationHits;
-				case SortColumns.ApplicationTime:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ApplicationTime;
-				case SortColumns.ApplicationBandwidth:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ApplicationBandwidth;
-				case SortColumns.Application:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Application;
-				case SortColumns.ApplicationUsers:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ApplicationUsers;
-				case SortColumns.IPAddress:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.IPAddress;
-				case SortColumns.ContentType:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ContentType;
-				case SortColumns.DeclaredContentType:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.DeclaredContentType;
-				case SortColumns.UserEmail:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.UserEmail;
-				case SortColumns.RequestID:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.RequestID;
-                case SortColumns.AgentVersion:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.AgentVersion;
+				case SortColumns.BlockedHitsCount:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.BlockedHitsCount;
+				case SortColumns.ID:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ID;
+				case SortColumns.Uploaded:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Uploaded;
+				case SortColumns.Quarantined:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Quarantined;
+				case SortColumns.FullUrl:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.FullUrl;
+				case SortColumns.Metadata:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Metadata;
+				case SortColumns.User:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.User;
+				case SortColumns.SitesAccessedCount:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.SitesAccessedCount;
+				case SortColumns.PoliciesCount:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.PoliciesCount;
+				case SortColumns.Bandwidth:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Bandwidth;
+				case SortColumns.CategoryList:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.CategoryList;
+				case SortColumns.UsersCount:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.UsersCount;
+				case SortColumns.IP:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.IP;
+				case SortColumns.Security:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Security;
+				case SortColumns.ThresholdType:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ThresholdType;
+				case SortColumns.ComputerName:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.ComputerName;
+				case SortColumns.Message:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Message;
+                case SortColumns.Version:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SortColumns.Version;
 				default:
 					throw new ArgumentOutOfRangeException("SortColumns is not supported: " + column);
 			}
@@ -1718,12 +1718,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
         {
             switch (order)
             {
-                case WebMon.Upgrade.SettingsContainerV2016.SortOrder.Ascending:
-                    return WebMon.Upgrade.SettingsContainerV2016SR1.SortOrder.Ascending;
-                case WebMon.Upgrade.SettingsContainerV2016.SortOrder.Descending:
-                    return WebMon.Upgrade.SettingsContainerV2016SR1.SortOrder.Descending;
-                case WebMon.Upgrade.SettingsContainerV2016.SortOrder.None:
-                    return WebMon.Upgrade.SettingsContainerV2016SR1.SortOrder.None;
+                case WebMon.Upgrade.SettingsContainerV2016.SortOrder.SortAscending:
+                    return WebMon.Upgrade.SettingsContainerV2016SR1.SortOrder.SortAscending;
+                case WebMon.Upgrade.SettingsContainerV2016.SortOrder.SortDescending:
+                    return WebMon.Upgrade.SettingsContainerV2016SR1.SortOrder.SortDescending;
+                case WebMon.Upgrade.SettingsContainerV2016.SortOrder.SortDefault:
+                    return WebMon.Upgrade.SettingsContainerV2016SR1.SortOrder.SortDefault;
                 default:
                     throw new ArgumentOutOfRangeException("SortOrder is not supported: " + order);
             }
@@ -1733,18 +1733,18 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(type)
 			{
-				case ScheduledRunType.Completed:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.Completed;
-				case ScheduledRunType.Failed:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.Failed;
-				case ScheduledRunType.InProgress:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.InProgress;
-				case ScheduledRunType.None:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.None;
-				case ScheduledRunType.NoUsageData:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.NoUsageData;
-				case ScheduledRunType.ValidationCompleted:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.ValidationCompleted;
+				case ScheduledRunType.RunOnce:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.RunOnce;
+				case ScheduledRunType.Daily:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.Daily;
+				case ScheduledRunType.Weekly:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.Weekly;
+				case ScheduledRunType.No:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.No;
+				case ScheduledRunType.Monthly:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.Monthly;
+				case ScheduledRunType.Yearly:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ScheduledRunType.Yearly;
 				default:
 					throw new ArgumentOutOfRangeException("ScheduledRunType is not supported: " + type);
 			}
@@ -1754,20 +1754,20 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(type)
 			{
-				case EngineType.BitdefenderAvEngine:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.BitdefenderAvEngine;
-				case EngineType.IPGeoLocationDB:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.IPGeoLocationDB;
-				case EngineType.KasperskyAvEngine:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.KasperskyAvEngine;
-				case EngineType.SecurityPluginLogic:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.SecurityPluginLogic;
-				case EngineType.ThreatTrackEngine:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.ThreatTrackEngine;
-				case EngineType.VipreAvEngine:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.VipreAvEngine;
-			    case EngineType.AllEngines:
-			        return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.AllEngines;
+				case EngineType.BitDefender:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.BitDefender;
+				case EngineType.Categorization:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.Categorization;
+				case EngineType.Kaspersky:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.Kaspersky;
+				case EngineType.AntiPhishing:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.AntiPhishing;
+				case EngineType.ThreatTrack:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.ThreatTrack;
+				case EngineType.VIPRE:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.VIPRE;
+			    case EngineType.PatchFiles:
+			        return WebMon.Upgrade.SettingsContainerV2016SR1.EngineType.PatchFiles;
 				default:
 					throw new ArgumentOutOfRangeException("EngineType is not supported: " + type);
 			}
@@ -1777,10 +1777,10 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(type)
 			{
-				case DatabaseType.MsSqlServer:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.DatabaseType.MsSqlServer;
-				case DatabaseType.SqliteEmbedded:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.DatabaseType.SqliteEmbedded;
+				case DatabaseType.MsSql:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.DatabaseType.MsSql;
+				case DatabaseType.Firebird:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.DatabaseType.Firebird;
 				default:
 					throw new ArgumentOutOfRangeException("DatabseType is not supported: " + type);
 			}
@@ -1790,12 +1790,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(type)
 			{
-				case AuthentificationType.ActiveDirectory:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.AuthentificationType.ActiveDirectory;
-				case AuthentificationType.NetworkServiceAccount:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.AuthentificationType.NetworkServiceAccount;
-				case AuthentificationType.SQLServerAuthentication:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.AuthentificationType.SQLServerAuthentication;
+				case AuthentificationType.WindowsAuthentification:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.AuthentificationType.WindowsAuthentification;
+				case AuthentificationType.FirebirdAuthentification:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.AuthentificationType.FirebirdAuthentification;
+				case AuthentificationType.SQLServerAuthentification:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.AuthentificationType.SQLServerAuthentification;
 				default:
 					throw new ArgumentOutOfRangeException("AuthenticationType is not supported: " + type);
 			}
@@ -1807,10 +1807,10 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 			{
 				case SmtpServiceName.Google:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.SmtpServiceName.Google;
-				case SmtpServiceName.Other:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SmtpServiceName.Other;
-				case SmtpServiceName.Undefined:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SmtpServiceName.Undefined;
+				case SmtpServiceName.Custom:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SmtpServiceName.Custom;
+				case SmtpServiceName.Hotmail:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SmtpServiceName.Hotmail;
 				case SmtpServiceName.Yahoo:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.SmtpServiceName.Yahoo;
 				default:
@@ -1828,8 +1828,8 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 					return WebMon.Upgrade.SettingsContainerV2016SR1.FinalAction.Block;
 				case FinalAction.Warn:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.FinalAction.Warn;
-				case FinalAction.Undefined:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.FinalAction.Undefined;
+				case FinalAction.None:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.FinalAction.None;
 				default:
 					throw new ArgumentOutOfRangeException("FinalAction is not supported: " + action);
 			}
@@ -1839,16 +1839,16 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(interval)
 			{
-				case HitsTimeInterval.EachDay:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.EachDay;
-				case HitsTimeInterval.EachHour:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.EachHour;
-				case HitsTimeInterval.EachMonth:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.EachMonth;
-				case HitsTimeInterval.EachWeek:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.EachWeek;
-				case HitsTimeInterval.NonStop:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.NonStop;
+				case HitsTimeInterval.Day:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.Day;
+				case HitsTimeInterval.Hour:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.Hour;
+				case HitsTimeInterval.Month:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.Month;
+				case HitsTimeInterval.Week:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.Week;
+				case HitsTimeInterval.Minute:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.HitsTimeInterval.Minute;
 				default:
 					throw new ArgumentOutOfRangeException("HitsTimeInterval is not supported: " + interval);
 			}
@@ -1858,16 +1858,16 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(behaviour)
 			{
-				case RuleBehavior.Allow:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.Allow;
-				case RuleBehavior.Block:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.Block;
-				case RuleBehavior.Warn:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.Warn;
-				case RuleBehavior.Authorize:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.Authorize;
-				case RuleBehavior.Undefined:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.Undefined;
+				case RuleBehavior.AlwaysAllow:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.AlwaysAllow;
+				case RuleBehavior.AlwaysBlock:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.AlwaysBlock;
+				case RuleBehavior.Regular:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.Regular;
+				case RuleBehavior.TemporaryAllow:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.TemporaryAllow;
+				case RuleBehavior.Default:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.RuleBehavior.Default;
 				default:
 					throw new ArgumentOutOfRangeException("RuleBehaviour is not supported: " + behaviour);
 			}
@@ -1877,12 +1877,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch (direction)
 			{
-				case InetDirection.Both:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.InetDirection.Both;
-				case InetDirection.Downloads:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.InetDirection.Downloads;
-				case InetDirection.Uploads:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.InetDirection.Uploads;
+				case InetDirection.All:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.InetDirection.All;
+				case InetDirection.Download:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.InetDirection.Download;
+				case InetDirection.Upload:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.InetDirection.Upload;
 				default:
 					throw new ArgumentOutOfRangeException("InetDirection is not supported: " + direction);
 			}
@@ -1926,8 +1926,8 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 			{
 				case WebMon.Upgrade.SettingsContainerV2016.SurfTimeUnits.Minutes:
 					return WebMon.Upgrade.SettingsContainerV2016SR1.SurfTimeUnits.Minutes;
-				case WebMon.Upgrade.SettingsContainerV2016.SurfTimeUnits.Seconds:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.SurfTimeUnits.Seconds;
+				case WebMon.Upgrade.SettingsContainerV2016.SurfTimeUnits.Hours:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.SurfTimeUnits.Hours;
 				default:
 					throw new ArgumentOutOfRangeException("SurfTimeUnits is not supported: " + unit);
 			}
@@ -1937,12 +1937,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch (type)
 			{
-				case WebMon.Upgrade.SettingsContainerV2016.ProxyAuthenticationType.Active:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyAuthenticationType.Active;
-				case WebMon.Upgrade.SettingsContainerV2016.ProxyAuthenticationType.Passive:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyAuthenticationType.Passive;
-				case WebMon.Upgrade.SettingsContainerV2016.ProxyAuthenticationType.NoAuthentication:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyAuthenticationType.NoAuthentication;
+				case WebMon.Upgrade.SettingsContainerV2016.ProxyAuthenticationType.Basic:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyAuthenticationType.Basic;
+				case WebMon.Upgrade.SettingsContainerV2016.ProxyAuthenticationType.Integrated:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyAuthenticationType.Integrated;
+				case WebMon.Upgrade.SettingsContainerV2016.ProxyAuthenticationType.None:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.ProxyAuthenticationType.None;
 				default:
 					throw new ArgumentOutOfRangeException("ProxyAuthenticationType is not supported: " + type);
 			}
@@ -1952,10 +1952,10 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(type)
 			{
-				case WebMon.Upgrade.SettingsContainerV2016.WPADListeningType.ActiveOnAllInterfaces:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.WPADListeningType.ActiveOnAllInterfaces;
-				case WebMon.Upgrade.SettingsContainerV2016.WPADListeningType.ActiveOnGivenInterface:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.WPADListeningType.ActiveOnGivenInterface;
+				case WebMon.Upgrade.SettingsContainerV2016.WPADListeningType.PublishIP:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.WPADListeningType.PublishIP;
+				case WebMon.Upgrade.SettingsContainerV2016.WPADListeningType.PublishHostName:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.WPADListeningType.PublishHostName;
 				default:
 					throw new ArgumentOutOfRangeException("WPADListeningType is not supported: " + type);
 			}
@@ -1965,12 +1965,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 		{
 			switch(type)
 			{
-				case WebMon.Upgrade.SettingsContainerV2016.UserEntityType.Email:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.UserEntityType.Email;
-				case WebMon.Upgrade.SettingsContainerV2016.UserEntityType.IpAddress:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.UserEntityType.IpAddress;
-				case WebMon.Upgrade.SettingsContainerV2016.UserEntityType.SID:
-					return WebMon.Upgrade.SettingsContainerV2016SR1.UserEntityType.SID;
+				case WebMon.Upgrade.SettingsContainerV2016.UserEntityType.User:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.UserEntityType.User;
+				case WebMon.Upgrade.SettingsContainerV2016.UserEntityType.IpOrIpRange:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.UserEntityType.IpOrIpRange;
+				case WebMon.Upgrade.SettingsContainerV2016.UserEntityType.Group:
+					return WebMon.Upgrade.SettingsContainerV2016SR1.UserEntityType.Group;
 				default:
 					throw new ArgumentOutOfRangeException("UserEntityType is not supported: " + type);
 			}

@@ -21,7 +21,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
          report.reportId = "NewReportID";    
          report.reportTitle = "New Report";
          report.ActionType = Upgrade.SettingsContainerV2016SR1.ActionType.All;
-         report.BandwidthConstraints = BandwidthConstraints.None;
+         report.BandwidthConstraints = BandwidthConstraints.NoConstraints;
          report.IsCloned = false;
          report.IsFavorite = false;
          report.IsFilterableByApplication = false;
@@ -31,18 +31,18 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 
          report.ReporterDataFilter = new ReporterDataFilter
          {
-            DataType = DataType.Activity,
-            DateRangeType = DateRangeType.AllDates,
+            DataType = DataType.All,
+            DateRangeType = DateRangeType.Custom,
             DateRange = new DateRange(),
             Include = new ReporterBasicDataFilter
             {
                Action = Upgrade.SettingsContainerV2016SR1.ActionType.All,
-               BandwidthConstraints = BandwidthConstraints.None
+               BandwidthConstraints = BandwidthConstraints.NoConstraints
             },
             Exclude = new ReporterBasicDataFilter
             {
                Action = Upgrade.SettingsContainerV2016SR1.ActionType.None,
-               BandwidthConstraints = BandwidthConstraints.None
+               BandwidthConstraints = BandwidthConstraints.NoConstraints
             }
          };
 
@@ -53,12 +53,12 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
             {
                new ScheduleReportDistribution
                {
-                  SchedulerFormat = ReportRenderFormat.HTML4_0,
+                  SchedulerFormat = ReportRenderFormat.Image,
                   exportPath = ExportPathPlaceHolder
                },
                new ScheduleReportDistribution
                {
-                  SchedulerFormat = ReportRenderFormat.MHTML,
+                  SchedulerFormat = ReportRenderFormat.Word,
                   exportPath = ExportPathPlaceHolder
                },
                new ScheduleReportDistribution
@@ -71,8 +71,8 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
 
          report.SortInfo = new SortInfo
          {
-            SortColumn = SortColumns.NumRecords,
-            SortDirection = SortOrder.Descending
+            SortColumn = SortColumns.HitsCount,
+            SortDirection = SortOrder.SortDescending
          };
          
          report.templateId = "TemplateID";
@@ -95,7 +95,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
          report.IsFavorite = true;
          report.IsFilterableByApplication = true;
          report.ReporterDataFilter.DataType = DataType.Applications;
-         report.SortInfo.SortColumn = SortColumns.TotalKBytesSent;
+         report.SortInfo.SortColumn = SortColumns.Bandwidth;
          return report;
       }
 
@@ -112,7 +112,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
          report.templateId = "DashboardBandwidthApplications";
          report.IsFilterableByApplication = true;
          report.ReporterDataFilter.DataType = DataType.Applications;
-         report.SortInfo.SortColumn = SortColumns.NumRecords;
+         report.SortInfo.SortColumn = SortColumns.HitsCount;
          return report;
       }
 
@@ -128,8 +128,8 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
          report.reportTitle = "Bandwidth - Websites";
          report.templateId = "DashboardBandwidthWebsites";
          report.IsFilterableByApplication = false;
-         report.ReporterDataFilter.DataType = DataType.Websites;
-         report.SortInfo.SortColumn = SortColumns.NumRecords;
+         report.ReporterDataFilter.DataType = DataType.WebSites;
+         report.SortInfo.SortColumn = SortColumns.HitsCount;
          return report;
       }
 
@@ -144,10 +144,10 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
          report.reportId = "DashboardActivityApplications";
          report.reportTitle = "Activity - Applications";
          report.templateId = "DashboardActivityApplications";
-         report.ReportType = ReportType.Individual;
+         report.ReportType = ReportType.Activity;
          report.IsFilterableByApplication = true;
          report.ReporterDataFilter.DataType = DataType.Applications;
-         report.SortInfo.SortColumn = SortColumns.NumRecords;
+         report.SortInfo.SortColumn = SortColumns.HitsCount;
          return report;
       }
 
@@ -162,10 +162,10 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
          report.reportId = "DashboardActivityWebsites";
          report.reportTitle = "Activity - Websites";
          report.templateId = "DashboardActivityWebsites";
-         report.ReportType = ReportType.Individual;
+         report.ReportType = ReportType.Activity;
          report.IsFilterableByApplication = false;
-         report.ReporterDataFilter.DataType = DataType.Websites;
-         report.SortInfo.SortColumn = SortColumns.NumRecords;
+         report.ReporterDataFilter.DataType = DataType.WebSites;
+         report.SortInfo.SortColumn = SortColumns.HitsCount;
          return report;
       }
 
@@ -182,8 +182,8 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
          report.templateId = "DashboardSecurityWebsites";
          report.ReportType = ReportType.Security;
          report.IsFilterableByApplication = false;
-         report.ReporterDataFilter.DataType = DataType.Websites;
-         report.SortInfo.SortColumn = SortColumns.NumRecords;
+         report.ReporterDataFilter.DataType = DataType.WebSites;
+         report.SortInfo.SortColumn = SortColumns.HitsCount;
          return report;
       }
 
@@ -201,7 +201,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
          report.ReportType = ReportType.Security;         
          report.IsFilterableByApplication = true;
          report.ReporterDataFilter.DataType = DataType.Applications;
-         report.SortInfo.SortColumn = SortColumns.NumRecords;
+         report.SortInfo.SortColumn = SortColumns.HitsCount;
          return report;
       }
       /// <summary>
@@ -211,7 +211,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
       {
          if (string.Compare(report.reportId, "DashboardSecurityAllSecurity", System.StringComparison.InvariantCultureIgnoreCase) == 0)
          {
-            report.ReporterDataFilter.DataType = DataType.Activity;
+            report.ReporterDataFilter.DataType = DataType.All;
          }
       }
    }
