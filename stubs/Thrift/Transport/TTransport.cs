@@ -21,13 +21,14 @@ namespace Thrift.Transport
 
         public virtual void Close()
         {
+            // The input stream may buffer over the output stream, so it goes first.
+            if (InputStream != null)
+            {
+                InputStream.Dispose();
+            }
             if (OutputStream != null)
             {
                 OutputStream.Dispose();
-            }
-            if (InputStream != null && InputStream != OutputStream)
-            {
-                InputStream.Dispose();
             }
             InputStream = null;
             OutputStream = null;

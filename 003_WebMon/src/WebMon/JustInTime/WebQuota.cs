@@ -44,7 +44,7 @@ namespace WebMon.JustInTime
                         {
                             Name = grouping.Key,
                             Value1 = grouping.Count(qi => qi.ThresholdType == ThresholdType.Time && qi.ThresholdType != null),
-                            Value2 = grouping.Count(qi => qi.ThresholdType == ThresholdType.Binary && qi.ThresholdType != null)
+                            Value2 = grouping.Count(qi => qi.ThresholdType == ThresholdType.MB && qi.ThresholdType != null)
                         });
                     break;
 
