@@ -126,34 +126,10 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     public class UpdateStatus
     {
         /// <summary>
-        /// Gets or sets the amount of the downloaded data in bytes.
-        /// </summary>
-        [DataMember]
-        public long DownloadedBytes;
-
-        /// <summary>
-        /// Gets or sets the total download size in bytes.
-        /// </summary>
-        [DataMember]
-        public long TotalDownloadSize;
-
-        /// <summary>
         /// Gets or sets the status message.
         /// </summary>
         [DataMember]
         public StatusMessage StatusMessage;
-
-        /// <summary>
-        /// Gets or sets a value indicating whether the engine downloaded everything needed for update or not.
-        /// </summary>
-        [DataMember]
-        public bool DownloadCompleted;
-
-        /// <summary>
-        /// Gets or sets a value indicating whether the engine is after a restart.
-        /// </summary>
-        [DataMember]
-        public bool ShouldResume;
 
         /// <summary>
         /// Gets or sets the last server version.
@@ -162,27 +138,9 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
         public long LastServerEngineVersion;
 
         /// <summary>
-        /// Gets or sets a value indicating whether the update was cancelled by the user.
-        /// </summary>
-        [DataMember]
-        public bool IsUpdateCanceled;
-
-        /// <summary>
         /// Gets or sets the update date.
         /// </summary>
         [DataMember]
         public DateTime LastUpdated;
-
-        /// <summary>
-        /// Gets or sets the date when the next update should start or null.
-        /// </summary>
-        [DataMember]
-        public DateTime NextUpdate;
-
-        /// <summary>
-        /// Gets or sets the names of the downloaded files that were failed or were only partially downloaded.
-        /// </summary>
-        [DataMember]
-        public List<string> FailedDownloadFiles;
     }
 }

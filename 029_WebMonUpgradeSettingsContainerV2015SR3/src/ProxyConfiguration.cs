@@ -33,11 +33,6 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
         public string AuthenticationType;
 
         /// <summary>
-        /// Domain Name
-        /// </summary>
-        public string DomainName;
-
-        /// <summary>
         /// Net mask
         /// </summary>
         public string NetMask;
@@ -77,10 +72,6 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
         /// </summary>
         public List<string> IPsThatWillNotBeAuthenticated;
 
-        /// <summary>
-        /// Filter by user type
-        /// </summary>
-        public FilterByUserType FilterUserType;
         /// <summary>
         /// Gets / sets UsersInFila
         /// </summary>
@@ -195,10 +186,6 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
         /// Whether or not proxy will set the HTTP VIA and X-Cache headers
         /// </summary>
         public bool SetProxyHTTPHeaders = true;
-        /// <summary>
-        /// List of domains to be cached despite cache-control headers
-        /// </summary>
-        public List<string> CacheWhiteList;
         /// <summary>
         /// Serialized proxy interfaces
         /// </summary>
