@@ -1,0 +1,26 @@
+using ProtoBuf;
+
+namespace WebMon.Common.Data
+{
+    [ProtoContract]
+    public class AgentLogsRequestMessage
+    {
+        [ProtoMember(1)]
+        public string AgentID { get; set; }
+
+        [ProtoMember(2)]
+        public string AgentName { get; set; }
+
+        [ProtoMember(3)]
+        public int Year { get; set; }
+
+        [ProtoMember(4)]
+        public int Month { get; set; }
+
+        [ProtoMember(5)]
+        public int Day { get; set; }
+
+        [ProtoMember(6)]
+        public byte[] RequestsLogFileContent { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace WebMon.Common.Interfaces
+{
+    public interface IAgentHttpListener
+    {
+        void StartListening();
+
+        void StopListening();
+    }
+}

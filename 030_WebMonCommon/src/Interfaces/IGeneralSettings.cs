@@ -1,0 +1,7 @@
+namespace WebMon.Common.Interfaces
+{
+    public interface IGeneralSettings
+    {
+        string GetLicenseKey();
+    }
+}
