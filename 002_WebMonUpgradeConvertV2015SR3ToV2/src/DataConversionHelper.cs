@@ -29,7 +29,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
                 IsFavorite = source.IsFavorite,
                 IsFilterableByApplication = source.IsFilterableByApplication,
                 IsFilterableByContentType = source.IsFilterableByContentType,
-                ActionType = source.ActionType,
+                ActionType = (V2016.ActionType)source.ActionType,
                 BandwidthConstraints = ToBandwidthConstraints(source.BandwidthConstraints),
                 Metric = source.Metric != null ? ToMetric(source.Metric.Value) : default(V2016.Metric?),
                 templateId = source.templateId,
@@ -115,7 +115,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 
             return new V2016.ReporterBasicDataFilter()
             {
-                Action = source.Action,
+                Action = (V2016.ActionType)source.Action,
                 BandwidthConstraints = ToBandwidthConstraints(source.BandwidthConstraints),
                 SecurityType = source.SecurityType != null ? ToSecurityType(source.SecurityType.Value) : default(V2016.SecurityType?),
                 UserIds = source.UserIds == null ? new List<string>() : new List<string>(source.UserIds),
@@ -255,7 +255,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
                 ExpireAt = source.ExpireAt,
 
                 // V2015SR3.WeeklyTrigger own values
-                DaysOfWeek = source.DaysOfWeek,
+                DaysOfWeek = (V2016.DaysOfTheWeek)source.DaysOfWeek,
                 WeeksInterval = source.WeeksInterval
             };
         }
@@ -273,7 +273,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 
                 // V2015SR3.MonthlyTrigger own values
                 DayOfMonth = source.DayOfMonth,
-                MonthsOfYear = source.MonthsOfYear
+                MonthsOfYear = (V2016.MonthsOfTheYear)source.MonthsOfYear
             };
         }
 
@@ -391,7 +391,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
                 CheckInterval = source.CheckInterval,
                 RunAt = source.RunAt,
                 WeeksInterval = source.WeeksInterval,
-                DayOfTheWeek = source.DayOfTheWeek
+                DayOfTheWeek = (V2016.DaysOfTheWeek)source.DayOfTheWeek
             };
         }
 
@@ -402,13 +402,13 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
             if (source == null)
                 return newUpdateStatus;
 
-            newUpdateStatus = new V2016.UpdateStatus() { StatusMessage = V2016.StatusMessage.UpdateStatus_ManualUpdate };
+            newUpdateStatus = new V2016.UpdateStatus() { StatusMessage = V2016.StatusMessage.DownloadNotStarted };
             switch (engineType)
             {
-                case V2015SR3.EngineType.SecurityEngineBitdefender:
-                case V2015SR3.EngineType.SecurityEngineKaspersky:
-                case V2015SR3.EngineType.SecurityEngineVipre:
-                case V2015SR3.EngineType.SecurityEngineWebGrade:
+                case V2015SR3.EngineType.BitDefender:
+                case V2015SR3.EngineType.Kaspersky:
+                case V2015SR3.EngineType.VIPRE:
+                case V2015SR3.EngineType.Categorization:
                     newUpdateStatus.LastUpdated = source.LastUpdated;
                     newUpdateStatus.LastLocalEngineVersion = source.LastServerEngineVersion;
                     break;
@@ -529,7 +529,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
                 FileTypes = source.FileTypes != null ? source.FileTypes.Select(filter => ToFileTypeFilter(filter)).ToList() : null,
                 AVFilters = ToAvScanning(source.AVFilters),
                 Schedules = source.Schedules != null ? source.Schedules.Select(schedule => ToSchedulerFilter(schedule)).ToList() : null,
-                AccessApprovalEnabled = source.RuleInfo.Behavior == V2015SR3.RuleBehavior.Allow,
+                AccessApprovalEnabled = source.RuleInfo.Behavior == V2015SR3.RuleBehavior.AlwaysAllow,
                 Threshold = ToThreshold(source.Threshold),
                 Version = source.Version
             };
@@ -572,7 +572,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
                 NetworkConfiguration = ConvertNetworkConfiguration(source.NetworkConfiguration),
                 Port = source.Port,
                 TransparentAuthenticationExceptedIPs = new List<string>(), // new in Webmon v2016
-                TransparentAuthenticationType = V2016.ProxyAuthenticationType.NoAuthentication, // new in Webmon v2016
+                TransparentAuthenticationType = V2016.ProxyAuthenticationType.None, // new in Webmon v2016
                 TransparentProxyExceptedClientIPs = new List<string>(), // new in Webmon v2016
                 TransparentProxyPort = 8082, // new in Webmon v2016
                 UseWPADService = source.UseWPADService,
@@ -580,14 +580,14 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
             };
         }
 
-        private static V2016.NetworkConfiguration ConvertNetworkConfiguration(V2015SR3.NetworkConfiguration networkConfiguration)
+        private static V2016.ProxyConfig.NetworkConfiguration ConvertNetworkConfiguration(V2015SR3.NetworkConfiguration networkConfiguration)
         {
             switch (networkConfiguration)
             {
-                case V2015SR3.NetworkConfiguration._127_0_0_1:
-                    return V2016.NetworkConfiguration._127_0_0_1;
-                case V2015SR3.NetworkConfiguration._0_0_0_0:
-                    return V2016.NetworkConfiguration._0_0_0_0;
+                case V2015SR3.NetworkConfiguration.SimpleProxy:
+                    return V2016.ProxyConfig.NetworkConfiguration.SimpleProxy;
+                case V2015SR3.NetworkConfiguration.GatewayMode:
+                    return V2016.ProxyConfig.NetworkConfiguration.GatewayMode;
                 default:
                     throw new ArgumentOutOfRangeException(string.Format("unknown network configuration type: {0}", networkConfiguration));
             }
@@ -1181,20 +1181,20 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (dateRangeType)
             {
+                case V2015SR3.DateRangeType.Custom:
+                    return V2016.DateRangeType.Custom;
                 case V2015SR3.DateRangeType.Today:
                     return V2016.DateRangeType.Today;
                 case V2015SR3.DateRangeType.Yesterday:
                     return V2016.DateRangeType.Yesterday;
-                case V2015SR3.DateRangeType.LastSevenDays:
-                    return V2016.DateRangeType.LastSevenDays;
-                case V2015SR3.DateRangeType.Default:
-                    return V2016.DateRangeType.Default;
+                case V2015SR3.DateRangeType.ThisWeek:
+                    return V2016.DateRangeType.ThisWeek;
+                case V2015SR3.DateRangeType.LastWeek:
+                    return V2016.DateRangeType.LastWeek;
+                case V2015SR3.DateRangeType.ThisMonth:
+                    return V2016.DateRangeType.ThisMonth;
                 case V2015SR3.DateRangeType.LastMonth:
                     return V2016.DateRangeType.LastMonth;
-                case V2015SR3.DateRangeType.Manual:
-                    return V2016.DateRangeType.Manual;
-                case V2015SR3.DateRangeType.None:
-                    return V2016.DateRangeType.None;
                 default:
                     throw new ArgumentOutOfRangeException("DateRangeType is not supported: " + dateRangeType);
             }
@@ -1205,12 +1205,12 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (reportType)
             {
-                case V2015SR3.ReportType.BuiltIn:
-                    return V2016.ReportType.BuiltIn;
-                case V2015SR3.ReportType.Custom:
-                    return V2016.ReportType.Custom;
-                case V2015SR3.ReportType.Template:
-                    return V2016.ReportType.Template;
+                case V2015SR3.ReportType.Bandwidth:
+                    return V2016.ReportType.Bandwidth;
+                case V2015SR3.ReportType.Activity:
+                    return V2016.ReportType.Activity;
+                case V2015SR3.ReportType.Security:
+                    return V2016.ReportType.Security;
 
                 default:
                     throw new ArgumentOutOfRangeException("ReportType is not supported: " + reportType);
@@ -1221,10 +1221,10 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (dataType)
             {
+                case V2015SR3.DataType.All:
+                    return V2016.DataType.All;
                 case V2015SR3.DataType.Applications:
                     return V2016.DataType.Applications;
-                case V2015SR3.DataType.Users:
-                    return V2016.DataType.Users;
                 case V2015SR3.DataType.WebSites:
                     return V2016.DataType.WebSites;
 
@@ -1238,14 +1238,12 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (constraint)
             {
-                case V2015SR3.BandwidthConstraints.InLimit:
-                    return V2016.BandwidthConstraints.InLimit;
-
-                case V2015SR3.BandwidthConstraints.OutLimit:
-                    return V2016.BandwidthConstraints.OutLimit;
-
-                case V2015SR3.BandwidthConstraints.All:
-                    return V2016.BandwidthConstraints.All;
+                case V2015SR3.BandwidthConstraints.NoConstraints:
+                    return V2016.BandwidthConstraints.NoConstraints;
+                case V2015SR3.BandwidthConstraints.DownloadOnly:
+                    return V2016.BandwidthConstraints.DownloadOnly;
+                case V2015SR3.BandwidthConstraints.UploadOnly:
+                    return V2016.BandwidthConstraints.UploadOnly;
 
                 default:
                     throw new ArgumentOutOfRangeException("BandwidthConstraints is not supported: " + constraint);
@@ -1257,18 +1255,18 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (metric)
             {
-                case V2015SR3.Metric.Bandwidth:
-                    return V2016.Metric.Bandwidth;
                 case V2015SR3.Metric.Hits:
                     return V2016.Metric.Hits;
-                case V2015SR3.Metric.HitsInPercentage:
-                    return V2016.Metric.HitsInPercentage;
-                case V2015SR3.Metric.HitsUACU:
-                    return V2016.Metric.HitsUACU;
-                case V2015SR3.Metric.LogSize:
-                    return V2016.Metric.LogSize;
-                case V2015SR3.Metric.TimeSpend:
-                    return V2016.Metric.TimeSpend;
+                case V2015SR3.Metric.BlockedHits:
+                    return V2016.Metric.BlockedHits;
+                case V2015SR3.Metric.Bandwidth:
+                    return V2016.Metric.Bandwidth;
+                case V2015SR3.Metric.Download:
+                    return V2016.Metric.Download;
+                case V2015SR3.Metric.Upload:
+                    return V2016.Metric.Upload;
+                case V2015SR3.Metric.SurfTime:
+                    return V2016.Metric.SurfTime;
                 default:
                     throw new ArgumentOutOfRangeException("Metric is not supported: " + metric);
             }
@@ -1278,10 +1276,10 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (securityType)
             {
-                case V2015SR3.SecurityType.Default:
-                    return V2016.SecurityType.Default;
-                case V2015SR3.SecurityType.WebSites:
-                    return V2016.SecurityType.WebSites;
+                case V2015SR3.SecurityType.Malicious:
+                    return V2016.SecurityType.Malicious;
+                case V2015SR3.SecurityType.Infected:
+                    return V2016.SecurityType.Infected;
                 
                 default:
                     throw new ArgumentOutOfRangeException("SecurityType is not supported: " + securityType);
@@ -1292,12 +1290,12 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (policyType)
             {
-                case V2015SR3.PolicyType.None:
-                    return V2016.PolicyType.None;
-                case V2015SR3.PolicyType.DLPPolicy:
-                    return V2016.PolicyType.DLPPolicy;
-                case V2015SR3.PolicyType.SecurityPolicy:
-                    return V2016.PolicyType.SecurityPolicy;
+                case V2015SR3.PolicyType.Filter:
+                    return V2016.PolicyType.Filter;
+                case V2015SR3.PolicyType.Security:
+                    return V2016.PolicyType.Security;
+                case V2015SR3.PolicyType.Download:
+                    return V2016.PolicyType.Download;
                 
                 default:
                     throw new ArgumentOutOfRangeException("PolicyType is not supported: " + policyType);
@@ -1308,16 +1306,16 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (format)
             {
-                case V2015SR3.ReportRenderFormat.CSV:
-                    return V2016.ReportRenderFormat.CSV;
-                case V2015SR3.ReportRenderFormat.EXCEL:
-                    return V2016.ReportRenderFormat.EXCEL;
+                case V2015SR3.ReportRenderFormat.None:
+                    return V2016.ReportRenderFormat.None;
+                case V2015SR3.ReportRenderFormat.Excel:
+                    return V2016.ReportRenderFormat.Excel;
                 case V2015SR3.ReportRenderFormat.PDF:
                     return V2016.ReportRenderFormat.PDF;
-                case V2015SR3.ReportRenderFormat.TIFF:
-                    return V2016.ReportRenderFormat.TIFF;
-                case V2015SR3.ReportRenderFormat.XML:
-                    return V2016.ReportRenderFormat.XML;
+                case V2015SR3.ReportRenderFormat.Word:
+                    return V2016.ReportRenderFormat.Word;
+                case V2015SR3.ReportRenderFormat.Image:
+                    return V2016.ReportRenderFormat.Image;
                 default:
                     throw new ArgumentOutOfRangeException("ReportRenderFormat is not supported: " + format);
             }
@@ -1327,99 +1325,94 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (column)
             {
-                case V2015SR3.SortColumns.RealBand:
-                    return V2016.SortColumns.RealBand;
-                case V2015SR3.SortColumns.RealBandPerc:
-                    return V2016.SortColumns.RealBandPerc;
-                case V2015SR3.SortColumns.RealBandPos:
-                    return V2016.SortColumns.RealBandPos;
-                case V2015SR3.SortColumns.RealBandUp:
-                    return V2016.SortColumns.RealBandUp;
-                case V2015SR3.SortColumns.RealBandUpPerc:
-                    return V2016.SortColumns.RealBandUpPerc;
-                case V2015SR3.SortColumns.RealBandUpPos:
-                    return V2016.SortColumns.RealBandUpPos;
-                case V2015SR3.SortColumns.RealComp:
-                    return V2016.SortColumns.RealComp;
-                case V2015SR3.SortColumns.RealCompPerc:
-                    return V2016.SortColumns.RealCompPerc;
-                case V2015SR3.SortColumns.RealHits:
-                    return V2016.SortColumns.RealHits;
-                case V2015SR3.SortColumns.RealHitsPerc:
-                    return V2016.SortColumns.RealHitsPerc;
-                case V2015SR3.SortColumns.RealHitsPos:
-                    return V2016.SortColumns.RealHitsPos;
-                case V2015SR3.SortColumns.RealRest:
-                    return V2016.SortColumns.RealRest;
-                case V2015SR3.SortColumns.RealRestPerc:
-                    return V2016.SortColumns.RealRestPerc;
-                case V2015SR3.SortColumns.RealRestPos:
-                    return V2016.SortColumns.RealRestPos;
-                case V2015SR3.SortColumns.RealTime:
-                    return V2016.SortColumns.RealTime;
-                case V2015SR3.SortColumns.RealTimePerc:
-                    return V2016.SortColumns.RealTimePerc;
-                
-                case V2015SR3.SortColumns.RealTimePos:
-                    return V2016.SortColumns.RealTimePos;
-                case V2015SR3.SortColumns.Soci:
-                    return V2016.SortColumns.Soci;
-                case V2015SR3.SortColumns.TotBand:
-                    return V2016.SortColumns.TotBand;
-                case V2015SR3.SortColumns.TotBandPerc:
-                    return V2016.SortColumns.TotBandPerc;
-                case V2015SR3.SortColumns.TotBandPos:
-                    return V2016.SortColumns.TotBandPos;
-                case V2015SR3.SortColumns.TotBandUp:
-                    return V2016.SortColumns.TotBandUp;
-                case V2015SR3.SortColumns.TotBandUpPerc:
-                    return V2016.SortColumns.TotBandUpPerc;
-                case V2015SR3.SortColumns.TotBandUpPos:
-                    return V2016.SortColumns.TotBandUpPos;
-                case V2015SR3.SortColumns.TotComp:
-                    return V2016.SortColumns.TotComp;
-                case V2015SR3.SortColumns.TotCompPerc:
-                    return V2016.SortColumns.TotCompPerc;
-                case V2015SR3.SortColumns.TotHits:
-                    return V2016.SortColumns.TotHits;
-                case V2015SR3.SortColumns.TotHitsPerc:
-                    return V2016.SortColumns.TotHitsPerc;
-                case V2015SR3.SortColumns.TotHitsPos:
-                    return V2016.SortColumns.TotHitsPos;
-                case V2015SR3.SortColumns.TotRest:
-                    return V2016.SortColumns.TotRest;
-                case V2015SR3.SortColumns.TotRestPerc:
-                    return V2016.SortColumns.TotRestPerc;
-                case V2015SR3.SortColumns.TotRestPos:
-                    return V2016.SortColumns.TotRestPos;
-                case V2015SR3.SortColumns.TotTime:
-                    return V2016.SortColumns.TotTime;
-                case V2015SR3.SortColumns.TotTimePerc:
-                    return V2016.SortColumns.TotTimePerc;
-                case V2015SR3.SortColumns.TotTimePos:
-                    return V2016.SortColumns.TotTimePos;
-                case V2015SR3.SortColumns.UACP:
-                    return V2016.SortColumns.UACP;
-                case V2015SR3.SortColumns.UACPPerc:
-                    return V2016.SortColumns.UACPPerc;
-                case V2015SR3.SortColumns.UACU:
-                    return V2016.SortColumns.UACU;
-                case V2015SR3.SortColumns.UACUPerc:
-                    return V2016.SortColumns.UACUPerc;
-                case V2015SR3.SortColumns.UACP_UACU:
-                    return V2016.SortColumns.UACP_UACU;
-                case V2015SR3.SortColumns.UACP_UACU_Perc:
-                    return V2016.SortColumns.UACP_UACU_Perc;
-                case V2015SR3.SortColumns.UAIP:
-                    return V2016.SortColumns.UAIP;
-                case V2015SR3.SortColumns.UAResource:
-                    return V2016.SortColumns.UAResource;
-                case V2015SR3.SortColumns.UHits:
-                    return V2016.SortColumns.UHits;
-                case V2015SR3.SortColumns.URemote:
-                    return V2016.SortColumns.URemote;
-                case V2015SR3.SortColumns.USuccessfulPerc:
-                    return V2016.SortColumns.USuccessfulPerc;
+                case V2015SR3.SortColumns.ID:
+                    return V2016.SortColumns.ID;
+                case V2015SR3.SortColumns.Name:
+                    return V2016.SortColumns.Name;
+                case V2015SR3.SortColumns.Time:
+                    return V2016.SortColumns.Time;
+                case V2015SR3.SortColumns.User:
+                    return V2016.SortColumns.User;
+                case V2015SR3.SortColumns.IP:
+                    return V2016.SortColumns.IP;
+                case V2015SR3.SortColumns.Bandwidth:
+                    return V2016.SortColumns.Bandwidth;
+                case V2015SR3.SortColumns.Downloaded:
+                    return V2016.SortColumns.Downloaded;
+                case V2015SR3.SortColumns.Uploaded:
+                    return V2016.SortColumns.Uploaded;
+                case V2015SR3.SortColumns.SurfTime:
+                    return V2016.SortColumns.SurfTime;
+                case V2015SR3.SortColumns.HitsCount:
+                    return V2016.SortColumns.HitsCount;
+                case V2015SR3.SortColumns.UsersCount:
+                    return V2016.SortColumns.UsersCount;
+                case V2015SR3.SortColumns.BlockedHitsCount:
+                    return V2016.SortColumns.BlockedHitsCount;
+                case V2015SR3.SortColumns.SitesAccessedCount:
+                    return V2016.SortColumns.SitesAccessedCount;
+                case V2015SR3.SortColumns.Policy:
+                    return V2016.SortColumns.Policy;
+                case V2015SR3.SortColumns.PoliciesCount:
+                    return V2016.SortColumns.PoliciesCount;
+                case V2015SR3.SortColumns.PolicyAction:
+                    return V2016.SortColumns.PolicyAction;
+                case V2015SR3.SortColumns.PolicyActionBlocked:
+                    return V2016.SortColumns.PolicyActionBlocked;
+                case V2015SR3.SortColumns.PolicyActionLimited:
+                    return V2016.SortColumns.PolicyActionLimited;
+                case V2015SR3.SortColumns.PolicyActionWarned:
+                    return V2016.SortColumns.PolicyActionWarned;
+                case V2015SR3.SortColumns.InfectedCount:
+                    return V2016.SortColumns.InfectedCount;
+                case V2015SR3.SortColumns.MaliciousCount:
+                    return V2016.SortColumns.MaliciousCount;
+                case V2015SR3.SortColumns.ReputationIndex:
+                    return V2016.SortColumns.ReputationIndex;
+                case V2015SR3.SortColumns.FullUrl:
+                    return V2016.SortColumns.FullUrl;
+                case V2015SR3.SortColumns.URL:
+                    return V2016.SortColumns.URL;
+                case V2015SR3.SortColumns.Datastamp:
+                    return V2016.SortColumns.Datastamp;
+                case V2015SR3.SortColumns.Quarantined:
+                    return V2016.SortColumns.Quarantined;
+                case V2015SR3.SortColumns.Security:
+                    return V2016.SortColumns.Security;
+                case V2015SR3.SortColumns.Filter:
+                    return V2016.SortColumns.Filter;
+                case V2015SR3.SortColumns.Download:
+                    return V2016.SortColumns.Download;
+                case V2015SR3.SortColumns.VirusName:
+                    return V2016.SortColumns.VirusName;
+                case V2015SR3.SortColumns.StartTime:
+                    return V2016.SortColumns.StartTime;
+                case V2015SR3.SortColumns.ThresholdType:
+                    return V2016.SortColumns.ThresholdType;
+                case V2015SR3.SortColumns.CurrentThresholdValue:
+                    return V2016.SortColumns.CurrentThresholdValue;
+                case V2015SR3.SortColumns.ThresholdValue:
+                    return V2016.SortColumns.ThresholdValue;
+                case V2015SR3.SortColumns.Version:
+                    return V2016.SortColumns.Version;
+                case V2015SR3.SortColumns.LastRequest:
+                    return V2016.SortColumns.LastRequest;
+                case V2015SR3.SortColumns.NrOfOutDatedAgents:
+                    return V2016.SortColumns.NrOfOutDatedAgents;
+                case V2015SR3.SortColumns.Hostname:
+                    return V2016.SortColumns.Hostname;
+                case V2015SR3.SortColumns.NrOfUpToDateAgents:
+                    return V2016.SortColumns.NrOfUpToDateAgents;
+                case V2015SR3.SortColumns.Build:
+                    return V2016.SortColumns.Build;
+                case V2015SR3.SortColumns.ComputerName:
+                    return V2016.SortColumns.ComputerName;
+                case V2015SR3.SortColumns.Metadata:
+                    return V2016.SortColumns.Metadata;
+                case V2015SR3.SortColumns.AlertType:
+                    return V2016.SortColumns.AlertType;
+                case V2015SR3.SortColumns.Message:
+                    return V2016.SortColumns.Message;
                 default:
                     throw new ArgumentOutOfRangeException("SortColumns is not supported: " + column);
 
@@ -1430,14 +1423,12 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (order)
             {
-                case V2015SR3.SortOrder.Asc:
-                    return V2016.SortOrder.Asc;
-                case V2015SR3.SortOrder.AscNoParent:
-                    return V2016.SortOrder.AscNoParent;
-                
-
-                case V2015SR3.SortOrder.Desc:
-                    return V2016.SortOrder.Desc;
+                case V2015SR3.SortOrder.SortDefault:
+                    return V2016.SortOrder.SortDefault;
+                case V2015SR3.SortOrder.SortAscending:
+                    return V2016.SortOrder.SortAscending;
+                case V2015SR3.SortOrder.SortDescending:
+                    return V2016.SortOrder.SortDescending;
                 default:
                     throw new ArgumentOutOfRangeException("SortOrder is not supported: " + order);
             }
@@ -1447,23 +1438,18 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (type)
             {
-                case V2015SR3.ScheduledRunType.Custom:
-                    return V2016.ScheduledRunType.Custom;
-
+                case V2015SR3.ScheduledRunType.No:
+                    return V2016.ScheduledRunType.No;
+                case V2015SR3.ScheduledRunType.RunOnce:
+                    return V2016.ScheduledRunType.RunOnce;
                 case V2015SR3.ScheduledRunType.Daily:
                     return V2016.ScheduledRunType.Daily;
-                
-                case V2015SR3.ScheduledRunType.Manual:
-                    return V2016.ScheduledRunType.Manual;
-
-                case V2015SR3.ScheduledRunType.Monthly:
-                    return V2016.ScheduledRunType.Monthly;
-                
                 case V2015SR3.ScheduledRunType.Weekly:
                     return V2016.ScheduledRunType.Weekly;
-
-                case V2015SR3.ScheduledRunType.None:
-                    return V2016.ScheduledRunType.None;
+                case V2015SR3.ScheduledRunType.Monthly:
+                    return V2016.ScheduledRunType.Monthly;
+                case V2015SR3.ScheduledRunType.Yearly:
+                    return V2016.ScheduledRunType.Yearly;
 
                 default:
                     throw new ArgumentOutOfRangeException("ScheduledRunType is not supported: " + type);
@@ -1475,26 +1461,20 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (type)
             {
-                case V2015SR3.EngineType.SecurityEngineBitdefender:
-                    return V2016.EngineType.Bitdefender;
-
-                case V2015SR3.EngineType.SecurityEngineKaspersky:
-                    return V2016.EngineType.Kaspersky;
-
-                case V2015SR3.EngineType.SecurityEngineThreatTrach:
-                    return V2016.EngineType.ThreatTrack;
-                
-                case V2015SR3.EngineType.SecurityEngineVipre:
-                    return V2016.EngineType.Vipre;
-
-                case V2015SR3.EngineType.SecurityEngineWebGrade:
-                    return V2016.EngineType.WebGrade;
-
-                case V2015SR3.EngineType.SecurityEngineAntiPhishing:
+                case V2015SR3.EngineType.BitDefender:
+                    return V2016.EngineType.BitDefender;
+                case V2015SR3.EngineType.AntiPhishing:
                     return V2016.EngineType.AntiPhishing;
-                
-                case V2015SR3.EngineType.None:
-                    return V2016.EngineType.None;
+                case V2015SR3.EngineType.Kaspersky:
+                    return V2016.EngineType.Kaspersky;
+                case V2015SR3.EngineType.VIPRE:
+                    return V2016.EngineType.VIPRE;
+                case V2015SR3.EngineType.ThreatTrack:
+                    return V2016.EngineType.ThreatTrack;
+                case V2015SR3.EngineType.Categorization:
+                    return V2016.EngineType.Categorization;
+                case V2015SR3.EngineType.PatchFiles:
+                    return V2016.EngineType.PatchFiles;
 
                 default:
                     throw new ArgumentOutOfRangeException("EngineType is not supported: " + type);
@@ -1505,11 +1485,10 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (type)
             {
-                case V2015SR3.DatabaseType.Embedded:
-                    return V2016.DatabaseType.Embedded;
-                
-                case V2015SR3.DatabaseType.Standard:
-                    return V2016.DatabaseType.Standard;
+                case V2015SR3.DatabaseType.Firebird:
+                    return V2016.DatabaseType.Firebird;
+                case V2015SR3.DatabaseType.MsSql:
+                    return V2016.DatabaseType.MsSql;
 
                 default:
                     throw new ArgumentOutOfRangeException("DatabseType is not supported: " + type);
@@ -1522,14 +1501,12 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (type)
             {
-                case V2015SR3.AuthentificationType.Password:
-                    return V2016.AuthentificationType.Password;
-                
-                case V2015SR3.AuthentificationType.Tcp:
-                    return V2016.AuthentificationType.Tcp;
-
-                case V2015SR3.AuthentificationType.Windows:
-                    return V2016.AuthentificationType.Windows;
+                case V2015SR3.AuthentificationType.WindowsAuthentification:
+                    return V2016.AuthentificationType.WindowsAuthentification;
+                case V2015SR3.AuthentificationType.SQLServerAuthentification:
+                    return V2016.AuthentificationType.SQLServerAuthentification;
+                case V2015SR3.AuthentificationType.FirebirdAuthentification:
+                    return V2016.AuthentificationType.FirebirdAuthentification;
 
                 default:
                     throw new ArgumentOutOfRangeException("AuthenticationType is not supported: " + type);
@@ -1541,17 +1518,14 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (name)
             {
-                case V2015SR3.SmtpServiceName.Gmail:
-                    return V2016.SmtpServiceName.Gmail;
-                
-                case V2015SR3.SmtpServiceName.Hotmail:
-                    return V2016.SmtpServiceName.Hotmail;
-                
-                case V2015SR3.SmtpServiceName.Other:
-                    return V2016.SmtpServiceName.Other;
-                
+                case V2015SR3.SmtpServiceName.Google:
+                    return V2016.SmtpServiceName.Google;
                 case V2015SR3.SmtpServiceName.Yahoo:
                     return V2016.SmtpServiceName.Yahoo;
+                case V2015SR3.SmtpServiceName.Hotmail:
+                    return V2016.SmtpServiceName.Hotmail;
+                case V2015SR3.SmtpServiceName.Custom:
+                    return V2016.SmtpServiceName.Custom;
 
                 default:
                     throw new ArgumentOutOfRangeException("SmtpServerName is not supported: " + name);
@@ -1563,14 +1537,14 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (action)
             {
+                case V2015SR3.FinalAction.None:
+                    return V2016.FinalAction.None;
                 case V2015SR3.FinalAction.Allow:
                     return V2016.FinalAction.Allow;
                 case V2015SR3.FinalAction.Block:
                     return V2016.FinalAction.Block;
-                case V2015SR3.FinalAction.Log:
-                    return V2016.FinalAction.Log;
-                case V2015SR3.FinalAction.NotifyUser:
-                    return V2016.FinalAction.NotifyUser;
+                case V2015SR3.FinalAction.Warn:
+                    return V2016.FinalAction.Warn;
 
                 default:
                     throw new ArgumentOutOfRangeException("FinalAction is not supported: " + action);
@@ -1581,20 +1555,16 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (interval)
             {
-                case V2015SR3.HitsTimeInterval.Daily:
-                    return V2016.HitsTimeInterval.Daily;
-                
-                case V2015SR3.HitsTimeInterval.Monthly:
-                    return V2016.HitsTimeInterval.Monthly;
-                
-                case V2015SR3.HitsTimeInterval.PerRule:
-                    return V2016.HitsTimeInterval.PerRule;
-                
-                case V2015SR3.HitsTimeInterval.Weekly:
-                    return V2016.HitsTimeInterval.Weekly;
-
-                case V2015SR3.HitsTimeInterval.Yearly:
-                    return V2016.HitsTimeInterval.Yearly;
+                case V2015SR3.HitsTimeInterval.Minute:
+                    return V2016.HitsTimeInterval.Minute;
+                case V2015SR3.HitsTimeInterval.Hour:
+                    return V2016.HitsTimeInterval.Hour;
+                case V2015SR3.HitsTimeInterval.Day:
+                    return V2016.HitsTimeInterval.Day;
+                case V2015SR3.HitsTimeInterval.Week:
+                    return V2016.HitsTimeInterval.Week;
+                case V2015SR3.HitsTimeInterval.Month:
+                    return V2016.HitsTimeInterval.Month;
 
                 default:
                     throw new ArgumentOutOfRangeException("HitsTimeInterval is not supported: " + interval);
@@ -1607,20 +1577,16 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (behaviour)
             {
-                case V2015SR3.RuleBehavior.Allow:
-                    return V2016.RuleBehavior.Allow;
-
-                case V2015SR3.RuleBehavior.Authentication:
-                    return V2016.RuleBehavior.Authentication;
-                
-                case V2015SR3.RuleBehavior.Deny:
-                    return V2016.RuleBehavior.Deny;
-                
-                case V2015SR3.RuleBehavior.Log:
-                    return V2016.RuleBehavior.Log;
-                
-                case V2015SR3.RuleBehavior.NotifyUser:
-                    return V2016.RuleBehavior.NotifyUser;
+                case V2015SR3.RuleBehavior.Regular:
+                    return V2016.RuleBehavior.Regular;
+                case V2015SR3.RuleBehavior.Default:
+                    return V2016.RuleBehavior.Default;
+                case V2015SR3.RuleBehavior.AlwaysAllow:
+                    return V2016.RuleBehavior.AlwaysAllow;
+                case V2015SR3.RuleBehavior.AlwaysBlock:
+                    return V2016.RuleBehavior.AlwaysBlock;
+                case V2015SR3.RuleBehavior.TemporaryAllow:
+                    return V2016.RuleBehavior.TemporaryAllow;
 
                 default:
                     throw new ArgumentOutOfRangeException("RuleBehaviour is not supported: " + behaviour);
@@ -1632,12 +1598,10 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (direction)
             {
+                case V2015SR3.InetDirection.All:
+                    return V2016.InetDirection.All;
                 case V2015SR3.InetDirection.Download:
                     return V2016.InetDirection.Download;
-                
-                case V2015SR3.InetDirection.DownloadUpload:
-                    return V2016.InetDirection.DownloadUpload;
-                
                 case V2015SR3.InetDirection.Upload:
                     return V2016.InetDirection.Upload;
 
@@ -1650,17 +1614,14 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (type)
             {
+                case V2015SR3.TimeIntervalType.Hourly:
+                    return V2016.TimeIntervalType.Hourly;
                 case V2015SR3.TimeIntervalType.Daily:
                     return V2016.TimeIntervalType.Daily;
-                
-                case V2015SR3.TimeIntervalType.Monthly:
-                    return V2016.TimeIntervalType.Monthly;
-                
-                case V2015SR3.TimeIntervalType.Total:
-                    return V2016.TimeIntervalType.Total;
-                
                 case V2015SR3.TimeIntervalType.Weekly:
                     return V2016.TimeIntervalType.Weekly;
+                case V2015SR3.TimeIntervalType.Monthly:
+                    return V2016.TimeIntervalType.Monthly;
 
                 default:
                     throw new ArgumentOutOfRangeException("TimeIntervalType is not supported: " + type);
@@ -1709,10 +1670,9 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
             switch (type)
             {
                 case V2015SR3.ProxyAuthenticationType.Basic:
-                    return V2016.ProxyAuthenticationType.BasicAuthentication;
-
-                case V2015SR3.ProxyAuthenticationType.NTLM:
-                    return V2016.ProxyAuthenticationType.IntegratedWindowsAuthentication;
+                    return V2016.ProxyAuthenticationType.Basic;
+                case V2015SR3.ProxyAuthenticationType.Integrated:
+                    return V2016.ProxyAuthenticationType.Integrated;
                 
                 default:
                     throw new ArgumentOutOfRangeException("ProxyAuthenticationType is not supported: " + type);
@@ -1724,11 +1684,10 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (type)
             {
-                case V2015SR3.WPADListeningType.ListenOnAllInterfaces:
-                    return V2016.WPADListeningType.ListenOnAllInterfaces;
-
-                case V2015SR3.WPADListeningType.ListenOnSelectedInterface:
-                    return V2016.WPADListeningType.ListenOnSelectedInterface;
+                case V2015SR3.WPADListeningType.PublishIP:
+                    return V2016.WPADListeningType.PublishIP;
+                case V2015SR3.WPADListeningType.PublishHostName:
+                    return V2016.WPADListeningType.PublishHostName;
 
                 default:
                     throw new ArgumentOutOfRangeException("WPADListeningType is not supported: " + type);
@@ -1741,14 +1700,12 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
         {
             switch (type)
             {
-                case V2015SR3.UserEntityType.Domain:
-                    return V2016.UserEntityType.Domain;
-                
-                case V2015SR3.UserEntityType.Group:
-                    return V2016.UserEntityType.Group;
-
                 case V2015SR3.UserEntityType.User:
                     return V2016.UserEntityType.User;
+                case V2015SR3.UserEntityType.Group:
+                    return V2016.UserEntityType.Group;
+                case V2015SR3.UserEntityType.IPAddress:
+                    return V2016.UserEntityType.IpOrIpRange;
 
                 default:
                     throw new ArgumentOutOfRangeException("UserEntityType is not supported: " + type);

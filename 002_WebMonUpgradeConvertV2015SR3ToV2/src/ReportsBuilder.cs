@@ -17,7 +17,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.reportId = "NewReportID";
 			report.reportTitle = "New Report";
 			report.ActionType = ActionType.All;
-			report.BandwidthConstraints = BandwidthConstraints.None;
+			report.BandwidthConstraints = BandwidthConstraints.NoConstraints;
 			report.IsCloned = false;
 			report.IsFavorite = false;
 			report.IsFilterableByApplication = false;
@@ -27,17 +27,17 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.ReporterDataFilter = new ReporterDataFilter()
 			{
 				DataType = DataType.All,
-				DateRangeType = DateRangeType.LastTwoWeeks,
+				DateRangeType = DateRangeType.LastWeek,
 				DateRange = new DateRange(),
 				Include = new ReporterBasicDataFilter
 				{
 					Action = ActionType.All,
-					BandwidthConstraints = BandwidthConstraints.None
+					BandwidthConstraints = BandwidthConstraints.NoConstraints
 				},
 				Exclude = new ReporterBasicDataFilter
 				{
 					Action = ActionType.None,
-					BandwidthConstraints = BandwidthConstraints.None
+					BandwidthConstraints = BandwidthConstraints.NoConstraints
 				}
 			};
 
@@ -47,7 +47,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 				ScheduleReportDistributions = new List<ScheduleReportDistribution> {
 					new ScheduleReportDistribution
 					{
-						SchedulerFormat = ReportRenderFormat.CSV,
+						SchedulerFormat = ReportRenderFormat.Excel,
 						exportPath = ExportPathPlaceHolder
 					},
 					new ScheduleReportDistribution
@@ -57,7 +57,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 					},
 					new ScheduleReportDistribution
 					{
-						SchedulerFormat = ReportRenderFormat.HTMLMail,
+						SchedulerFormat = ReportRenderFormat.Word,
 						exportPath = ExportPathPlaceHolder
 					}
 				}
@@ -66,7 +66,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.SortInfo = new SortInfo
 			{
 				SortColumn = SortColumns.Bandwidth,
-				SortDirection = SortOrder.Ascending
+				SortDirection = SortOrder.SortAscending
 			};
 			report.templateId = "TemplateID";
 			report.version = "1.0";
@@ -84,8 +84,8 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.templateId = "TopApplicationsByBandwidth";
 			report.IsFavorite = true;
 			report.IsFilterableByApplication = true;
-			report.ReporterDataFilter.DataType = DataType.Application;
-			report.SortInfo.SortColumn = SortColumns.ApplicationName;
+			report.ReporterDataFilter.DataType = DataType.Applications;
+			report.SortInfo.SortColumn = SortColumns.Name;
 
 			return report;
 		}
@@ -99,7 +99,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.templateId = "DashboardBandwidthApplications";
 
 			report.IsFilterableByApplication = true;
-			report.ReporterDataFilter.DataType = DataType.Application;
+			report.ReporterDataFilter.DataType = DataType.Applications;
 			report.SortInfo.SortColumn = SortColumns.Bandwidth;
 
 			return report;
@@ -114,7 +114,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.templateId = "DashboardBandwidthWebsites";
 
 			report.IsFilterableByApplication = false;
-			report.ReporterDataFilter.DataType = DataType.Website;
+			report.ReporterDataFilter.DataType = DataType.WebSites;
 			report.SortInfo.SortColumn = SortColumns.Bandwidth;
 
 			return report;
@@ -128,10 +128,10 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.reportId = "DashboardActivityApplications";
 			report.reportTitle = "Activity - Applications";
 			report.templateId = "DashboardActivityApplications";
-			report.ReportType = ReportType.Dashboard;
+			report.ReportType = ReportType.Activity;
 
 			report.IsFilterableByApplication = true;
-			report.ReporterDataFilter.DataType = DataType.Application;
+			report.ReporterDataFilter.DataType = DataType.Applications;
 			report.SortInfo.SortColumn = SortColumns.Bandwidth;
 
 			return report;
@@ -145,10 +145,10 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.reportId = "DashboardActivityWebsites";
 			report.reportTitle = "Activity - Websites";
 			report.templateId = "DashboardActivityWebsites";
-			report.ReportType = ReportType.Dashboard;
+			report.ReportType = ReportType.Activity;
 
 			report.IsFilterableByApplication = false;
-			report.ReporterDataFilter.DataType = DataType.Website;
+			report.ReporterDataFilter.DataType = DataType.WebSites;
 			report.SortInfo.SortColumn = SortColumns.Bandwidth;
 
 			return report;
@@ -164,7 +164,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.ReportType = ReportType.Security;
 
 			report.IsFilterableByApplication = false;
-			report.ReporterDataFilter.DataType = DataType.Website;
+			report.ReporterDataFilter.DataType = DataType.WebSites;
 			report.SortInfo.SortColumn = SortColumns.Bandwidth;
 
 			return report;
@@ -181,7 +181,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
 			report.ReportType = ReportType.Security;
 
 			report.IsFilterableByApplication = true;
-			report.ReporterDataFilter.DataType = DataType.Application;
+			report.ReporterDataFilter.DataType = DataType.Applications;
 			report.SortInfo.SortColumn = SortColumns.Bandwidth;
 
 			return report;
