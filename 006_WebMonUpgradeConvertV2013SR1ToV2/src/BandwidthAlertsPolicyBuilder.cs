@@ -37,7 +37,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
 
         public void AddSourceAlertData(ActionAlertSettings alertData, string webmonPath)
         {
-            if (alertData.MonitoringType == AlertMonitoringType.None)
+            if (alertData.MonitoringType == (AlertMonitoringType)0)
             {
                 return;
             }
@@ -165,20 +165,20 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
             // "Download" has priority over "Upload"
             if (alertData.Bandwidth.BytesDownloaded != null && alertData.Bandwidth.BytesDownloaded.Value > 0)
             {
-                return InetDirection.Inbound;
+                return InetDirection.Download;
             }
 
             if (alertData.Bandwidth.BytesUploaded != null && alertData.Bandwidth.BytesUploaded.Value > 0)
             {
-                return InetDirection.Outbound;
+                return InetDirection.Upload;
             }
 
             if (alertData.Bandwidth.BytesTotal != null && alertData.Bandwidth.BytesTotal.Value > 0)
             {
-                return InetDirection.Both;
+                return InetDirection.All;
             }
 
-            return InetDirection.Both;
+            return InetDirection.All;
         }
 
         private string CreateAdministratorMessage(ActionAlertSettings alertData)
@@ -281,17 +281,17 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (timeIntervalType)
             {
-                case SettingsContainerV2013SR1.TimeIntervalType.Day:
-                    return TimeIntervalType.Day;
+                case SettingsContainerV2013SR1.TimeIntervalType.Daily:
+                    return TimeIntervalType.Daily;
 
-                case SettingsContainerV2013SR1.TimeIntervalType.Week:
-                    return TimeIntervalType.Week;
+                case SettingsContainerV2013SR1.TimeIntervalType.Weekly:
+                    return TimeIntervalType.Weekly;
 
-                case SettingsContainerV2013SR1.TimeIntervalType.Month:
-                    return TimeIntervalType.Month;
+                case SettingsContainerV2013SR1.TimeIntervalType.Hourly:
+                    return TimeIntervalType.Monthly;
 
                 default:
-                    return TimeIntervalType.Day;
+                    return TimeIntervalType.Daily;
             }
         }
 

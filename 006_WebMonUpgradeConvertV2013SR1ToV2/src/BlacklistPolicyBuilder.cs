@@ -24,7 +24,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             this.policyData = policyData;
 
-            BlacklistRule.Action = FinalAction.AlwaysBlock;
+            BlacklistRule.Action = FinalAction.Block;
 
             SetRuleInfo();
 
@@ -44,7 +44,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 IsEnabled = HasAnyFilters(),
                 LastModified = DateTime.Now,
                 Priority = BasePolicyBuilder.Priority++,
-                Behavior = RuleBehavior.DefaultRule | RuleBehavior.BuiltInRule,
+                Behavior = RuleBehavior.AlwaysBlock,
             };
 
             this.BlacklistRule.Version = Converter.Version2015;
@@ -68,7 +68,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 BlacklistRule.Destination = new List<DestinationFilter>();
 
                 BlacklistRule.Destination.AddRange(
-                    DataConvertionHelper.ConvertWebsitesFilter(policyData.Websites, shouldAllow: false));
+                    DataConvertionHelper.ConvertWebsitesFilter(policyData.Websites, isExcluded: false));
             }
         }
 

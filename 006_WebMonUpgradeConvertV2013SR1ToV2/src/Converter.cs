@@ -584,7 +584,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
 
         private static bool IsMonitoringAlert(V2013.ActionAlertSettings alert)
         {
-            return alert.AlertType == V2013.ActionAlertType.WebsitesMonitoring;
+            return alert.AlertType == V2013.ActionAlertType.AccessedCategoriesAlertSettings;
         }
 
         private static IEnumerable<V2013.ActionAlertSettings> GetBandwidthAlerts(IEnumerable<V2013.ActionAlertSettings> alertsSettings)
@@ -594,9 +594,9 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
 
         private static bool IsBandwidthAlert(V2013.ActionAlertSettings alert)
         {
-            return alert.AlertType == V2013.ActionAlertType.WebsitesBandwidthLoad ||
-                   alert.AlertType == V2013.ActionAlertType.ProcessBandwidthLoad ||
-                   alert.AlertType == V2013.ActionAlertType.OverallBandwidthLoad;
+            return alert.AlertType == V2013.ActionAlertType.BandwithCategoriesAlertSettings ||
+                   alert.AlertType == V2013.ActionAlertType.BandwithContentTypesAlertSettings ||
+                   alert.AlertType == V2013.ActionAlertType.BandwithAlertSettings;
         }
 
         private static IEnumerable<V2013.ActionAlertSettings> GetSecurityAlerts(IEnumerable<V2013.ActionAlertSettings> alertsSettings)
@@ -606,7 +606,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
 
         private static bool IsSecurityAlert(V2013.ActionAlertSettings alert)
         {
-            return alert.AlertType == V2013.ActionAlertType.Security;
+            return alert.AlertType == V2013.ActionAlertType.SecurityAlertSettings;
         }
 
         public void ConvertProxySettings(V2013.SettingsData source, V2015.SettingsData destination)

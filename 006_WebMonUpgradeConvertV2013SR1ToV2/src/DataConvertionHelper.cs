@@ -187,7 +187,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 return null;
             }
             
-            if (inputEngineType == SettingsContainerV2013SR1.EngineType.Webgrade)
+            if (inputEngineType == SettingsContainerV2013SR1.EngineType.BrightCloud)
             {
                 return new AutoUpdateEngineData()
                     {
@@ -195,7 +195,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                         EngineSettings = ConvertEngineSettings(inputEngineData), 
                         UpdateStatus = new UpdateStatus()
                         {
-                            StatusMessage = StatusMessage.InProgress, 
+                            StatusMessage = StatusMessage.DownloadInProgress, 
                         }
                     };
             }
@@ -206,7 +206,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 EngineSettings = ConvertEngineSettings(inputEngineData), 
                 UpdateStatus = new UpdateStatus()
                 {
-                    StatusMessage = StatusMessage.InProgress, 
+                    StatusMessage = StatusMessage.DownloadInProgress, 
                 }
             };
         }
@@ -227,17 +227,17 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
             {
                 #region Context
 
-            case SettingsContainerV2013SR1.EngineType.Webgrade:
-                    return EngineType.Webgrade;
+            case SettingsContainerV2013SR1.EngineType.BrightCloud:
+                    return EngineType.Categorization;
 
-            case SettingsContainerV2013SR1.EngineType.SearchPatterns:
-                    return EngineType.SearchPatterns;
+            case SettingsContainerV2013SR1.EngineType.PatchFiles:
+                    return EngineType.PatchFiles;
 
             case SettingsContainerV2013SR1.EngineType.BitDefender:
                     return EngineType.BitDefender;
 
-            case SettingsContainerV2013SR1.EngineType.AntiphishingPatterns:
-                    return EngineType.AntiphishingPatterns;
+            case SettingsContainerV2013SR1.EngineType.AntiPhishing:
+                    return EngineType.AntiPhishing;
 
             case SettingsContainerV2013SR1.EngineType.Kaspersky:
                     return EngineType.Kaspersky;
@@ -327,14 +327,14 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (input)
             {
-                case SettingsContainerV2013SR1.DatabaseType.Embedded:
+                case SettingsContainerV2013SR1.DatabaseType.Firebird:
                     {
-                        return DatabaseType.EmbededDatabase;
+                        return DatabaseType.Firebird;
                     }
 
-                case SettingsContainerV2013SR1.DatabaseType.Server:
+                case SettingsContainerV2013SR1.DatabaseType.MsSql:
                     {
-                        return DatabaseType.SQLServerDatabase;
+                        return DatabaseType.MsSql;
                     }
 
                 default:
@@ -356,19 +356,19 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (input)
             {
-                case SettingsContainerV2013SR1.AuthentificationType.WinNTCredentials:
+                case SettingsContainerV2013SR1.AuthentificationType.WindowsAuthentification:
                     {
-                        return AuthentificationType.WinNTCredentials;
+                        return AuthentificationType.WindowsAuthentification;
                     }
 
-                case SettingsContainerV2013SR1.AuthentificationType.MixedNTCredentials:
+                case SettingsContainerV2013SR1.AuthentificationType.FirebirdAuthentification:
                     {
-                        return AuthentificationType.MixedNTCredentials;
+                        return AuthentificationType.FirebirdAuthentification;
                     }
 
-                case SettingsContainerV2013SR1.AuthentificationType.SQLServerCredentials:
+                case SettingsContainerV2013SR1.AuthentificationType.SQLServerAuthentification:
                     {
-                        return AuthentificationType.SQLServerCredentials;
+                        return AuthentificationType.SQLServerAuthentification;
                     }
 
                 default:
@@ -389,14 +389,14 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (input)
             {
-                case SettingsContainerV2013SR1.WPADListeningType.AllNetworkInterfaces:
+                case SettingsContainerV2013SR1.WPADListeningType.PublishIP:
                     {
-                        return WPADListeningType.AllNetworkInterfaces;
+                        return WPADListeningType.PublishIP;
                     }
 
-                case SettingsContainerV2013SR1.WPADListeningType.OnlyTheSpecifiedNetworkInterface:
+                case SettingsContainerV2013SR1.WPADListeningType.PublishHostName:
                     {
-                        return WPADListeningType.OnlyTheSpecifiedNetworkInterface;
+                        return WPADListeningType.PublishHostName;
                     }
 
                 default:
@@ -417,14 +417,14 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (input)
             {
-                case SettingsContainerV2013SR1.ProxyAuthenticationType.Ignore:
+                case SettingsContainerV2013SR1.ProxyAuthenticationType.Basic:
                     {
-                        return ProxyAuthenticationType.Ignore;
+                        return ProxyAuthenticationType.Basic;
                     }
 
-                case SettingsContainerV2013SR1.ProxyAuthenticationType.Authenticate:
+                case SettingsContainerV2013SR1.ProxyAuthenticationType.Integrated:
                     {
-                        return ProxyAuthenticationType.Authenticate;
+                        return ProxyAuthenticationType.Integrated;
                     }
 
                 default:
@@ -452,14 +452,14 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                     Version = Version2015,
                     ServerName = input.Name,
                     Username = input.Username,
-                    Password = EncryptionHelper.Encrypt(decryptedPassword),
+                    Password = EncryptionModule.Encrypter.Encrypt(decryptedPassword),
                     Port = input.Port,
                     EnableSsl = input.EnableSsl,
                     RequiresAuthentication = input.RequiresAuthentication,
                     FromEmailAddress = input.FromEmailAddress,
                     RecipientsEmails = new List<string>(input.RecipientsEmails),
 
-                    SmtpServiceName = SmtpServiceName.AdminConfigured
+                    SmtpServiceName = SmtpServiceName.Custom
                 };
 
                 return outputSettings;
@@ -469,7 +469,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         }
 
         [Pure]
-        public static Miscellaneous ConvertMiscellaneousSettings(SettingsData source)
+        public static Miscellaneous ConvertMiscellaneousSettings(SettingsContainerV2013SR1.SettingsData source)
         {
             var result = new Miscellaneous()
             {
@@ -485,17 +485,17 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         }
 
         [Pure]
-        public static SecurityEnginesSettings ConvertSecurityEnginesSettings(SettingsData source)
+        public static SecurityEnginesSettings ConvertSecurityEnginesSettings(SettingsContainerV2013SR1.SettingsData source)
         {
             SecurityEnginesSettings settings = new SecurityEnginesSettings()
             {
                 IsAntiPhishingEnabled = source.IsAntiphishingEnabled,
                 IsThreatTrackEnabled = source.IsThreatTrackEnabled,
-                IsBitDefenderEnabled = source.AntivirusEngineStateSettings[AntivirusEngine.BitDefender],
-                IsVipreEnabled = source.AntivirusEngineStateSettings[AntivirusEngine.Vipre],
+                IsBitDefenderEnabled = source.AntivirusEngineStateSettings[SettingsContainerV2013SR1.AntivirusEngine.BitDefender],
+                IsVipreEnabled = source.AntivirusEngineStateSettings[SettingsContainerV2013SR1.AntivirusEngine.Vipre],
                 KasperskySettings = new KasperskySettings()
                 {
-                    IsKasperskyEnabled = source.AntivirusEngineStateSettings[AntivirusEngine.Kaspersky], 
+                    IsKasperskyEnabled = source.AntivirusEngineStateSettings[SettingsContainerV2013SR1.AntivirusEngine.Kaspersky], 
                     BlockCorrupted = source.KasperskyScanningEngineOptions.IsScanCorruptedFilesEnabled, 
                     BlockSuspicious = source.KasperskyScanningEngineOptions.IsScanSuspiciousFilesEnabled, 
                     BlockPasswordProtected = source.KasperskyScanningEngineOptions.IsScanHiddenFilesEnabled
@@ -567,7 +567,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         }
 
         [Pure]
-        public static SearchTermsSettingsData ConvertSearchTermsSettings(SettingsData data)
+        public static SearchTermsSettingsData ConvertSearchTermsSettings(SettingsContainerV2013SR1.SettingsData data)
         {
             var result = new SearchTermsSettingsData();
 
@@ -830,7 +830,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 BreacherMessage = input.NotifyUsers ? input.UserMessage : null, 
                 HitsThreshold = 1, 
                 SendNotificationCenterAlert = true, 
-                TimeInterval = HitsTimeInterval.OneMinute, 
+                TimeInterval = HitsTimeInterval.Minute, 
             };
 
             return result;
@@ -840,13 +840,13 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (period)
             {
-                case BrowsingPolicyTimePeriod.Daily:
+                case BrowsingPolicyTimePeriod.Day:
                     return TimeIntervalType.Daily;
 
-                case BrowsingPolicyTimePeriod.Weekly:
+                case BrowsingPolicyTimePeriod.Week:
                     return TimeIntervalType.Weekly;
 
-                case BrowsingPolicyTimePeriod.Monthly:
+                case BrowsingPolicyTimePeriod.Month:
                     return TimeIntervalType.Monthly;
 
                 default:
@@ -872,8 +872,8 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (browsingPolicyDataUnits)
             {
-                case BrowsingPolicyDataUnits.Bytes:
-                    return BandwithDataUnits.Bytes;
+                case BrowsingPolicyDataUnits.MB:
+                    return BandwithDataUnits.MB;
                 case BrowsingPolicyDataUnits.KB:
                     return BandwithDataUnits.KB;
                 default:
@@ -1069,26 +1069,26 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
             case SettingsContainerV2013SR1.ActionType.Allowed:
                 return ActionType.Allowed;
 
-            case SettingsContainerV2013SR1.ActionType.Filtered:
-                return ActionType.Filtered;
+            case SettingsContainerV2013SR1.ActionType.Limited:
+                return ActionType.Limited;
 
             case SettingsContainerV2013SR1.ActionType.Blocked:
                 return ActionType.Blocked;
 
-            case SettingsContainerV2013SR1.ActionType.Aged:
-                return ActionType.Aged;
+            case SettingsContainerV2013SR1.ActionType.WarnedAndContinue:
+                return ActionType.WarnedAndContinue;
 
-            case SettingsContainerV2013SR1.ActionType.Hidden:
-                return ActionType.Hidden;
+            case SettingsContainerV2013SR1.ActionType.None:
+                return ActionType.None;
 
             case SettingsContainerV2013SR1.ActionType.Warned:
                 return ActionType.Warned;
 
-            case SettingsContainerV2013SR1.ActionType.SafeSearch:
-                return ActionType.SafeSearch;
+            case SettingsContainerV2013SR1.ActionType.All:
+                return ActionType.All;
 
-            case SettingsContainerV2013SR1.ActionType.Quarantined:
-                return ActionType.Quarantined;
+            case SettingsContainerV2013SR1.ActionType.AllBlocked:
+                return ActionType.AllBlocked;
 
             default:
                 throw new ArgumentOutOfRangeException("The ActionType is not supported: " + actionType);
@@ -1109,18 +1109,18 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (metric)
             {
-                case SettingsContainerV2013SR1.Metric.Requests:
-                    return Metric.Requests;
+                case SettingsContainerV2013SR1.Metric.Hits:
+                    return Metric.Hits;
                 case SettingsContainerV2013SR1.Metric.Bandwidth:
                     return Metric.Bandwidth;
                 case SettingsContainerV2013SR1.Metric.SurfTime:
                     return Metric.SurfTime;
-                case SettingsContainerV2013SR1.Metric.MatchesOnSearchTerms:
-                    return Metric.MatchesOnSearchTerms;
-                case SettingsContainerV2013SR1.Metric.MatchesOnFileTypes:
-                    return Metric.MatchesOnFileTypes;
-                case SettingsContainerV2013SR1.Metric.MatchesOnEngines:
-                    return Metric.MatchesOnEngines;
+                case SettingsContainerV2013SR1.Metric.BlockedHits:
+                    return Metric.BlockedHits;
+                case SettingsContainerV2013SR1.Metric.Download:
+                    return Metric.Download;
+                case SettingsContainerV2013SR1.Metric.Upload:
+                    return Metric.Upload;
                 case null:
                     return null;
             }
@@ -1172,12 +1172,12 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                     return DateRangeType.ThisWeek;
                 case SettingsContainerV2013SR1.DateRangeType.ThisMonth:
                     return DateRangeType.ThisMonth;
-                case SettingsContainerV2013SR1.DateRangeType.LastFourWeeks:
-                    return DateRangeType.LastFourWeeks;
-                case SettingsContainerV2013SR1.DateRangeType.AbsoluteDateRange:
-                    return DateRangeType.AbsoluteDateRange;
-                case SettingsContainerV2013SR1.DateRangeType.Horizon:
-                    return DateRangeType.Horizon;
+                case SettingsContainerV2013SR1.DateRangeType.LastMonth:
+                    return DateRangeType.LastMonth;
+                case SettingsContainerV2013SR1.DateRangeType.Custom:
+                    return DateRangeType.Custom;
+                case SettingsContainerV2013SR1.DateRangeType.LastWeek:
+                    return DateRangeType.LastWeek;
                 default:
                     throw new ArgumentOutOfRangeException("DateRangeType is not supported: " + dateRangeType);
             }
@@ -1389,12 +1389,12 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (reportType)
             {
-                case SettingsContainerV2013SR1.ReportType.FastSummary:
-                    return SettingsContainerV2015.ReportType.FastSummary;
-                case SettingsContainerV2013SR1.ReportType.Detailed:
-                    return SettingsContainerV2015.ReportType.Detailed;
-                case SettingsContainerV2013SR1.ReportType.Top:
-                    return SettingsContainerV2015.ReportType.Top;
+                case SettingsContainerV2013SR1.ReportType.Bandwidth:
+                    return SettingsContainerV2015.ReportType.Bandwidth;
+                case SettingsContainerV2013SR1.ReportType.Activity:
+                    return SettingsContainerV2015.ReportType.Activity;
+                case SettingsContainerV2013SR1.ReportType.Security:
+                    return SettingsContainerV2015.ReportType.Security;
                 default:
                     throw new ArgumentOutOfRangeException("The ReportType is not supported: " + reportType);
             }
@@ -1464,16 +1464,16 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (reportRenderFormat)
             {
-                case SettingsContainerV2013SR1.ReportRenderFormat.Csv:
-                    return SettingsContainerV2015.ReportRenderFormat.Csv;
-                case SettingsContainerV2013SR1.ReportRenderFormat.Htm:
-                    return SettingsContainerV2015.ReportRenderFormat.Htm;
-                case SettingsContainerV2013SR1.ReportRenderFormat.Mhtml:
-                    return SettingsContainerV2015.ReportRenderFormat.Mhtml;
-                case SettingsContainerV2013SR1.ReportRenderFormat.Pdf:
-                    return SettingsContainerV2015.ReportRenderFormat.Pdf;
-                case SettingsContainerV2013SR1.ReportRenderFormat.Xml:
-                    return SettingsContainerV2015.ReportRenderFormat.Xml;
+                case SettingsContainerV2013SR1.ReportRenderFormat.Excel:
+                    return SettingsContainerV2015.ReportRenderFormat.Excel;
+                case SettingsContainerV2013SR1.ReportRenderFormat.Word:
+                    return SettingsContainerV2015.ReportRenderFormat.Word;
+                case SettingsContainerV2013SR1.ReportRenderFormat.Image:
+                    return SettingsContainerV2015.ReportRenderFormat.Image;
+                case SettingsContainerV2013SR1.ReportRenderFormat.PDF:
+                    return SettingsContainerV2015.ReportRenderFormat.PDF;
+                case SettingsContainerV2013SR1.ReportRenderFormat.None:
+                    return SettingsContainerV2015.ReportRenderFormat.None;
                 default:
                     throw new ArgumentOutOfRangeException("the SchedulerFormat is not supported: " + reportRenderFormat);
             }
@@ -1547,20 +1547,20 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         /// </returns>
         private static MonthsOfTheYear ToMonthsOfYear(SettingsContainerV2013SR1.MonthsOfTheYear monthsOfTheYear)
         {
-            var result = MonthsOfTheYear.None;
+            var result = (MonthsOfTheYear)0;
             result = result
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.January) ? SettingsContainerV2015.MonthsOfTheYear.January : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.February) ?  SettingsContainerV2015.MonthsOfTheYear.February : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.March) ? SettingsContainerV2015.MonthsOfTheYear.March : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.April) ? SettingsContainerV2015.MonthsOfTheYear.April : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.May) ? SettingsContainerV2015.MonthsOfTheYear.May : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.June) ? SettingsContainerV2015.MonthsOfTheYear.June : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.July) ? SettingsContainerV2015.MonthsOfTheYear.July : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.August) ? SettingsContainerV2015.MonthsOfTheYear.August : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.September) ? SettingsContainerV2015.MonthsOfTheYear.September : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.October) ? SettingsContainerV2015.MonthsOfTheYear.October : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.November) ? SettingsContainerV2015.MonthsOfTheYear.November : MonthsOfTheYear.None)
-                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.December) ? SettingsContainerV2015.MonthsOfTheYear.December : MonthsOfTheYear.None);
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.January) ? SettingsContainerV2015.MonthsOfTheYear.January : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.February) ?  SettingsContainerV2015.MonthsOfTheYear.February : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.March) ? SettingsContainerV2015.MonthsOfTheYear.March : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.April) ? SettingsContainerV2015.MonthsOfTheYear.April : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.May) ? SettingsContainerV2015.MonthsOfTheYear.May : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.June) ? SettingsContainerV2015.MonthsOfTheYear.June : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.July) ? SettingsContainerV2015.MonthsOfTheYear.July : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.August) ? SettingsContainerV2015.MonthsOfTheYear.August : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.September) ? SettingsContainerV2015.MonthsOfTheYear.September : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.October) ? SettingsContainerV2015.MonthsOfTheYear.October : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.November) ? SettingsContainerV2015.MonthsOfTheYear.November : (MonthsOfTheYear)0)
+                | (monthsOfTheYear.HasFlag(SettingsContainerV2013SR1.MonthsOfTheYear.December) ? SettingsContainerV2015.MonthsOfTheYear.December : (MonthsOfTheYear)0);
             return result;
         }
 
@@ -1595,15 +1595,15 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         /// </returns>
         private static SettingsContainerV2015.DaysOfTheWeek ToDaysOfWeek(SettingsContainerV2013SR1.DaysOfTheWeek daysOfTheWeek)
         {
-            var result = DaysOfTheWeek.None;
+            var result = (DaysOfTheWeek)0;
             result = result
-                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Monday) ? SettingsContainerV2015.DaysOfTheWeek.Monday : DaysOfTheWeek.None)
-                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Tuesday) ? SettingsContainerV2015.DaysOfTheWeek.Tuesday : DaysOfTheWeek.None)
-                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Wednesday) ? SettingsContainerV2015.DaysOfTheWeek.Wednesday : DaysOfTheWeek.None)
-                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Thursday) ? SettingsContainerV2015.DaysOfTheWeek.Thursday : DaysOfTheWeek.None)
-                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Friday) ? SettingsContainerV2015.DaysOfTheWeek.Friday : DaysOfTheWeek.None)
-                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Saturday) ? SettingsContainerV2015.DaysOfTheWeek.Saturday : DaysOfTheWeek.None)
-                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Sunday) ? SettingsContainerV2015.DaysOfTheWeek.Sunday : DaysOfTheWeek.None);
+                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Monday) ? SettingsContainerV2015.DaysOfTheWeek.Monday : (DaysOfTheWeek)0)
+                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Tuesday) ? SettingsContainerV2015.DaysOfTheWeek.Tuesday : (DaysOfTheWeek)0)
+                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Wednesday) ? SettingsContainerV2015.DaysOfTheWeek.Wednesday : (DaysOfTheWeek)0)
+                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Thursday) ? SettingsContainerV2015.DaysOfTheWeek.Thursday : (DaysOfTheWeek)0)
+                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Friday) ? SettingsContainerV2015.DaysOfTheWeek.Friday : (DaysOfTheWeek)0)
+                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Saturday) ? SettingsContainerV2015.DaysOfTheWeek.Saturday : (DaysOfTheWeek)0)
+                | (daysOfTheWeek.HasFlag(SettingsContainerV2013SR1.DaysOfTheWeek.Sunday) ? SettingsContainerV2015.DaysOfTheWeek.Sunday : (DaysOfTheWeek)0);
             return result;
         }
 
@@ -1657,12 +1657,12 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (sortOrder)
             {
-                case SettingsContainerV2013SR1.SortOrder.None:
-                    return SortOrder.None;
-                case SettingsContainerV2013SR1.SortOrder.ASC:
-                    return SortOrder.Asc;
-                case SettingsContainerV2013SR1.SortOrder.DESC:
-                    return SortOrder.Desc;
+                case SettingsContainerV2013SR1.SortOrder.SortDefault:
+                    return SortOrder.SortDefault;
+                case SettingsContainerV2013SR1.SortOrder.SortAscending:
+                    return SortOrder.SortAscending;
+                case SettingsContainerV2013SR1.SortOrder.SortDescending:
+                    return SortOrder.SortDescending;
                 default:
                     throw new ArgumentOutOfRangeException("The SortOrder is not supported: " + sortOrder);
             }
@@ -1681,78 +1681,78 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (sortColumn)
             {
-                case SettingsContainerV2013SR1.SortColumns.Action:
-                    return SortColumns.Action;
+                case SettingsContainerV2013SR1.SortColumns.PolicyAction:
+                    return SortColumns.PolicyAction;
                 case SettingsContainerV2013SR1.SortColumns.Bandwidth:
                     return SortColumns.Bandwidth;
-                case SettingsContainerV2013SR1.SortColumns.Categories:
-                    return SortColumns.Categories;
-                case SettingsContainerV2013SR1.SortColumns.Count:
-                    return SortColumns.Count;
-                case SettingsContainerV2013SR1.SortColumns.Date:
-                    return SortColumns.Date;
-                case SettingsContainerV2013SR1.SortColumns.Domain:
-                    return SortColumns.Domain;
-                case SettingsContainerV2013SR1.SortColumns.EngineId:
-                    return SortColumns.EngineId;
-                case SettingsContainerV2013SR1.SortColumns.EngineName:
-                    return SortColumns.EngineName;
-                case SettingsContainerV2013SR1.SortColumns.FileCategory:
-                    return SortColumns.FileCategory;
-                case SettingsContainerV2013SR1.SortColumns.FileType:
-                    return SortColumns.FileType;
-                case SettingsContainerV2013SR1.SortColumns.Group:
-                    return SortColumns.Group;
+                case SettingsContainerV2013SR1.SortColumns.UsersCount:
+                    return SortColumns.UsersCount;
+                case SettingsContainerV2013SR1.SortColumns.HitsCount:
+                    return SortColumns.HitsCount;
+                case SettingsContainerV2013SR1.SortColumns.PoliciesCount:
+                    return SortColumns.PoliciesCount;
+                case SettingsContainerV2013SR1.SortColumns.PolicyActionBlocked:
+                    return SortColumns.PolicyActionBlocked;
+                case SettingsContainerV2013SR1.SortColumns.ID:
+                    return SortColumns.ID;
+                case SettingsContainerV2013SR1.SortColumns.Name:
+                    return SortColumns.Name;
+                case SettingsContainerV2013SR1.SortColumns.PolicyActionLimited:
+                    return SortColumns.PolicyActionLimited;
+                case SettingsContainerV2013SR1.SortColumns.PolicyActionWarned:
+                    return SortColumns.PolicyActionWarned;
+                case SettingsContainerV2013SR1.SortColumns.InfectedCount:
+                    return SortColumns.InfectedCount;
                 case SettingsContainerV2013SR1.SortColumns.Policy:
                     return SortColumns.Policy;
-                case SettingsContainerV2013SR1.SortColumns.Port:
-                    return SortColumns.Port;
-                case SettingsContainerV2013SR1.SortColumns.Protocol:
-                    return SortColumns.Protocol;
-                case SettingsContainerV2013SR1.SortColumns.Reputation:
-                    return SortColumns.Reputation;
-                case SettingsContainerV2013SR1.SortColumns.RequestCount:
-                    return SortColumns.RequestCount;
-                case SettingsContainerV2013SR1.SortColumns.SearchFor:
-                    return SortColumns.SearchFor;
-                case SettingsContainerV2013SR1.SortColumns.Site:
-                    return SortColumns.Site;
+                case SettingsContainerV2013SR1.SortColumns.MaliciousCount:
+                    return SortColumns.MaliciousCount;
+                case SettingsContainerV2013SR1.SortColumns.FullUrl:
+                    return SortColumns.FullUrl;
+                case SettingsContainerV2013SR1.SortColumns.ReputationIndex:
+                    return SortColumns.ReputationIndex;
+                case SettingsContainerV2013SR1.SortColumns.Datastamp:
+                    return SortColumns.Datastamp;
+                case SettingsContainerV2013SR1.SortColumns.Quarantined:
+                    return SortColumns.Quarantined;
+                case SettingsContainerV2013SR1.SortColumns.SitesAccessedCount:
+                    return SortColumns.SitesAccessedCount;
                 case SettingsContainerV2013SR1.SortColumns.SurfTime:
                     return SortColumns.SurfTime;
                 case SettingsContainerV2013SR1.SortColumns.Time:
                     return SortColumns.Time;
                 case SettingsContainerV2013SR1.SortColumns.URL:
                     return SortColumns.URL;
-                case SettingsContainerV2013SR1.SortColumns.URLCount:
-                    return SortColumns.URLCount;
+                case SettingsContainerV2013SR1.SortColumns.Security:
+                    return SortColumns.Security;
                 case SettingsContainerV2013SR1.SortColumns.User:
                     return SortColumns.User;
                 case SettingsContainerV2013SR1.SortColumns.VirusName:
                     return SortColumns.VirusName;
-                case SettingsContainerV2013SR1.SortColumns.WebCategory:
-                    return SortColumns.WebCategory;
-                case SettingsContainerV2013SR1.SortColumns.IPAddress:
-                    return SortColumns.IPAddress;
-                case SettingsContainerV2013SR1.SortColumns.Application:
-                    return SortColumns.Application;
-                case SettingsContainerV2013SR1.SortColumns.ApplicationCategory:
-                    return SortColumns.ApplicationCategory;
-                case SettingsContainerV2013SR1.SortColumns.SearchEngine:
-                    return SortColumns.SearchEngine;
-                case SettingsContainerV2013SR1.SortColumns.SearchTerm:
-                    return SortColumns.SearchTerm;
-                case SettingsContainerV2013SR1.SortColumns.Hits:
-                    return SortColumns.Hits;
-                case SettingsContainerV2013SR1.SortColumns.Percentage:
-                    return SortColumns.Percentage;
-                case SettingsContainerV2013SR1.SortColumns.Downloads:
-                    return SortColumns.Downloads;
-                case SettingsContainerV2013SR1.SortColumns.Uploads:
-                    return SortColumns.Uploads;
-                case SettingsContainerV2013SR1.SortColumns.Productivity:
-                    return SortColumns.Productivity;
-                case SettingsContainerV2013SR1.SortColumns.Risk:
-                    return SortColumns.Risk;
+                case SettingsContainerV2013SR1.SortColumns.Filter:
+                    return SortColumns.Filter;
+                case SettingsContainerV2013SR1.SortColumns.IP:
+                    return SortColumns.IP;
+                case SettingsContainerV2013SR1.SortColumns.Download:
+                    return SortColumns.Download;
+                case SettingsContainerV2013SR1.SortColumns.StartTime:
+                    return SortColumns.StartTime;
+                case SettingsContainerV2013SR1.SortColumns.ThresholdType:
+                    return SortColumns.ThresholdType;
+                case SettingsContainerV2013SR1.SortColumns.CurrentThresholdValue:
+                    return SortColumns.CurrentThresholdValue;
+                case SettingsContainerV2013SR1.SortColumns.BlockedHitsCount:
+                    return SortColumns.BlockedHitsCount;
+                case SettingsContainerV2013SR1.SortColumns.ThresholdValue:
+                    return SortColumns.ThresholdValue;
+                case SettingsContainerV2013SR1.SortColumns.Downloaded:
+                    return SortColumns.Downloaded;
+                case SettingsContainerV2013SR1.SortColumns.Uploaded:
+                    return SortColumns.Uploaded;
+                case SettingsContainerV2013SR1.SortColumns.Version:
+                    return SortColumns.Version;
+                case SettingsContainerV2013SR1.SortColumns.LastRequest:
+                    return SortColumns.LastRequest;
                 default:
                     throw new ArgumentOutOfRangeException("The SortColumn is not supported: " + sortColumn);
             }
@@ -1771,24 +1771,24 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (scheduledRunType)
             {
-                case SettingsContainerV2013SR1.ScheduledRunType.Queued:
-                    return SettingsContainerV2015.ScheduledRunType.Queued; 
-                case SettingsContainerV2013SR1.ScheduledRunType.Running:
-                    return SettingsContainerV2015.ScheduledRunType.Running;
-                case SettingsContainerV2013SR1.ScheduledRunType.Failed:
-                    return SettingsContainerV2015.ScheduledRunType.Failed;
-                case SettingsContainerV2013SR1.ScheduledRunType.Finished:
-                    return SettingsContainerV2015.ScheduledRunType.Finished;
-                case SettingsContainerV2013SR1.ScheduledRunType.Deleting:
-                    return SettingsContainerV2015.ScheduledRunType.Deleting;
-                case SettingsContainerV2013SR1.ScheduledRunType.Deleted:
-                    return SettingsContainerV2015.ScheduledRunType.Deleted;
+                case SettingsContainerV2013SR1.ScheduledRunType.No:
+                    return SettingsContainerV2015.ScheduledRunType.No; 
+                case SettingsContainerV2013SR1.ScheduledRunType.RunOnce:
+                    return SettingsContainerV2015.ScheduledRunType.RunOnce;
+                case SettingsContainerV2013SR1.ScheduledRunType.Daily:
+                    return SettingsContainerV2015.ScheduledRunType.Daily;
+                case SettingsContainerV2013SR1.ScheduledRunType.Weekly:
+                    return SettingsContainerV2015.ScheduledRunType.Weekly;
+                case SettingsContainerV2013SR1.ScheduledRunType.Monthly:
+                    return SettingsContainerV2015.ScheduledRunType.Monthly;
+                case SettingsContainerV2013SR1.ScheduledRunType.Yearly:
+                    return SettingsContainerV2015.ScheduledRunType.Yearly;
                 default:
                     throw new ArgumentOutOfRangeException("The ScheduledRunType is not supported: " + scheduledRunType);
             }
         }
 
-        internal static ActivityLogging ConvertActivityLoggingSettings(SettingsData source)
+        internal static ActivityLogging ConvertActivityLoggingSettings(SettingsContainerV2013SR1.SettingsData source)
         {
             var result = new ActivityLogging()
             {

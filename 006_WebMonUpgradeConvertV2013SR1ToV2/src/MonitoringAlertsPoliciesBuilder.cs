@@ -150,13 +150,13 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             switch (timeIntervalType)
             {
-                case SettingsContainerV2013SR1.TimeIntervalType.Day:
+                case SettingsContainerV2013SR1.TimeIntervalType.Daily:
                     return HitsTimeInterval.Minute;
 
-                case SettingsContainerV2013SR1.TimeIntervalType.Week:
+                case SettingsContainerV2013SR1.TimeIntervalType.Weekly:
                     return HitsTimeInterval.Hour;
 
-                case SettingsContainerV2013SR1.TimeIntervalType.Month:
+                case SettingsContainerV2013SR1.TimeIntervalType.Hourly:
                     return HitsTimeInterval.Day;
 
                 default:

@@ -110,7 +110,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         /// <returns>True if report exists in the 2015 version.</returns>
         private bool ReportDataExistsInV2015(SettingsContainerV2013SR1.ReportData reportData)
         {
-            if (reportData.BandwidthConstraints != SettingsContainerV2013SR1.BandwidthConstraints.None ||
+            if (reportData.BandwidthConstraints != SettingsContainerV2013SR1.BandwidthConstraints.NoConstraints ||
                 string.Compare(reportData.templateId, "DashboardActivityFilteredOnlyByType", StringComparison.InvariantCultureIgnoreCase) == 0)
             {
                 RemovedReports.Add(reportData.reportId);
@@ -171,26 +171,26 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             if (string.Compare(reportId, "1781C825-5F8E-4956-8D60-89EBBDED0E2B", StringComparison.InvariantCultureIgnoreCase) == 0)
             {
-                dataFilter.DataType = DataType.Bandwidth;
+                dataFilter.DataType = DataType.WebSites;
                 dataFilter.Include.FileTypeNames = new List<string> { "Cab archives .cab", "Gzip archive .gz", "Java package .jar", "Zip", "RAR archive" };
             }
             if (string.Compare(reportId, "5C3DAE26-4B39-4F4E-947D-D656E9B97617", StringComparison.InvariantCultureIgnoreCase) == 0)
             {
-                dataFilter.DataType = DataType.Bandwidth;
+                dataFilter.DataType = DataType.WebSites;
                 dataFilter.Include.FileTypeNames = new List<string> { "Executable", "Ms-package .msi" };
             }
             if (string.Compare(reportId, "965BDA9F-253D-4368-83C9-FBDC2D096F2C", StringComparison.InvariantCultureIgnoreCase) == 0)
             {
-                dataFilter.DataType = DataType.Bandwidth;
+                dataFilter.DataType = DataType.WebSites;
                 dataFilter.Include.FileTypeNames = new List<string> { "Mp3 audio", "MPEG video" };
             }
             if (string.Compare(reportId, "DashboardSecurityAllSecurity", StringComparison.InvariantCultureIgnoreCase) == 0)
             {
-                dataFilter.DataType = DataType.Bandwidth;
+                dataFilter.DataType = DataType.WebSites;
             }
             if (string.Compare(reportId, "UserActivityLog", StringComparison.InvariantCultureIgnoreCase) == 0)
             {
-                dataFilter.DataType = DataType.Bandwidth;
+                dataFilter.DataType = DataType.WebSites;
                 dataFilter.Include.FileTypeNames = new List<string> { "Html" };
             }
         }
@@ -201,9 +201,9 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
       
             report.reportId = "DetailedApplicationUsage";
             report.reportTitle = "Detailed Application Usage";
-            report.ReportType = ReportType.Investigative;
-            report.ActionType = ActionType.URLCategory;
-            report.BandwidthConstraints = BandwidthConstraints.None;
+            report.ReportType = ReportType.Activity;
+            report.ActionType = ActionType.All;
+            report.BandwidthConstraints = BandwidthConstraints.NoConstraints;
             report.IsCloned = false;
             report.IsFavorite = true;
             report.IsFilterableByApplication = true;
@@ -212,18 +212,18 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
             report.RecordSetLimit = 1000;
             report.ReporterDataFilter = new SettingsContainerV2015.ReporterDataFilter
             {
-                DataType = DataType.Full,
-                DateRangeType = DateRangeType.PastMonth,
+                DataType = DataType.All,
+                DateRangeType = DateRangeType.LastMonth,
                 DateRange = new SettingsContainerV2015.DateRange(),
                 Include = new SettingsContainerV2015.ReporterBasicDataFilter
                 {
-                    Action = ActionType.URLCategory,
-                    BandwidthConstraints = BandwidthConstraints.None
+                    Action = ActionType.All,
+                    BandwidthConstraints = BandwidthConstraints.NoConstraints
                 },
                 Exclude = new SettingsContainerV2015.ReporterBasicDataFilter
                 {
                     Action = ActionType.None,
-                    BandwidthConstraints = BandwidthConstraints.None
+                    BandwidthConstraints = BandwidthConstraints.NoConstraints
                 }
             };
             report.ScheduledSettings = new SettingsContainerV2015.ScheduledSettings
@@ -233,22 +233,22 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 {
                     new ScheduleReportDistribution
                     {
-                        SchedulerFormat = ReportRenderFormat.html, exportPath = "%EXPORTPATH%" 
+                        SchedulerFormat = ReportRenderFormat.Word, exportPath = "%EXPORTPATH%" 
                     },
                     new ScheduleReportDistribution
                     {
-                        SchedulerFormat = ReportRenderFormat.excel, exportPath = "%EXPORTPATH%"
+                        SchedulerFormat = ReportRenderFormat.Excel, exportPath = "%EXPORTPATH%"
                     },
                     new ScheduleReportDistribution
                     {
-                        SchedulerFormat = ReportRenderFormat.pdf, exportPath = "%EXPORTPATH%"
+                        SchedulerFormat = ReportRenderFormat.PDF, exportPath = "%EXPORTPATH%"
                     }
                 }
             };
             report.SortInfo = new SettingsContainerV2015.SortInfo
             {
-                SortColumn = SortColumns.Size,
-                SortDirection = SortOrder.Default
+                SortColumn = SortColumns.Bandwidth,
+                SortDirection = SortOrder.SortDefault
             };
             report.templateId = "DetailedApplicationUsage";
             report.version = "1.0";

@@ -3,6 +3,7 @@ using System.Linq;
 using WebMon.Upgrade.Common;
 using WebMon.Upgrade.SettingsContainerV2013SR1;
 using WebMon.Upgrade.SettingsContainerV2015;
+using Category = WebMon.Upgrade.SettingsContainerV2015.Category;
 
 
 namespace WebMon.Upgrade.ConvertV2013SR1ToV2015

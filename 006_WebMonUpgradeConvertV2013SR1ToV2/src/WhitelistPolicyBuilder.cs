@@ -40,7 +40,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 LastModified = DateTime.Now,
                 
                 Priority = BasePolicyBuilder.Priority++,
-                Behavior = v2015.RuleBehavior.Static
+                Behavior = v2015.RuleBehavior.AlwaysAllow
             };
             WhitelistRule.Version = (long)Converter.Version2015;
         }

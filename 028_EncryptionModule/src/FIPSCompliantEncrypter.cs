@@ -44,5 +44,9 @@ internal class FIPSCompliantEncrypter
     }
 
     private static string m_lockVar;
-    private static RSACryptoServiceProvider m_rsa;
+    // The shared static key: a 1024-bit RSA key pair kept in the machine key store under a fixed
+    // container name, created on first use, so every process of the product on this machine that
+    // opens the same container decrypts what another encrypted.
+    private static RSACryptoServiceProvider m_rsa = new RSACryptoServiceProvider(1024,
+        new CspParameters { KeyContainerName = "EncryptionModule", Flags = CspProviderFlags.UseMachineKeyStore });
 }
