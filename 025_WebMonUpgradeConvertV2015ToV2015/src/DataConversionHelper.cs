@@ -25,7 +25,7 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
                 IsFavorite = source.IsFavorite,
                 IsFilterableByApplication = source.IsFilterableByApplication,
                 IsFilterableByContentType = source.IsFilterableByContentType,
-                ActionType = source.ActionType,
+                ActionType = (ActionType)source.ActionType,
                 BandwidthConstraints = ToBandwidthConstraints(source.BandwidthConstraints),
                 Metric = source.Metric == null ? (Metric?)null : ToMetric(source.Metric.Value),
                 templateId = source.templateId,
@@ -117,7 +117,7 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
 
             var ret = new ReporterBasicDataFilter
             {
-                Action = source.Action,
+                Action = (ActionType)source.Action,
                 BandwidthConstraints = ToBandwidthConstraints(source.BandwidthConstraints),
                 SecurityType = source.SecurityType == null ? (SecurityType?)null : ToSecurityType(source.SecurityType.Value),
                 UserIds = source.UserIds == null ?  new  List<string>() : new List<string>(source.UserIds),
@@ -258,7 +258,7 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
             {
                 RunAt = source.RunAt,
                 ExpireAt = source.ExpireAt,
-                DaysOfWeek = source.DaysOfWeek,
+                DaysOfWeek = (DaysOfTheWeek)source.DaysOfWeek,
                 WeeksInterval = source.WeeksInterval
             };
         }
@@ -275,7 +275,7 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
                 RunAt = source.RunAt,
                 ExpireAt = source.ExpireAt,
                 DayOfMonth = source.DayOfMonth,
-                MonthsOfYear = source.MonthsOfYear
+                MonthsOfYear = (MonthsOfTheYear)source.MonthsOfYear
             };
         }
 
@@ -406,7 +406,7 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
                 CheckInterval = source.CheckInterval,
                 RunAt = source.RunAt,
                 WeeksInterval = source.WeeksInterval,
-                DayOfTheWeek = source.DayOfTheWeek
+                DayOfTheWeek = (DaysOfTheWeek)source.DayOfTheWeek
             };
         }
 
@@ -419,7 +419,7 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
 
             return new UpdateStatus
             {
-                StatusMessage = StatusMessage.Unknown
+                StatusMessage = StatusMessage.DownloadNotStarted
             };
         }
 
@@ -1258,14 +1258,14 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch (dateRangeType)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.LastSevenDays:
-                    return DateRangeType.LastSevenDays;
-                case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.LastThirtyDays:
-                    return DateRangeType.LastThirtyDays;
-                case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.LastSixtyDays:
-                    return DateRangeType.LastSixtyDays;
-                case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.LastNinetyDays:
-                    return DateRangeType.LastNinetyDays;
+                case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.LastWeek:
+                    return DateRangeType.LastWeek;
+                case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.Today:
+                    return DateRangeType.Today;
+                case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.Yesterday:
+                    return DateRangeType.Yesterday;
+                case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.ThisWeek:
+                    return DateRangeType.ThisWeek;
                 case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.LastMonth:
                     return DateRangeType.LastMonth;
                 case WebMon.Upgrade.SettingsContainerV2015.DateRangeType.Custom:
@@ -1281,12 +1281,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch (reportType)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.ReportType.Execution:
-                    return ReportType.Execution;
-                case WebMon.Upgrade.SettingsContainerV2015.ReportType.Traffic:
-                    return ReportType.Traffic;
-                case WebMon.Upgrade.SettingsContainerV2015.ReportType.Search:
-                    return ReportType.Search;
+                case WebMon.Upgrade.SettingsContainerV2015.ReportType.Bandwidth:
+                    return ReportType.Bandwidth;
+                case WebMon.Upgrade.SettingsContainerV2015.ReportType.Activity:
+                    return ReportType.Activity;
+                case WebMon.Upgrade.SettingsContainerV2015.ReportType.Security:
+                    return ReportType.Security;
                 default:
                     throw new ArgumentOutOfRangeException("ReportType is not supported: " + reportType);
             }
@@ -1296,12 +1296,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(dataType)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.DataType.Traffic:
-                    return DataType.Traffic;
-                case WebMon.Upgrade.SettingsContainerV2015.DataType.Search:
-                    return DataType.Search;
-                case WebMon.Upgrade.SettingsContainerV2015.DataType.Incident:
-                    return DataType.Incident;
+                case WebMon.Upgrade.SettingsContainerV2015.DataType.All:
+                    return DataType.All;
+                case WebMon.Upgrade.SettingsContainerV2015.DataType.Applications:
+                    return DataType.Applications;
+                case WebMon.Upgrade.SettingsContainerV2015.DataType.WebSites:
+                    return DataType.WebSites;
                 default:
                     throw new ArgumentOutOfRangeException("DataType is not supported: " + dataType);
             }
@@ -1311,12 +1311,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(constraint)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.BandwidthConstraints.LargerThanEqual:
-                    return BandwidthConstraints.LargerThanEqual;
-                case WebMon.Upgrade.SettingsContainerV2015.BandwidthConstraints.Equal:
-                    return BandwidthConstraints.Equal;
-                case WebMon.Upgrade.SettingsContainerV2015.BandwidthConstraints.SmallerThanEqual:
-                    return BandwidthConstraints.SmallerThanEqual;
+                case WebMon.Upgrade.SettingsContainerV2015.BandwidthConstraints.NoConstraints:
+                    return BandwidthConstraints.NoConstraints;
+                case WebMon.Upgrade.SettingsContainerV2015.BandwidthConstraints.DownloadOnly:
+                    return BandwidthConstraints.DownloadOnly;
+                case WebMon.Upgrade.SettingsContainerV2015.BandwidthConstraints.UploadOnly:
+                    return BandwidthConstraints.UploadOnly;
                 default:
                     throw new ArgumentOutOfRangeException("BandwidthConstraints is not supported: " + constraint);
             }
@@ -1326,18 +1326,18 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(metric)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.Metric.UsageCount:
-                    return Metric.UsageCount;
+                case WebMon.Upgrade.SettingsContainerV2015.Metric.Hits:
+                    return Metric.Hits;
                 case WebMon.Upgrade.SettingsContainerV2015.Metric.Bandwidth:
                     return Metric.Bandwidth;
-                case WebMon.Upgrade.SettingsContainerV2015.Metric.TotalSurfingTime:
-                    return Metric.TotalSurfingTime;
-                case WebMon.Upgrade.SettingsContainerV2015.Metric.EnterpriseImpact:
-                    return Metric.EnterpriseImpact;
-                case WebMon.Upgrade.SettingsContainerV2015.Metric.MatchingCount:
-                    return Metric.MatchingCount;
-                case WebMon.Upgrade.SettingsContainerV2015.Metric.NumberOfBlockedAttempts:
-                    return Metric.NumberOfBlockedAttempts;
+                case WebMon.Upgrade.SettingsContainerV2015.Metric.SurfTime:
+                    return Metric.SurfTime;
+                case WebMon.Upgrade.SettingsContainerV2015.Metric.Download:
+                    return Metric.Download;
+                case WebMon.Upgrade.SettingsContainerV2015.Metric.Upload:
+                    return Metric.Upload;
+                case WebMon.Upgrade.SettingsContainerV2015.Metric.BlockedHits:
+                    return Metric.BlockedHits;
                 default:
                     throw new ArgumentOutOfRangeException("Metric is not supported: " + metric);
             }
@@ -1349,8 +1349,8 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
             {
                 case WebMon.Upgrade.SettingsContainerV2015.SecurityType.Malicious:
                     return SecurityType.Malicious;
-                case WebMon.Upgrade.SettingsContainerV2015.SecurityType.NonMalicious:
-                    return SecurityType.NonMalicious;
+                case WebMon.Upgrade.SettingsContainerV2015.SecurityType.Infected:
+                    return SecurityType.Infected;
                 default:
                     throw new ArgumentOutOfRangeException("SecurityType is not supported: " + securityType);
             }
@@ -1360,12 +1360,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(policyType)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.PolicyType.MalwareSource:
-                    return PolicyType.MalwareSource;
-                case WebMon.Upgrade.SettingsContainerV2015.PolicyType.Signature:
-                    return PolicyType.Signature;
-                case WebMon.Upgrade.SettingsContainerV2015.PolicyType.UrlDomain:
-                    return PolicyType.UrlDomain;
+                case WebMon.Upgrade.SettingsContainerV2015.PolicyType.Filter:
+                    return PolicyType.Filter;
+                case WebMon.Upgrade.SettingsContainerV2015.PolicyType.Security:
+                    return PolicyType.Security;
+                case WebMon.Upgrade.SettingsContainerV2015.PolicyType.Download:
+                    return PolicyType.Download;
                 default:
                     throw new ArgumentOutOfRangeException("PolicyType is not supported: " + policyType);
             }
@@ -1375,16 +1375,16 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(format)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.CSV:
-                    return ReportRenderFormat.CSV;
-                case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.HTML:
-                    return ReportRenderFormat.HTML;
+                case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.Excel:
+                    return ReportRenderFormat.Excel;
+                case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.None:
+                    return ReportRenderFormat.None;
                 case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.PDF:
                     return ReportRenderFormat.PDF;
-                case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.Text:
-                    return ReportRenderFormat.Text;
-                case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.XML:
-                    return ReportRenderFormat.XML;
+                case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.Word:
+                    return ReportRenderFormat.Word;
+                case WebMon.Upgrade.SettingsContainerV2015.ReportRenderFormat.Image:
+                    return ReportRenderFormat.Image;
                 default:
                     throw new ArgumentOutOfRangeException("ReportRenderFormat is not supported: " + format);
             }
@@ -1394,92 +1394,92 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch (column)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Direction:
-                    return SortColumns.Direction;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Size:
-                    return SortColumns.Size;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Destination:
-                    return SortColumns.Destination;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.DetectedType:
-                    return SortColumns.DetectedType;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.SecurityReputation:
-                    return SortColumns.SecurityReputation;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Result:
-                    return SortColumns.Result;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.DeclaredType:
-                    return SortColumns.DeclaredType;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.NotApplied:
-                    return SortColumns.NotApplied;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Id:
-                    return SortColumns.Id;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.ID:
+                    return SortColumns.ID;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Time:
+                    return SortColumns.Time;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.User:
+                    return SortColumns.User;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.IP:
+                    return SortColumns.IP;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Downloaded:
+                    return SortColumns.Downloaded;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Uploaded:
+                    return SortColumns.Uploaded;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.SurfTime:
+                    return SortColumns.SurfTime;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.HitsCount:
+                    return SortColumns.HitsCount;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.UsersCount:
+                    return SortColumns.UsersCount;
                 case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Name:
                     return SortColumns.Name;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Sites:
-                    return SortColumns.Sites;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Categories:
-                    return SortColumns.Categories;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.FileTypes:
-                    return SortColumns.FileTypes;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Classification:
-                    return SortColumns.Classification;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.SignatureType:
-                    return SortColumns.SignatureType;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.AppID:
-                    return SortColumns.AppID;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.ApplicationName:
-                    return SortColumns.ApplicationName;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Users:
-                    return SortColumns.Users;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Computers:
-                    return SortColumns.Computers;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.DataOut:
-                    return SortColumns.DataOut;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.BlockedHitsCount:
+                    return SortColumns.BlockedHitsCount;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.SitesAccessedCount:
+                    return SortColumns.SitesAccessedCount;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Policy:
+                    return SortColumns.Policy;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.PoliciesCount:
+                    return SortColumns.PoliciesCount;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.PolicyAction:
+                    return SortColumns.PolicyAction;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.PolicyActionBlocked:
+                    return SortColumns.PolicyActionBlocked;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.PolicyActionLimited:
+                    return SortColumns.PolicyActionLimited;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.PolicyActionWarned:
+                    return SortColumns.PolicyActionWarned;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.InfectedCount:
+                    return SortColumns.InfectedCount;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.MaliciousCount:
+                    return SortColumns.MaliciousCount;
                 case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Bandwidth:
                     return SortColumns.Bandwidth;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.DataIn:
-                    return SortColumns.DataIn;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Average:
-                    return SortColumns.Average;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.PolicyMatched:
-                    return SortColumns.PolicyMatched;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.ReputationIndex:
+                    return SortColumns.ReputationIndex;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.URL:
+                    return SortColumns.URL;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Datastamp:
+                    return SortColumns.Datastamp;
                 case WebMon.Upgrade.SettingsContainerV2015.SortColumns.FullUrl:
                     return SortColumns.FullUrl;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.VerdictClassification:
-                    return SortColumns.VerdictClassification;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.VerdictThreatTypeName:
-                    return SortColumns.VerdictThreatTypeName;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Browser:
-                    return SortColumns.Browser;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.CachedData:
-                    return SortColumns.CachedData;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.ProductivityIndex:
-                    return SortColumns.ProductivityIndex;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.ComplianceScore:
-                    return SortColumns.ComplianceScore;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.IsRecommended:
-                    return SortColumns.IsRecommended;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Role:
-                    return SortColumns.Role;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Connection:
-                    return SortColumns.Connection;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Date:
-                    return SortColumns.Date;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Hits:
-                    return SortColumns.Hits;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.SurfingTime:
-                    return SortColumns.SurfingTime;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Count:
-                    return SortColumns.Count;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.SearchTerm:
-                    return SortColumns.SearchTerm;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.SearchEngine:
-                    return SortColumns.SearchEngine;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Status:
-                    return SortColumns.Status;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Domain:
-                    return SortColumns.Domain;
-                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.IPAddress:
-                    return SortColumns.IPAddress;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Quarantined:
+                    return SortColumns.Quarantined;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Security:
+                    return SortColumns.Security;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Filter:
+                    return SortColumns.Filter;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Download:
+                    return SortColumns.Download;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.VirusName:
+                    return SortColumns.VirusName;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.StartTime:
+                    return SortColumns.StartTime;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.ThresholdType:
+                    return SortColumns.ThresholdType;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.CurrentThresholdValue:
+                    return SortColumns.CurrentThresholdValue;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.ThresholdValue:
+                    return SortColumns.ThresholdValue;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Version:
+                    return SortColumns.Version;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.LastRequest:
+                    return SortColumns.LastRequest;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.NrOfOutDatedAgents:
+                    return SortColumns.NrOfOutDatedAgents;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Hostname:
+                    return SortColumns.Hostname;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.NrOfUpToDateAgents:
+                    return SortColumns.NrOfUpToDateAgents;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Build:
+                    return SortColumns.Build;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.IsRelayAgent:
+                    return SortColumns.IsRelayAgent;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.ComputerName:
+                    return SortColumns.ComputerName;
+                case WebMon.Upgrade.SettingsContainerV2015.SortColumns.Metadata:
+                    return SortColumns.Metadata;
                 default:
                     throw new ArgumentOutOfRangeException("SortColumns is not supported: " + column);
             }
@@ -1489,12 +1489,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch (order)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.SortOrder.Undefined:
-                    return SortOrder.Undefined;
-                case WebMon.Upgrade.SettingsContainerV2015.SortOrder.Ascending:
-                    return SortOrder.Ascending;
-                case WebMon.Upgrade.SettingsContainerV2015.SortOrder.Descending:
-                    return SortOrder.Descending;
+                case WebMon.Upgrade.SettingsContainerV2015.SortOrder.SortDefault:
+                    return SortOrder.SortDefault;
+                case WebMon.Upgrade.SettingsContainerV2015.SortOrder.SortAscending:
+                    return SortOrder.SortAscending;
+                case WebMon.Upgrade.SettingsContainerV2015.SortOrder.SortDescending:
+                    return SortOrder.SortDescending;
                 default:
                     throw new ArgumentOutOfRangeException("SortOrder is not supported: " + order);
             }
@@ -1504,18 +1504,18 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch (type)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.Undefined:
-                    return ScheduledRunType.Undefined;
-                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.PushToReceiver:
-                    return ScheduledRunType.PushToReceiver;
-                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.SaveToDisk:
-                    return ScheduledRunType.SaveToDisk;
-                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.SendByEmail:
-                    return ScheduledRunType.SendByEmail;
-                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.Slog:
-                    return ScheduledRunType.Slog;
-                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.Cef:
-                    return ScheduledRunType.Cef;
+                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.No:
+                    return ScheduledRunType.No;
+                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.RunOnce:
+                    return ScheduledRunType.RunOnce;
+                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.Daily:
+                    return ScheduledRunType.Daily;
+                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.Weekly:
+                    return ScheduledRunType.Weekly;
+                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.Monthly:
+                    return ScheduledRunType.Monthly;
+                case WebMon.Upgrade.SettingsContainerV2015.ScheduledRunType.Yearly:
+                    return ScheduledRunType.Yearly;
                 default:
                     throw new ArgumentOutOfRangeException("ScheduledRunType is not supported: " + type);
             }
@@ -1525,20 +1525,20 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch (type)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.EngineType.PatchManager:
-                    return EngineType.PatchManager;
-                case WebMon.Upgrade.SettingsContainerV2015.EngineType.MalwarePatterns:
-                    return EngineType.MalwarePatterns;
-                case WebMon.Upgrade.SettingsContainerV2015.EngineType.URLFilteringCategorization:
-                    return EngineType.URLFilteringCategorization;
-                case WebMon.Upgrade.SettingsContainerV2015.EngineType.ApplicationsPolicies:
-                    return EngineType.ApplicationsPolicies;
-                case WebMon.Upgrade.SettingsContainerV2015.EngineType.WebFilteringApplications:
-                    return EngineType.WebFilteringApplications;
-                case WebMon.Upgrade.SettingsContainerV2015.EngineType.GeoLocation:
-                    return EngineType.GeoLocation;
-                case WebMon.Upgrade.SettingsContainerV2015.EngineType.FileTypesData:
-                    return EngineType.FileTypesData;
+                case WebMon.Upgrade.SettingsContainerV2015.EngineType.BitDefender:
+                    return EngineType.BitDefender;
+                case WebMon.Upgrade.SettingsContainerV2015.EngineType.AntiPhishing:
+                    return EngineType.AntiPhishing;
+                case WebMon.Upgrade.SettingsContainerV2015.EngineType.Kaspersky:
+                    return EngineType.Kaspersky;
+                case WebMon.Upgrade.SettingsContainerV2015.EngineType.Vipre:
+                    return EngineType.VIPRE;
+                case WebMon.Upgrade.SettingsContainerV2015.EngineType.ThreatTrack:
+                    return EngineType.ThreatTrack;
+                case WebMon.Upgrade.SettingsContainerV2015.EngineType.Categorization:
+                    return EngineType.Categorization;
+                case WebMon.Upgrade.SettingsContainerV2015.EngineType.PatchFiles:
+                    return EngineType.PatchFiles;
                 default:
                     throw new ArgumentOutOfRangeException("EngineType is not supported: " + type);
             }
@@ -1548,10 +1548,10 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(type)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.DatabaseType.EmbeddedDB:
-                    return DatabaseType.EmbeddedDB;
-                case WebMon.Upgrade.SettingsContainerV2015.DatabaseType.SQLServer:
-                    return DatabaseType.SQLServer;
+                case WebMon.Upgrade.SettingsContainerV2015.DatabaseType.Firebird:
+                    return DatabaseType.Firebird;
+                case WebMon.Upgrade.SettingsContainerV2015.DatabaseType.MsSql:
+                    return DatabaseType.MsSql;
                 default:
                     throw new ArgumentOutOfRangeException("DatabseType is not supported: " + type);
             }
@@ -1561,12 +1561,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(type)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.AuthentificationType.Undefined:
-                    return AuthentificationType.Undefined;
-                case WebMon.Upgrade.SettingsContainerV2015.AuthentificationType.UserNamePassword:
-                    return AuthentificationType.UserNamePassword;
-                case WebMon.Upgrade.SettingsContainerV2015.AuthentificationType.SqlServerIntegratedSecurity:
-                    return AuthentificationType.SqlServerIntegratedSecurity;
+                case WebMon.Upgrade.SettingsContainerV2015.AuthentificationType.FirebirdAuthentification:
+                    return AuthentificationType.FirebirdAuthentification;
+                case WebMon.Upgrade.SettingsContainerV2015.AuthentificationType.SQLServerAuthentification:
+                    return AuthentificationType.SQLServerAuthentification;
+                case WebMon.Upgrade.SettingsContainerV2015.AuthentificationType.WindowsAuthentification:
+                    return AuthentificationType.WindowsAuthentification;
                 default:
                     throw new ArgumentOutOfRangeException("AuthenticationType is not supported: " + type);
             }
@@ -1576,12 +1576,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(name)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.SmtpServiceName.Undefined:
-                    return SmtpServiceName.Undefined;
-                case WebMon.Upgrade.SettingsContainerV2015.SmtpServiceName.Gmail:
-                    return SmtpServiceName.Gmail;
-                case WebMon.Upgrade.SettingsContainerV2015.SmtpServiceName.MSN:
-                    return SmtpServiceName.MSN;
+                case WebMon.Upgrade.SettingsContainerV2015.SmtpServiceName.Custom:
+                    return SmtpServiceName.Custom;
+                case WebMon.Upgrade.SettingsContainerV2015.SmtpServiceName.Google:
+                    return SmtpServiceName.Google;
+                case WebMon.Upgrade.SettingsContainerV2015.SmtpServiceName.Hotmail:
+                    return SmtpServiceName.Hotmail;
                 case WebMon.Upgrade.SettingsContainerV2015.SmtpServiceName.Yahoo:
                     return SmtpServiceName.Yahoo;
                 default:
@@ -1593,8 +1593,8 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(action)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.FinalAction.Alert:
-                    return FinalAction.Alert;
+                case WebMon.Upgrade.SettingsContainerV2015.FinalAction.None:
+                    return FinalAction.None;
                 case WebMon.Upgrade.SettingsContainerV2015.FinalAction.Allow:
                     return FinalAction.Allow;
                 case WebMon.Upgrade.SettingsContainerV2015.FinalAction.Block:
@@ -1610,8 +1610,8 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(interval)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.HitsTimeInterval.Undefined:
-                    return HitsTimeInterval.Undefined;
+                case WebMon.Upgrade.SettingsContainerV2015.HitsTimeInterval.Month:
+                    return HitsTimeInterval.Month;
                 case WebMon.Upgrade.SettingsContainerV2015.HitsTimeInterval.Minute:
                     return HitsTimeInterval.Minute;
                 case WebMon.Upgrade.SettingsContainerV2015.HitsTimeInterval.Hour:
@@ -1629,14 +1629,14 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(behaviour)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.RuleBehavior.MonitorOnly:
-                    return RuleBehavior.MonitorOnly;
-                case WebMon.Upgrade.SettingsContainerV2015.RuleBehavior.Filtering:
-                    return RuleBehavior.Filtering;
-                case WebMon.Upgrade.SettingsContainerV2015.RuleBehavior.OverrideFiltering:
-                    return RuleBehavior.OverrideFiltering;
-                case WebMon.Upgrade.SettingsContainerV2015.RuleBehavior.SchedulerOnly:
-                    return RuleBehavior.SchedulerOnly;
+                case WebMon.Upgrade.SettingsContainerV2015.RuleBehavior.Regular:
+                    return RuleBehavior.Regular;
+                case WebMon.Upgrade.SettingsContainerV2015.RuleBehavior.Default:
+                    return RuleBehavior.Default;
+                case WebMon.Upgrade.SettingsContainerV2015.RuleBehavior.AlwaysAllow:
+                    return RuleBehavior.AlwaysAllow;
+                case WebMon.Upgrade.SettingsContainerV2015.RuleBehavior.AlwaysBlock:
+                    return RuleBehavior.AlwaysBlock;
                 default:
                     throw new ArgumentOutOfRangeException("RuleBehaviour is not supported: " + behaviour);
             }
@@ -1646,12 +1646,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(direction)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.InetDirection.Both:
-                    return InetDirection.Both;
-                case WebMon.Upgrade.SettingsContainerV2015.InetDirection.Inbound:
-                    return InetDirection.Inbound;
-                case WebMon.Upgrade.SettingsContainerV2015.InetDirection.Outbound:
-                    return InetDirection.Outbound;
+                case WebMon.Upgrade.SettingsContainerV2015.InetDirection.All:
+                    return InetDirection.All;
+                case WebMon.Upgrade.SettingsContainerV2015.InetDirection.Download:
+                    return InetDirection.Download;
+                case WebMon.Upgrade.SettingsContainerV2015.InetDirection.Upload:
+                    return InetDirection.Upload;
                 default:
                     throw new ArgumentOutOfRangeException("InetDirection is not supported: " + direction);
             }
@@ -1661,10 +1661,10 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(type)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.TimeIntervalType.Undefined:
-                    return TimeIntervalType.Undefined;
-                case WebMon.Upgrade.SettingsContainerV2015.TimeIntervalType.Current:
-                    return TimeIntervalType.Current;
+                case WebMon.Upgrade.SettingsContainerV2015.TimeIntervalType.Hourly:
+                    return TimeIntervalType.Hourly;
+                case WebMon.Upgrade.SettingsContainerV2015.TimeIntervalType.Weekly:
+                    return TimeIntervalType.Weekly;
                 case WebMon.Upgrade.SettingsContainerV2015.TimeIntervalType.Daily:
                     return TimeIntervalType.Daily;
                 case WebMon.Upgrade.SettingsContainerV2015.TimeIntervalType.Monthly:
@@ -1678,12 +1678,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(unit)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.BandwithDataUnits.Gb:
-                    return BandwithDataUnits.Gb;
-                case WebMon.Upgrade.SettingsContainerV2015.BandwithDataUnits.Mb:
-                    return BandwithDataUnits.Mb;
-                case WebMon.Upgrade.SettingsContainerV2015.BandwithDataUnits.Kb:
-                    return BandwithDataUnits.Kb;
+                case WebMon.Upgrade.SettingsContainerV2015.BandwithDataUnits.GB:
+                    return BandwithDataUnits.GB;
+                case WebMon.Upgrade.SettingsContainerV2015.BandwithDataUnits.MB:
+                    return BandwithDataUnits.MB;
+                case WebMon.Upgrade.SettingsContainerV2015.BandwithDataUnits.KB:
+                    return BandwithDataUnits.KB;
                 default:
                     throw new ArgumentOutOfRangeException("BandwidthDataUnits is not supported: " + unit);
             }
@@ -1695,8 +1695,8 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
             {
                 case WebMon.Upgrade.SettingsContainerV2015.SurfTimeUnits.Minutes:
                     return SurfTimeUnits.Minutes;
-                case WebMon.Upgrade.SettingsContainerV2015.SurfTimeUnits.Seconds:
-                    return SurfTimeUnits.Seconds;
+                case WebMon.Upgrade.SettingsContainerV2015.SurfTimeUnits.Hours:
+                    return SurfTimeUnits.Hours;
                 default:
                     throw new ArgumentOutOfRangeException("SurfTimeUnits is not supported: " + unit);
             }
@@ -1706,10 +1706,10 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(type)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.ProxyAuthenticationType.NTLM:
-                    return ProxyAuthenticationType.NTLM;
-                case WebMon.Upgrade.SettingsContainerV2015.ProxyAuthenticationType.UserNamePassword:
-                    return ProxyAuthenticationType.UserNamePassword;
+                case WebMon.Upgrade.SettingsContainerV2015.ProxyAuthenticationType.Integrated:
+                    return ProxyAuthenticationType.Integrated;
+                case WebMon.Upgrade.SettingsContainerV2015.ProxyAuthenticationType.Basic:
+                    return ProxyAuthenticationType.Basic;
                 default:
                     throw new ArgumentOutOfRangeException("ProxyAuthenticationType is not supported: " + type);
             }
@@ -1719,10 +1719,10 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(type)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.WPADListeningType.AllInterfaces:
-                    return WPADListeningType.AllInterfaces;
-                case WebMon.Upgrade.SettingsContainerV2015.WPADListeningType.SpecifiedInterface:
-                    return WPADListeningType.SpecifiedInterface;
+                case WebMon.Upgrade.SettingsContainerV2015.WPADListeningType.PublishIP:
+                    return WPADListeningType.PublishIP;
+                case WebMon.Upgrade.SettingsContainerV2015.WPADListeningType.PublishHostName:
+                    return WPADListeningType.PublishHostName;
                 default:
                     throw new ArgumentOutOfRangeException("WPADListeningType is not supported: " + type);
             }
@@ -1732,12 +1732,12 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
         {
             switch(type)
             {
-                case WebMon.Upgrade.SettingsContainerV2015.UserEntityType.Email:
-                    return UserEntityType.Email;
-                case WebMon.Upgrade.SettingsContainerV2015.UserEntityType.ID:
-                    return UserEntityType.ID;
-                case WebMon.Upgrade.SettingsContainerV2015.UserEntityType.Name:
-                    return UserEntityType.Name;
+                case WebMon.Upgrade.SettingsContainerV2015.UserEntityType.User:
+                    return UserEntityType.User;
+                case WebMon.Upgrade.SettingsContainerV2015.UserEntityType.Group:
+                    return UserEntityType.Group;
+                case WebMon.Upgrade.SettingsContainerV2015.UserEntityType.IPAddress:
+                    return UserEntityType.IPAddress;
                 default:
                     throw new ArgumentOutOfRangeException("UserEntityType is not supported: " + type);
             }
