@@ -32,6 +32,7 @@ namespace WebMon.Core
                     {
                         IDictionary channelProps = new Hashtable();
                         channelProps["portName"] = "WebMonChannel";
+                        // "secure" = "false" makes the channel unsecured (the IsSecured setter is missing on Mono)
                         channelProps["secure"] = "false";
                         // Explicit authorize "everyone" because group names are localized
                         var everyone = new SecurityIdentifier("S-1-1-0"); 
@@ -39,7 +40,6 @@ namespace WebMon.Core
                         channelProps["authorizedGroup"] = everyoneAccount.Value;
 
                         remoteChannel = new IpcChannel(channelProps, null, null);
-                        remoteChannel.IsSecured = false;
                         ChannelServices.RegisterChannel(remoteChannel, false);
 
                         RemotingConfiguration.RegisterActivatedServiceType(typeof(ChainedNegotiateAuthenticatorWrapper));

@@ -47,7 +47,8 @@ namespace WebMon.Service
         public static CompositionContainer Compose(string installFolder)
         {
             var catalog = new AggregateCatalog(
-                new AssemblyCatalog(typeof(WebMon.AgentListener.AgentListener).Assembly));
+                new AssemblyCatalog(typeof(WebMon.AgentListener.AgentListener).Assembly),
+                new AssemblyCatalog(typeof(WebMon.Core.ChainedNegotiateAuthenticatorModule).Assembly));
             var container = new CompositionContainer(catalog);
 
             var batch = new CompositionBatch();
