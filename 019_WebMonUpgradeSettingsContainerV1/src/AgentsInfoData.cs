@@ -53,59 +53,5 @@ namespace WebMon.Upgrade.SettingsContainerV11
         }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
-	public class AgentInfoColumnFilter
-	{
-        [DataMember]
-        public string ID = null; // Unique id string for indentifing the machine
 
-        [DataMember]
-        public DateTime? LastRequest = null; // DateTime when the last request from the agent was received
-
-        [DataMember]
-        public int? Version = null; // int representation of Agent version hold in an integer value
-
-        [DataMember]
-        public int? Build = null; // int representation of Agent build hold in an integer value
-
-        [DataMember]
-        public string Hostname = null; // The computer name of the machine with agent
-
-        [DataMember]
-        public string IPNameFilter = null; // The hostname to filter for
-    }
-
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
-    public class AgentFilterItem
-    {
-        [DataMember]
-        public int Build
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public int Version
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public int Outdated
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public int Uptodate
-        {
-            get; set;
-        }
-
-        [DataMember]
-        public DateTime LastRequest
-        {
-            get; set;
-        }
-    }
 }

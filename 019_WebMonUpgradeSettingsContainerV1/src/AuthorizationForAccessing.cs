@@ -27,27 +27,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
         public bool IsGroup { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
-    public class LoginUserIdentity
-    {
-        /// <summary>
-        /// Windows account for login
-        /// </summary>
-        [DataMember]
-        public string Name { get; set; }
-
-        /// <summary>
-        /// Index of user - that will be registered in WebMon's DB
-        /// </summary>
-        [DataMember]
-        public string Sid { get; set; }
-
-        /// <summary>
-        /// Indicate the IP address from which the Windows account is logged in
-        /// </summary>
-        [DataMember]
-        public string IPAddressOrIPRange { get; set; }
-    }
 
     [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
     public class AuthorizationAccess
@@ -74,21 +53,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
         public bool ViewQuotas { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
-    public class AuthorizationRule
-    {
-        [DataMember]
-        public WindowsAccount User { get; set; }
-
-        [DataMember]
-        public AuthorizationAccess AuthorizationAccess { get; set; }
-
-        /// <summary>
-        /// SID indices (into Users container) of users whose data this authenticated user is authorized to see
-        /// </summary>
-        [DataMember]
-        public IEnumerable<Int64> ViewDataForUsers { get; set; }
-    }
 
     [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
     public class AuthorizationRuleSettings

@@ -43,52 +43,14 @@ namespace WebMon.Upgrade.SettingsContainerV11
     public class UpdateStatus
     {
         [DataMember]
-        public long DownloadedBytes;
-        [DataMember]
-        public long TotalDownloadSize;
-        [DataMember]
         public StatusMessage StatusMessage;
 
         [DataMember]
-        public bool DownloadCompleted = false;
-        [DataMember]
-        public bool ShouldResume = false;
-        [DataMember]
         public long LastServerEngineVersion;
-        [DataMember]
-        public long LastServerC1Version;
-        [DataMember]
-        public long LastServerC2Version;
-        [DataMember]
-        public long LastServerC3Version;
         [DataMember]
         public long LastLocalEngineVersion;
         [DataMember]
-        public long LastLocalC1Version;
-        [DataMember]
-        public long LastLocalC2Version;
-        [DataMember]
-        public long LastLocalC3Version;
-        [DataMember]
-        public bool IsUpdateCanceled = false;
-        [DataMember]
         public DateTime LastUpdated = DateTime.MinValue;
-        [DataMember]
-        public DateTime NextUpdate = DateTime.MinValue;
-        [DataMember]
-        public List<string> FailedDownloadFiles = null;
     }
 
-    /// <summary>
-    /// Online patch manager container
-    /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
-    public class PatchesUpdateInfo
-    {
-        [DataMember]
-        public PatchManagerSettings PatchManagerSettings = null;
-
-        [DataMember]
-        public List<Patch> Patches = null;
-    }
 }

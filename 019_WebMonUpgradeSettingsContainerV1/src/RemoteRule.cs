@@ -6,13 +6,6 @@ using System.Xml.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV11
 {
-    [Serializable] 	 
-    public class RemoteRulesConversionException : Exception 	 
-    { 	 
-        public RemoteRulesConversionException(string message) : base(message) 	 
-        {
-        } 	 
-    }
 
     [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class RemoteRule : GenericRule

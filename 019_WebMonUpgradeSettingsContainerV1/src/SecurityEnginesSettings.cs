@@ -8,8 +8,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
         [DataMember(Order = 0)]
         public bool IsBitDefenderEnabled { get; set; }
 
-        [DataMember(Order = 1)]
-        public bool IsVipreEnabled { get; set; }
 
         [DataMember(Order = 2)]
         public bool IsAntiPhishingEnabled { get; set; }

@@ -16,15 +16,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class WebInsightsTrendData
-    {
-        [DataMember]
-        public DateTime Key;
-
-        [DataMember]
-        public Dictionary<WebInsightsResultType, Int64> Value;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -32,16 +23,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class TopUserResultData
-    {
-        [DataMember]
-        public Int64 ID;
-        [DataMember]
-        public String Username;
-        [DataMember]
-        public Dictionary<WebInsightsResultType, Int64> Values;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -49,16 +30,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class UnproductiveCategoryData
-    {
-        [DataMember]
-        public Int64 ID;
-        [DataMember]
-        public String Name;
-        [DataMember]
-        public Int64 Value;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -66,18 +37,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class UnproductiveUserResultData
-    {
-        [DataMember]
-        public Int64 ID;
-        [DataMember]
-        public String Username;
-        [DataMember]
-        public Int64 TotalValue;
-        [DataMember]
-        public List<UnproductiveCategoryData> Categories;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -85,18 +44,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class EntityDistributionData
-    {
-        [DataMember]
-        public String EntityName;
-        [DataMember]
-        public Int64 UsersCount;
-        [DataMember]
-        public Int64 HitsCount;
-        [DataMember]
-        public String Category;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -104,34 +51,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Security.Permissions;
     using System.Runtime.Serialization;
 
-    [Serializable]
-    public class ExtensionControllerException : Exception
-    {
-        private EngineType faultyEngine;
-
-        public EngineType FaultyEngine
-        {
-            get
-            {
-                return faultyEngine;
-            }
-        }
-
-        public ExtensionControllerException(EngineType faultyEngine, string message) :
-            base(string.Format("Faulty extension: {0}, error message: {1}", Enum.GetName(typeof(EngineType), faultyEngine), message))
-        {
-            this.faultyEngine = faultyEngine;
-        }
-
-        [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
-        public override void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            if (info == null)
-                throw new ArgumentNullException("info");
-
-            base.GetObjectData(info, context);
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -139,22 +58,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class FileTypeCategoryList
-    {
-        [DataMember(Order = 0)]
-        public int Version
-        {
-            get;
-            set;
-        }
-        [DataMember(Order = 1)]
-        public IEnumerable<FileTypeCategory> CategoriesList
-        {
-            get;
-            set;
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -162,28 +65,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class FileTypeCategory
-    {
-        [DataMember(Order = 0)]
-        public int ID
-        {
-            get;
-            set;
-        }
-        [DataMember(Order = 1)]
-        public String Name
-        {
-            get;
-            set;
-        }
-        [DataMember(Order = 2)]
-        public IEnumerable<FileType> FileTypes
-        {
-            get;
-            set;
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -337,12 +218,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
             set;
         }
 
-        [DataMember]
-        public bool IsCustom
-        {
-            get;
-            set;
-        }
     }
 
     [DataContract(Namespace = Constants.Services.Namespace)]
@@ -661,16 +536,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class ExtendedRuleInfo : RuleInfo
-    {
-        [DataMember(Order = 0)]
-        public Boolean IsExpired
-        {
-            get;
-            set;
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -679,7 +544,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
 
     [KnownType(typeof(Rule))]
-    [KnownType(typeof(RoutingRule))]
     [KnownType(typeof(RemoteRule))]
     [DataContract(Namespace = Constants.Services.Namespace)]
     public abstract class GenericRule
@@ -763,19 +627,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [Serializable]
-    public class RulesOutOfDateException : Exception
-    {
-    }
-    [Serializable]
-    public class InvalidRuleException : Exception
-    {
-        public InvalidRuleException(string message) : base(message) { }
-    }
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class RulesOutOfDateFault
-    {
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -850,16 +701,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     {
     }
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class BlockAnonymousLogonAction : ExecutableAction
-    {
-    }
-
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class UrlApprovalRequestAction : ExecutableAction
-    {
-    }
-
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -867,32 +708,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class NotificationsCenterData
-    {
-        [DataMember(Order = 0)]
-        public DateTime ExpiresAt;
-
-        [DataMember(Order = 1)]
-        public List<AccessApprovalAlertData> AccessApprovalAlerts
-        {
-            get;
-            set;
-        }
-    }
-
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class AccessApprovalAlertData
-    {
-        [DataMember(Order = 0)]
-        public string Username;
-
-        [DataMember(Order = 1)]
-        public string Domain;
-
-        [DataMember(Order = 2)]
-        public Int64 AlertID;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -1025,66 +840,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class ApplicationInfo
-    {
-        [DataMember]
-        public String BuildNumber
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public String ApplicationPath
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public WebMonVersionType VersionType
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public String LicenseKey
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public String ProductVersion
-        {
-            get;
-            set;
-        }
-        [DataMember]
-        public String InstallID
-        {
-            get;
-            set;
-        }
-
-        public override string ToString()
-        {
-            return String.Format
-                (
-                    "BuildNumber: {0}, " +
-                    "ApplicationPath: {1}, " +
-                    "VersionType: {2}, " +
-                    "LicenseKey: {3}, " +
-                    "ProductVersion: {4}, " +
-                    "InstallID: {5}",
-
-                    this.BuildNumber,
-                    this.ApplicationPath,
-                    this.VersionType,
-                    this.LicenseKey,
-                    this.ProductVersion,
-                    this.InstallID
-                );
-        }
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -1092,31 +847,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class AnonymizationData
-    {
-        [DataMember]
-        public Boolean Enable;
-        [DataMember]
-        public String FirstPassword;
-        [DataMember]
-        public String SecondPassword;
-    }
-
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class GeneralSettingsData
-    {
-        [DataMember]
-        public Int32 DataRetentionDays;
-        [DataMember]
-        public Int32 CacheValidityHours;
-        [DataMember]
-        public Int32 TemporaryWhitelistHours;
-        [DataMember]
-        public Int32 StatisticsRecordsPerPage;
-        [DataMember]
-        public string Language;
-    }
 }
 namespace WebMon.Upgrade.SettingsContainerV11
 {
@@ -1124,10 +854,4 @@ namespace WebMon.Upgrade.SettingsContainerV11
     using System.Collections.Generic;
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = Constants.Services.Namespace)]
-    public class AccessControlData
-    {
-        [DataMember]
-        public IEnumerable<UserEntity> Users;
-    }
 }

@@ -51,21 +51,6 @@ namespace WebMon.Upgrade.SettingsContainerV11 {
         Upload = 2,
     }
     
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum MessageType : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        BlockAction = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Access = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        NonCachableAccess = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        SoftBlockAction = 3,
-    }
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum Metric : int {
@@ -133,31 +118,7 @@ namespace WebMon.Upgrade.SettingsContainerV11 {
         AllMonths = 4095,
     }
     
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum OS : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Any = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Win2k3 = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        VistaAndAbove = 2,
-    }
     
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum PatchStatus : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        NotApplied = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Applied = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ApplyFailed = 2,
-    }
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum PolicyType : int {
@@ -185,15 +146,6 @@ namespace WebMon.Upgrade.SettingsContainerV11 {
         Integrated = 2,
     }
     
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum Recipient : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Administrators = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Breacher = 2,
-    }
     
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public enum ReportRenderFormat : int {
@@ -267,25 +219,4 @@ namespace WebMon.Upgrade.SettingsContainerV11 {
         Yearly = 5,
     }
     
-    [System.Runtime.Serialization.DataContractAttribute(Namespace="http://www.landetro.com/WebMonitor/Services/")]
-    public enum SchemaCheckResult : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Valid = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        NotPresent = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        Different = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ConnectFailed = 3,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        InvalidDatabase = 4,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        ReadOnly = 5,
-    }
 }

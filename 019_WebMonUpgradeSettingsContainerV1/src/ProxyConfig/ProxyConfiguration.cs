@@ -14,7 +14,6 @@ namespace WebMon.Upgrade.SettingsContainerV11.ProxyConfig
 		public string ProxyInterface;
 		public int PortNumber;
         public string AuthenticationType;
-        public string DomainName;
 		public string NetMask;
 		public bool UseWPADService;
 		public bool UseProxyAsIP;
@@ -28,7 +27,6 @@ namespace WebMon.Upgrade.SettingsContainerV11.ProxyConfig
         // Filtering settings
         public List<string> IPsThatWillNotBeAuthenticated;
         public List<string> HostsThatWillNotBeAuthenticated;
-        public FilterByUserType FilterUserType;
         
         // Direct internet caching
         public bool IsCacheActive;
@@ -71,21 +69,6 @@ namespace WebMon.Upgrade.SettingsContainerV11.ProxyConfig
 		[XmlIgnore]
 		public List<string> UsersList;
 
-		/// <summary>
-		/// List of users to be filtered seperated by the separator chars. The filtering is against authenticated user name
-		/// or IP address, if user is not authenticated
-		/// </summary>
-		public string UsersInFilter
-		{
-			get
-			{
-				return UsersToString();
-			}
-			set
-			{
-				ExtractUsers(value);
-			}
-		}
 		protected string UsersToString()
 		{
 			if(UsersList != null && UsersList.Count > 0)
@@ -117,19 +100,6 @@ namespace WebMon.Upgrade.SettingsContainerV11.ProxyConfig
 
 		[XmlIgnore]
 		public List<string> IpsList;
-		/// <summary>
-		/// List of IP addresses to be filtered seperated by the separator chars. 
-		/// </summary>
-		public string IPsInFilter	{
-			get
-			{
-				return IpsToString();
-			}
-			set
-			{
-				ExtractIps(value);
-			}
-		}
 		protected string IpsToString()
 		{
 			if(IpsList != null && IpsList.Count > 0)
