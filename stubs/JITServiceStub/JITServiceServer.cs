@@ -86,7 +86,7 @@ namespace JITServiceStub
                         Process(prot);
                     }
                 }
-                catch (TTransportException)
+                catch (Exception ex) when (ex is TTransportException || ex is System.IO.IOException)
                 {
                     // The client closed its end.
                 }

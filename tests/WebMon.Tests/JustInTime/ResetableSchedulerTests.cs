@@ -7,7 +7,7 @@ namespace WebMon.Tests.JustInTime
     public class ResetableSchedulerTests
     {
         [Fact]
-        public void RunsRoundsUpToTheLimitAndResetRunsAnotherSeries()
+        public void RunsRoundsUpToTheLimitAndResetExtendsTheSeries()
         {
             using (var scheduler = new ResetableScheduler())
             {
@@ -19,13 +19,12 @@ namespace WebMon.Tests.JustInTime
 
                 scheduler.Start();
                 Assert.Equal(1, rounds);
-                Assert.True(stopped.Wait(5000));
-                Assert.Equal(2, rounds);
-                Assert.False(scheduler.IsActive());
-
                 scheduler.Reset();
+                Assert.True(scheduler.IsActive());
+
                 Assert.True(stopped.Wait(5000));
-                Assert.Equal(new[] { 4, 2 }, new[] { rounds, starts });
+                Assert.Equal(new[] { 3, 1 }, new[] { rounds, starts });
+                Assert.False(scheduler.IsActive());
             }
         }
     }
