@@ -239,14 +239,14 @@ namespace Contracts
         return success;
       }
 
-      public static void WriteField(TProtocol p, string name, TType type, short id, Action writeValue)
+      private static void WriteField(TProtocol p, string name, TType type, short id, Action writeValue)
       {
         p.WriteFieldBegin(new TField(name, type, id));
         writeValue();
         p.WriteFieldEnd();
       }
 
-      public static T ReadStruct<T>(TProtocol p) where T : TBase, new()
+      private static T ReadStruct<T>(TProtocol p) where T : TBase, new()
       {
         var value = new T();
         value.Read(p);
