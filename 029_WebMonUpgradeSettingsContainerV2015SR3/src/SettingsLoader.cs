@@ -437,6 +437,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
             }
 
             proxySettings.Port = config.PortNumber;
+            proxySettings.NetworkConfiguration = config.NetworkConfiguration;
             proxySettings.UseWPADService = config.UseWPADService;
 
             if (string.Compare(config.AuthenticationType, "None") == 0)
