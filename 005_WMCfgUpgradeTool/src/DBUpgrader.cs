@@ -303,7 +303,7 @@ namespace WMCfgUpgradeTool
                     // number after removing leading '#', so there is no known starting point and
                     // nothing is converted. A null oldBuild throws inside GetSettingsVersion and
                     // ends in the outer catch.
-                    if (ver == SettingsVersion.WebMonitor2012)
+                    if (ver == SettingsVersion.NotAvailable)
                     {
                         Logger.Write(string.Format("Upgrader could not parse old build version (from {0})", oldBuild));
                         return;
@@ -338,7 +338,7 @@ namespace WMCfgUpgradeTool
         {
             // The default result is also what an unparsable string gives, and the constructor
             // treats it as "don't convert".
-            SettingsVersion ret = SettingsVersion.WebMonitor2012;
+            SettingsVersion ret = SettingsVersion.NotAvailable;
             int trimedOldBuild = 0;
             // Leading '#' characters are removed first, so "#" followed by digits parses like the
             // bare digits. int.TryParse with default styles also accepts surrounding whitespace
@@ -350,31 +350,31 @@ namespace WMCfgUpgradeTool
                 if (trimedOldBuild == 0)
                 {
                     //by default we consider it's WM2012
-                    ret = SettingsVersion.WebMonitor2012;
+                    ret = SettingsVersion.NotAvailable;
                 }
                 else if (20130130 < trimedOldBuild && trimedOldBuild < 20140729)
                 {
                     // The ranges are tested in ascending order, each later else-if checking only
                     // its upper bound, so a value lands in the first branch whose bound it is
                     // below.
-                    ret = SettingsVersion.WebMonitor2013;
+                    ret = SettingsVersion.V2013SR1;
                 }
                 else if (trimedOldBuild < 20141122)
                 {
-                    ret = SettingsVersion.WebMonitor2014;
+                    ret = SettingsVersion.V2015;
                 }
                 else if (trimedOldBuild < 20150321)
                 {
-                    ret = SettingsVersion.WebMonitor2014_2;
+                    ret = SettingsVersion.V2015SR2;
                 }
                 else if (trimedOldBuild < 20150519)
                 {
-                    ret = SettingsVersion.WebMonitor2015;
+                    ret = SettingsVersion.V2015SR3;
                 }
                 else
                 {
                     // Anything at or above the last bound maps here, including very large numbers.
-                    ret = SettingsVersion.WebMonitor2015_1;
+                    ret = SettingsVersion.V2016;
                 }
             }
             // Always returns one of the six values assigned above.
@@ -3453,7 +3453,7 @@ namespace WMCfgUpgradeTool
                 // the source folder.
                 if (string.IsNullOrEmpty(destinationPath)) { destinationPath = sourcePath; }
                 // Always converts with UpgradeOptions.All; callers have no way to choose a subset.
-                upgrader.ConvertAndSaveToFolder(destinationPath, UpgradeOptions.All);
+                upgrader.ConvertAndSaveToFolder(destinationPath, UpgradeOptions.AllSettings);
                 Logger.Write("WebMon Successfully upgraded");
             }
             catch (Exception ex)

@@ -68,7 +68,7 @@ namespace WebMon.Upgrade.Core
 					return SettingsVersion.V11;
 
 				default:
-					return SettingsVersion.None;
+					return SettingsVersion.NotAvailable;
 			}
 		}
 	}

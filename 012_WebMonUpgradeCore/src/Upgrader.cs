@@ -53,7 +53,7 @@ namespace WebMon.Upgrade.Core
 
 		public void ConvertAndSaveToFolder(string path, UpgradeOptions saveOptions)
 		{
-			if (loadedSettings != null && loadedSettings.Version != SettingsVersion.None && saveOptions != UpgradeOptions.None)
+			if (loadedSettings != null && loadedSettings.Version != SettingsVersion.NotAvailable && saveOptions != UpgradeOptions.None)
 			{
 				SettingsContainerBase currentVersionSettings = SettingsContainerFactory.GetNextVersionSettingsContainer(loadedSettings.Version);
 				var converter = ConverterFactory.GetConverter(loadedSettings.Version, path);
