@@ -573,7 +573,7 @@ namespace WebMonDataImporterTool
         /// </summary>
         private bool ValidateDatabaseSettings(DataImporterType version, DatabaseSettings configuration)
         {
-            var result = dbValidator.ValidateDatabase(version, configuration);
+            var result = (DbValidationResult)dbValidator.ValidateDatabase(version, configuration);
 
             // The testing overlay is removed on the UI thread whatever the outcome.
             BeginInvoke(new Action(() => ToggleTestingConnection(false)));
