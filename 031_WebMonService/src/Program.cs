@@ -18,26 +18,26 @@ namespace WebMon.Service
         public static int Main(string[] args)
         {
             string installFolder = args.Length > 0 ? args[0] : AppDomain.CurrentDomain.BaseDirectory;
-            using (var container = Compose(installFolder))
+            // Not disposed: a listener's last accept callback may still run after Stop, and the
+            // process ends here anyway.
+            var container = Compose(installFolder);
+            var modules = container.GetExportedValues<IServiceModule>().ToList();
+            foreach (var module in modules)
             {
-                var modules = container.GetExportedValues<IServiceModule>().ToList();
-                foreach (var module in modules)
-                {
-                    module.Start();
-                }
-                Console.WriteLine("WebMon service started with {0} module(s). Press Enter or Ctrl+C to stop.", modules.Count);
-
-                var exit = new ManualResetEvent(false);
-                Console.CancelKeyPress += (sender, e) => { e.Cancel = true; exit.Set(); };
-                new Thread(() => { if (Console.ReadLine() != null) exit.Set(); }) { IsBackground = true }.Start();
-                exit.WaitOne();
-
-                foreach (var module in Enumerable.Reverse(modules))
-                {
-                    module.Stop();
-                }
-                Console.WriteLine("WebMon service stopped.");
+                module.Start();
             }
+            Console.WriteLine("WebMon service started with {0} module(s). Press Enter or Ctrl+C to stop.", modules.Count);
+
+            var exit = new ManualResetEvent(false);
+            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; exit.Set(); };
+            new Thread(() => { if (Console.ReadLine() != null) exit.Set(); }) { IsBackground = true }.Start();
+            exit.WaitOne();
+
+            foreach (var module in Enumerable.Reverse(modules))
+            {
+                module.Stop();
+            }
+            Console.WriteLine("WebMon service stopped.");
             return 0;
         }
 
