@@ -1,0 +1,85 @@
+using System;
+using System.ComponentModel.Composition.Hosting;
+using System.DirectoryServices.AccountManagement;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using WebMon.Common.Data;
+using WebMon.Common.Interfaces;
+using WebMon.Net;
+using Xunit;
+
+namespace WebMon.Tests.Net
+{
+    /// <summary>
+    /// 016's MEF exports, as the service composes them.
+    /// </summary>
+    public class NetworkDataTests
+    {
+        private static readonly CompositionContainer Container = new CompositionContainer(new AssemblyCatalog(typeof(NetworkData).Assembly));
+
+        private static INetwork Network => Container.GetExportedValue<INetwork>();
+
+        [Theory]
+        [InlineData("10.0.0.5", "10.0.0.5", "10.0.0.5")]
+        [InlineData("10.0.0.1 - 10.0.1.9", "10.0.0.1", "10.0.1.9")]
+        [InlineData("10.0.0.1-20", "10.0.0.1", "10.0.0.20")]
+        [InlineData("192.168.1.77/24", "192.168.1.0", "192.168.1.255")]
+        [InlineData("10.1.*", "10.1.0.0", "10.1.255.255")]
+        public void ParseIpv4MultiFormat_GivesTheRangeOfEachForm(string text, string start, string end)
+        {
+            Assert.True(Network.ValidateIpv4MultiFormat(text));
+            var range = Network.ParseIpv4MultiFormat(text);
+            Assert.Equal(start + "-" + end, range.StartAddress + "-" + range.EndAddress);
+        }
+
+        [Theory]
+        [InlineData("10.0.0.9-10.0.0.1")]   // start after end
+        [InlineData("10.0.0.1-2-3")]        // dash with three parts
+        [InlineData("10.0.0.1-300")]        // dash end byte out of range
+        [InlineData("10.0.0.0/8/1")]        // CIDR with three parts
+        [InlineData("10.0.0.0/x")]          // CIDR prefix not a number
+        [InlineData("10.*.1.*")]            // two wildcards
+        [InlineData("1.2.3.4.*")]           // wildcard with five parts
+        [InlineData("10.0.0.300")]          // single address out of range
+        public void InvalidRanges_AreRejected(string text)
+        {
+            Assert.False(Network.ValidateIpv4MultiFormat(text));
+            Assert.ThrowsAny<Exception>(() => Network.ParseIpv4MultiFormat(text));
+        }
+
+        [Fact]
+        public void UsersAndGroups_AreAnsweredFromTheDirectory()
+        {
+            var id = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var machine = new PrincipalContext(ContextType.Machine);
+            var user = new UserPrincipal(machine) { SamAccountName = "u" + id, EmailAddress = "u" + id + "@example.org" };
+            user.Save();
+            var group = new GroupPrincipal(machine) { SamAccountName = "g" + id };
+            group.Members.Add(user);
+            group.Save();
+
+            Assert.Contains(Network.LoadUsers(), u => u.Name == "u" + id && u.Type == NetworkEntityType.User && u.Sid == user.Sid.ToString());
+            Assert.Contains(Network.LoadGroups(), g => g.Name == "g" + id && g.Type == NetworkEntityType.Group);
+            Assert.Equal(NetworkEntityType.Group, Network.ValidateUserOrGroup("g" + id).Type);
+            Assert.True(Network.ValidateUserOrGroup("u" + id).IsLocal);
+            Assert.Null(Network.ValidateUserOrGroup("nobody" + id));
+            Assert.Equal("u" + id, Network.LoadUsersInGroup("g" + id).Single().Name);
+            Assert.Equal("u" + id + "@example.org", Network.GetUserEmail("u" + id));
+        }
+
+        [Fact]
+        public void GetNetworkDevices_ListsAdaptersWithIpv4AddressesButNotLoopback()
+        {
+            var devices = Container.GetExportedValue<INetworkDevicesManager>().GetNetworkDevices().ToList();
+
+            var expected = NetworkInterface.GetAllNetworkInterfaces()
+                .Where(i => i.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                .Where(i => i.GetIPProperties().UnicastAddresses.Any(a => a.Address.AddressFamily == AddressFamily.InterNetwork))
+                .Select(i => i.Name);
+            Assert.Equal(expected, devices.Select(d => d.DeviceName));
+            Assert.All(devices, d => Assert.NotEmpty(d.DeviceIps));
+            Assert.DoesNotContain(devices, d => d.DeviceIps.Contains("127.0.0.1"));
+        }
+    }
+}
