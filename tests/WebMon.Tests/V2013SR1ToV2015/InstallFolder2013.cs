@@ -139,7 +139,18 @@ namespace WebMon.Tests.V2013SR1ToV2015
             {
                 Enabled = true, AuthorizationRulesList = new List<V2013.AuthorizationRuleSettings>()
             }, Path.Combine(data, "AuthenticationSettings.xml"));
-            Serializer.SerializeObject(new V2013.ActionAlertsSettingsList(), Path.Combine(data, "Alerting", "AlertsSettings.xml"));
+            var alerts = new V2013.ActionAlertsSettingsList();
+            foreach (var type in new[] { V2013.ActionAlertType.AccessedCategoriesAlertSettings, V2013.ActionAlertType.BandwithAlertSettings })
+            {
+                alerts.ActionAlerts.Add(new V2013.ActionAlertSettings
+                {
+                    Name = type + " alert", Enabled = true, AlertType = type, MonitoringType = V2013.AlertMonitoringType.PerUser,
+                    TimeIntervalType = V2013.TimeIntervalType.Daily, Categories = new List<string> { "Gambling" },
+                    ContentTypes = new List<V2013.ContentType>(), AlertEmailAddresses = new List<string> { "admin@example.org" },
+                    ExcludedUsers = new List<V2013.UserEntity>(), Bandwidth = new V2013.AlertBandwidth { BytesDownloaded = 1024 * 1024 }
+                });
+            }
+            Serializer.SerializeObject(alerts, Path.Combine(data, "Alerting", "AlertsSettings.xml"));
             Serializer.SerializeObject(new V2013.ProxyConfiguration
             {
                 ProxyInterface = "0.0.0.0", PortNumber = 8181, AuthenticationType = "None", UseProxyAsIP = true,

@@ -24,7 +24,7 @@ namespace WebMon.Tests.V2013SR1ToV2015
                 Assert.True(loaded.HasFlag(SettingsOptions.Policies | SettingsOptions.DatabaseSettings | SettingsOptions.ReportSettings));
                 var data = Path.Combine(folder.Root, "Data");
                 var rules = File.ReadAllText(Path.Combine(data, "FilterRules.xml"));
-                foreach (var name in new[] { "Filtering - block", "Browsing", "Downloads", "Messaging", "Scanning", "Blacklist", "Whitelist", "Default", "bad.example.com", folder.User, folder.Group })
+                foreach (var name in new[] { "Filtering - block", "Browsing", "Downloads", "Messaging", "Scanning", "Blacklist", "Whitelist", "Default", "AccessedCategoriesAlertSettings alert", "BandwithAlertSettings alert", "bad.example.com", folder.User, folder.Group })
                 {
                     Assert.Contains(name, rules);
                 }
