@@ -67,7 +67,7 @@ namespace WebMon.Tests.AgentListener
 
         private static Tuple<HttpStatusCode, byte[]> Post(int port, object operationCode, byte[] body, string userAgent = AgentUserAgent)
         {
-            var request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + port + "/AgentListener/?operationCode=" + (operationCode is OperationCodes code ? (int)code : operationCode));
+            var request = (HttpWebRequest)System.Net.WebRequest.Create("http://127.0.0.1:" + port + "/AgentListener/?operationCode=" + (operationCode is OperationCodes code ? (int)code : operationCode));
             request.Proxy = null;
             request.KeepAlive = false;
             request.Method = "POST";
