@@ -24,6 +24,8 @@ namespace WebMon.Tests.UpgradeTool
     {
         static readonly SettingsVersion[] Steps = { SettingsVersion.V2013SR1, SettingsVersion.V2015, SettingsVersion.V2015SR2, SettingsVersion.V2015SR3, SettingsVersion.V2016, SettingsVersion.V2016SR1 };
 
+        StringWriter log;
+
         static string NewInstall(params string[] sql)
         {
             var root = Path.Combine(Path.GetTempPath(), "wmtool-" + Guid.NewGuid().ToString("N"));
@@ -85,8 +87,6 @@ namespace WebMon.Tests.UpgradeTool
             return Regex.Matches(log.ToString(), @"Upgrader from (\w+) was launched").Cast<Match>()
                 .Select(m => (SettingsVersion)Enum.Parse(typeof(SettingsVersion), m.Groups[1].Value)).ToList();
         }
-
-        StringWriter log;
 
         static void RunExe(params string[] args)
         {
