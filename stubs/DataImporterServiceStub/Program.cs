@@ -15,7 +15,8 @@ namespace DataImporterServiceStub
         public static ServiceHost Open(string address)
         {
             var host = new ServiceHost(new DataImporterService(), new Uri(address));
-            host.AddServiceEndpoint(typeof(IDataImporterService), new BasicHttpBinding(), "");
+            // Exact: listens on the address's own host (127.0.0.1) alone, not on every interface.
+            host.AddServiceEndpoint(typeof(IDataImporterService), new BasicHttpBinding { HostNameComparisonMode = HostNameComparisonMode.Exact }, "");
             host.Open();
             return host;
         }

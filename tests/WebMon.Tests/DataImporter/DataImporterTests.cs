@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.ServiceModel;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using WebMonDataImporterTool;
+using WebMonDataImporterTool.DataImporterService;
+using Xunit;
+
+namespace WebMon.Tests.DataImporter
+{
+    /// <summary>
+    /// The data-importer wizard (017) against the service stand-in, hosted here on the client
+    /// endpoint of the tests' App.config (the wizard's own endpoint).
+    /// </summary>
+    public class DataImporterTests : IDisposable
+    {
+        private readonly ServiceHost host;
+        private WizardDriver wizard;
+
+        public DataImporterTests()
+        {
+            string address = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
+                                      .Descendants("endpoint").Single().Attribute("address").Value;
+            host = DataImporterServiceStub.Program.Open(address);
+        }
+
+        public void Dispose()
+        {
+            if (!wizard.Closed)
+            {
+                wizard.Close();
+            }
+            for (int i = 0; i < 50 && !wizard.Closed; i++) Thread.Sleep(100);
+            host.Close();
+        }
+
+        private static void WaitFor(Func<bool> condition, int seconds = 20)
+        {
+            for (int i = 0; i < seconds * 10 && !condition(); i++) Thread.Sleep(100);
+            Assert.True(condition());
+        }
+
+        /// <summary>A wizard whose version and Firebird file are already chosen and checked.</summary>
+        private void StartValidated()
+        {
+            wizard = new WizardDriver(new Settings
+            {
+                ImporterType = DataImporterType.From10,
+                DatabaseType = DatabaseType.Firebird,
+                EmbededDatabasePath = "/data/WEBMON.FDB",
+            }, validated: true);
+        }
+
+        // The MS SQL choice: its file check refuses before any validator runs. (The Firebird choice
+        // loads Firebird's client into this process, which under the test host empties the WCF
+        // client section of the tests' App.config; it is tried by hand, see the README.)
+        [Theory]
+        [InlineData("")]
+        [InlineData("/nonexistent/WEBMON.FDB")]
+        public void DatabasePageRefusesEmptyPathOrMissingFileWithTheFormsMessage(string path)
+        {
+            wizard = new WizardDriver(new Settings());
+            Assert.Equal("wizardPageWelcome", wizard.Page);
+            wizard.Next();
+            WaitFor(() => wizard.Page == "wizardPageSelectVersion");
+            wizard.Next();
+            WaitFor(() => wizard.Page == "wizardPageSelectFolder");
+            wizard.Check("rbSqlServer");
+            wizard.SetPath(path);
+            wizard.Next();
+            Assert.Equal(wizard.Resource("WebMonDatabaseNotFound"), wizard.Answer(DialogResult.OK));
+            Assert.Equal("wizardPageSelectFolder", wizard.Page);
+        }
+
+        [Fact]
+        public void ImportJobRunsOnTheServiceToDone()
+        {
+            StartValidated();
+            wizard.Next();
+            WaitFor(() => wizard.Page == "wizardPageSelectStartDate");
+            wizard.Next();
+            WaitFor(() => wizard.Page == "wizardPageProgress");
+            WaitFor(() => wizard.Progress > 0);
+            WaitFor(() => wizard.Page == "wizardPageFinish");
+            // Version 11 stays checked from the designer when the version page is skipped.
+            Assert.Equal(wizard.Resource("ImportCompletedOkTitle"), wizard.FinishTitle);
+        }
+
+        [Fact]
+        public void CancelStopsTheRunningJob()
+        {
+            StartValidated();
+            wizard.Next();
+            WaitFor(() => wizard.Page == "wizardPageSelectStartDate");
+            wizard.Next();
+            WaitFor(() => wizard.Progress > 0);
+            wizard.Cancel();
+            Assert.Equal(wizard.Resource("ExitConfirmationImportInProgress"), wizard.Answer(DialogResult.Yes));
+            WaitFor(() => wizard.Closed);
+            var job = ((DataImporterServiceStub.DataImporterService)host.SingletonInstance).GetJobProgress(1);
+            Assert.Equal(DataImporterStatusType.Canceled, job.Status);
+            Assert.True(job.Progress < 100);
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using WebMonDataImporterTool;
+using WebMonDataImporterTool.Gui.Wizard;
+
+namespace WebMon.Tests.DataImporter
+{
+    /// <summary>
+    /// Runs FormMain on its own UI thread and works it as a user would: pages, text boxes, buttons
+    /// and the message boxes it shows. The service endpoint comes from the tests' App.config, a
+    /// copy of the wizard's.
+    /// </summary>
+    public class WizardDriver
+    {
+        // One UI thread for every wizard of the run: BackgroundWorker's progress reaches only the
+        // first thread that ran a message loop under Mono.
+        private static readonly Control ui = StartUiThread();
+        private FormMain form;
+
+        private static Control StartUiThread()
+        {
+            Control control = null;
+            var ready = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                control = new Control();
+                control.CreateControl();
+                ready.Set();
+                Application.Run();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return control;
+        }
+
+        /// <param name="settings">What the wizard starts with.</param>
+        /// <param name="validated">Marks the database settings as checked, as the folder page
+        /// does once its validator passes.</param>
+        public WizardDriver(Settings settings, bool validated = false)
+        {
+            var shown = new ManualResetEvent(false);
+            ui.Invoke(new Action(() =>
+            {
+                form = new FormMain(settings);
+                form.Shown += (s, e) =>
+                {
+                    // After Load, whose authentication default clears the flag.
+                    typeof(FormMain).GetField("validServerSettings", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, validated);
+                    shown.Set();
+                };
+                form.Show();
+            }));
+            shown.WaitOne(10000);
+        }
+
+        private T Field<T>(string name) => (T)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        private T OnUi<T>(Func<T> f) => (T)ui.Invoke(f);
+
+        public string Page => OnUi(() => Field<Wizard>("wizard").Pages.Single(p => p.Visible).Name);
+
+        public int Progress => OnUi(() => Field<ProgressBar>("progressBar").Value);
+
+        public string FinishTitle => OnUi(() => Field<InfoPage>("infoPageFinish").PageTitle);
+
+        public bool Closed => OnUi(() => form.IsDisposed);
+
+        public void Next() => ui.BeginInvoke(new Action(() => Field<Wizard>("wizard").btnNext.PerformClick()));
+
+        public void Cancel() => ui.BeginInvoke(new Action(() => ((Button)typeof(Wizard).GetField("btnCancel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Field<Wizard>("wizard"))).PerformClick()));
+
+        public void Check(string radioButton) => OnUi(() => Field<RadioButton>(radioButton).Checked = true);
+
+        public void SetPath(string path) => OnUi(() => Field<TextBox>("edPath").Text = path);
+
+        /// <summary>Waits for the next message box, answers it and returns its text.</summary>
+        public string Answer(DialogResult answer)
+        {
+            for (int i = 0; i < 200; i++)
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                if (box != null)
+                {
+                    var text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Invoke(new Action(() => box.DialogResult = answer));
+                    return text;
+                }
+                Thread.Sleep(100);
+            }
+            return null;
+        }
+
+        public string Resource(string name) => new System.Resources.ResourceManager("WebMonDataImporterTool.Properties.Resources", typeof(FormMain).Assembly).GetString(name);
+
+        public void Close() => ui.BeginInvoke(new Action(() => form.Close()));
+    }
+}
