@@ -4,7 +4,6 @@ using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using WebMonDataImporterTool;
 using WebMonDataImporterTool.DataImporterService;
 using Xunit;
 
@@ -12,7 +11,7 @@ namespace WebMon.Tests.DataImporter
 {
     /// <summary>
     /// The data-importer wizard (017) against the service stand-in, hosted here on the client
-    /// endpoint of the tests' App.config (the wizard's own endpoint).
+    /// endpoint of the wizard's App.config.
     /// </summary>
     public class DataImporterTests : IDisposable
     {
@@ -21,7 +20,7 @@ namespace WebMon.Tests.DataImporter
 
         public DataImporterTests()
         {
-            string address = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
+            string address = XDocument.Load(WizardDriver.ConfigurationFile)
                                       .Descendants("endpoint").Single().Attribute("address").Value;
             host = DataImporterServiceStub.Program.Open(address);
         }
@@ -42,26 +41,15 @@ namespace WebMon.Tests.DataImporter
             Assert.True(condition());
         }
 
-        /// <summary>A wizard whose version and Firebird file are already chosen and checked.</summary>
-        private void StartValidated()
-        {
-            wizard = new WizardDriver(new Settings
-            {
-                ImporterType = DataImporterType.From10,
-                DatabaseType = DatabaseType.Firebird,
-                EmbededDatabasePath = "/data/WEBMON.FDB",
-            }, validated: true);
-        }
-
         // The MS SQL choice: its file check refuses before any validator runs. (The Firebird choice
         // loads Firebird's client into this process, which under the test host empties the WCF
-        // client section of the tests' App.config; it is tried by hand, see the README.)
+        // client section read from App.config; it is tried by hand, see the README.)
         [Theory]
         [InlineData("")]
         [InlineData("/nonexistent/WEBMON.FDB")]
         public void DatabasePageRefusesEmptyPathOrMissingFileWithTheFormsMessage(string path)
         {
-            wizard = new WizardDriver(new Settings());
+            wizard = WizardDriver.Create();
             Assert.Equal("wizardPageWelcome", wizard.Page);
             wizard.Next();
             WaitFor(() => wizard.Page == "wizardPageSelectVersion");
@@ -77,7 +65,7 @@ namespace WebMon.Tests.DataImporter
         [Fact]
         public void ImportJobRunsOnTheServiceToDone()
         {
-            StartValidated();
+            wizard = WizardDriver.Create(validated: true);
             wizard.Next();
             WaitFor(() => wizard.Page == "wizardPageSelectStartDate");
             wizard.Next();
@@ -91,7 +79,7 @@ namespace WebMon.Tests.DataImporter
         [Fact]
         public void CancelStopsTheRunningJob()
         {
-            StartValidated();
+            wizard = WizardDriver.Create(validated: true);
             wizard.Next();
             WaitFor(() => wizard.Page == "wizardPageSelectStartDate");
             wizard.Next();

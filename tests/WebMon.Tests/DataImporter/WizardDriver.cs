@@ -9,12 +9,31 @@ using WebMonDataImporterTool.Gui.Wizard;
 namespace WebMon.Tests.DataImporter
 {
     /// <summary>
-    /// Runs FormMain on its own UI thread and works it as a user would: pages, text boxes, buttons
-    /// and the message boxes it shows. The service endpoint comes from the tests' App.config, a
-    /// copy of the wizard's.
+    /// Runs FormMain on a UI thread of its own application domain, which reads the wizard's
+    /// App.config (its service endpoint), and works it as a user would: pages, text boxes, buttons
+    /// and the message boxes it shows.
     /// </summary>
-    public class WizardDriver
+    public class WizardDriver : MarshalByRefObject
     {
+        private static readonly AppDomain domain = AppDomain.CreateDomain("DataImporter", null, new AppDomainSetup
+        {
+            ApplicationBase = AppDomain.CurrentDomain.BaseDirectory,
+            ConfigurationFile = ConfigurationFile,
+        });
+
+        public static string ConfigurationFile => System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WebMonDataImporterTool.exe.config");
+
+        /// <param name="validated">Starts with the version and a Firebird file already chosen and
+        /// checked, as the folder page leaves them once its validator passes.</param>
+        public static WizardDriver Create(bool validated = false)
+        {
+            var driver = (WizardDriver)domain.CreateInstanceAndUnwrap(typeof(WizardDriver).Assembly.FullName, typeof(WizardDriver).FullName);
+            driver.Start(validated);
+            return driver;
+        }
+
+        public override object InitializeLifetimeService() => null;
+
         // One UI thread for every wizard of the run: BackgroundWorker's progress reaches only the
         // first thread that ran a message loop under Mono.
         private static readonly Control ui = StartUiThread();
@@ -37,11 +56,14 @@ namespace WebMon.Tests.DataImporter
             return control;
         }
 
-        /// <param name="settings">What the wizard starts with.</param>
-        /// <param name="validated">Marks the database settings as checked, as the folder page
-        /// does once its validator passes.</param>
-        public WizardDriver(Settings settings, bool validated = false)
+        private void Start(bool validated)
         {
+            var settings = !validated ? new Settings() : new Settings
+            {
+                ImporterType = WebMonDataImporterTool.DataImporterService.DataImporterType.From10,
+                DatabaseType = WebMonDataImporterTool.DataImporterService.DatabaseType.Firebird,
+                EmbededDatabasePath = "/data/WEBMON.FDB",
+            };
             var shown = new ManualResetEvent(false);
             ui.Invoke(new Action(() =>
             {
