@@ -15,14 +15,14 @@ namespace WebMon.Tests.DataImporter
     /// </summary>
     public class DataImporterTests : IDisposable
     {
-        private readonly ServiceHost host;
+        private readonly WizardDriver service;
         private WizardDriver wizard;
 
         public DataImporterTests()
         {
             string address = XDocument.Load(WizardDriver.ConfigurationFile)
                                       .Descendants("endpoint").Single().Attribute("address").Value;
-            host = DataImporterServiceStub.Program.Open(address);
+            service = WizardDriver.OpenService(address);
         }
 
         public void Dispose()
@@ -32,7 +32,7 @@ namespace WebMon.Tests.DataImporter
                 wizard.Close();
             }
             for (int i = 0; i < 50 && !wizard.Closed; i++) Thread.Sleep(100);
-            host.Close();
+            service.CloseService();
         }
 
         private static void WaitFor(Func<bool> condition, int seconds = 20)
@@ -87,9 +87,9 @@ namespace WebMon.Tests.DataImporter
             wizard.Cancel();
             Assert.Equal(wizard.Resource("ExitConfirmationImportInProgress"), wizard.Answer(DialogResult.Yes));
             WaitFor(() => wizard.Closed);
-            var job = ((DataImporterServiceStub.DataImporterService)host.SingletonInstance).GetJobProgress(1);
-            Assert.Equal(DataImporterStatusType.Canceled, job.Status);
-            Assert.True(job.Progress < 100);
+            string[] job = service.Job(1).Split(' ');
+            Assert.Equal(DataImporterStatusType.Canceled.ToString(), job[0]);
+            Assert.True(int.Parse(job[1]) < 100);
         }
     }
 }

@@ -34,6 +34,31 @@ namespace WebMon.Tests.DataImporter
 
         public override object InitializeLifetimeService() => null;
 
+        /// <summary>
+        /// Hosts the service stand-in in the wizard's application domain as well: under Mono, WCF leaves
+        /// a completed ambient transaction on the pool threads that ran its calls, which would make the
+        /// SQLite connections of later tests in this domain fail.
+        /// </summary>
+        public static WizardDriver OpenService(string address)
+        {
+            var service = (WizardDriver)domain.CreateInstanceAndUnwrap(typeof(WizardDriver).Assembly.FullName, typeof(WizardDriver).FullName);
+            service.Open(address);
+            return service;
+        }
+
+        private System.ServiceModel.ServiceHost host;
+
+        private void Open(string address) => host = DataImporterServiceStub.Program.Open(address);
+
+        public void CloseService() => host.Close();
+
+        /// <summary>The stand-in's status and progress of a job, as "Status progress".</summary>
+        public string Job(int jobId)
+        {
+            var job = ((DataImporterServiceStub.DataImporterService)host.SingletonInstance).GetJobProgress(jobId);
+            return job.Status + " " + job.Progress;
+        }
+
         // One UI thread for every wizard of the run: BackgroundWorker's progress reaches only the
         // first thread that ran a message loop under Mono.
         private static readonly Control ui = StartUiThread();
@@ -45,9 +70,15 @@ namespace WebMon.Tests.DataImporter
             var ready = new ManualResetEvent(false);
             var thread = new Thread(() =>
             {
-                control = new Control();
-                control.CreateControl();
-                ready.Set();
+                try
+                {
+                    control = new Control();
+                    control.CreateControl();
+                }
+                finally
+                {
+                    ready.Set();   // also when the display can't be opened: the tests fail instead of hanging
+                }
                 Application.Run();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);

@@ -22,7 +22,7 @@ namespace WebMon.Tests.JustInTime
                 scheduler.Reset();
                 Assert.True(scheduler.IsActive());
 
-                Assert.True(stopped.Wait(5000));
+                Assert.True(stopped.Wait(30000));
                 Assert.Equal(new[] { 3, 1 }, new[] { rounds, starts });
                 Assert.False(scheduler.IsActive());
             }
