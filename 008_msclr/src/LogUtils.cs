@@ -158,8 +158,7 @@ public class LogUtils
 			{
 				if (!m_isInitialized)
 				{
-					m_homeFolder = Process.GetCurrentProcess().MainModule.FileName;
-					m_homeFolder = m_homeFolder.Replace("\\" + Process.GetCurrentProcess().MainModule.ModuleName, "");
+					m_homeFolder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\', '/');
 					m_logConfigFileName = m_homeFolder + "\\logger.ini";
 					m_logErrorFileName = m_homeFolder + "\\logger.error";
 
