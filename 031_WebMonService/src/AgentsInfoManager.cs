@@ -93,7 +93,7 @@ namespace WebMon.Service
         {
             lock (this.syncObj)
             {
-                var agent = this.data.AgentsInfo.Find(a => a.ID == agentId);
+                var agent = this.data.AgentsInfo.Find(a => a.ID == agentId || Guid.TryParse(a.ID, out var id) && Guid.TryParse(agentId, out var requested) && id == requested);
                 return agent != null && agent.Outdated;
             }
         }

@@ -108,9 +108,9 @@ namespace WebMon.AgentListener.AgentSocketListener
                     {
                         warnActionelement.ReplaceWith(new XElement("allow"));
                     }
-                    // The edited document's text is turned into bytes with ASCII encoding, whereas
-                    // the other branch passes the policy bytes through unchanged.
-                    responseMessage.RulesFileContent = Encoding.ASCII.GetBytes(xdoc.ToString());
+                    // The edited document's text is turned into bytes with UTF-8, the encoding of
+                    // the stored policy bytes that the other branch passes through unchanged.
+                    responseMessage.RulesFileContent = Encoding.UTF8.GetBytes(xdoc.ToString());
                 }
                 else
                 {

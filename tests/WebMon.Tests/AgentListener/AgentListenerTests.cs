@@ -122,12 +122,13 @@ namespace WebMon.Tests.AgentListener
         [Fact]
         public void Tcp_RulesRequest_FromVersion0Agent_GetsWarnAsAllow_AndIsRecordedByAddress()
         {
-            var rules = "<rules><rule><Version>5</Version><actions><warn><x/></warn></actions></rule></rules>";
+            var rules = "<rules><rule><name>Zürich café</name><Version>5</Version><actions><warn><x/></warn></actions></rule></rules>";
             using (var host = new AgentListenerHost(rulesXml: rules))
             {
                 var reply = Run(host, () => Send(host.Port, 0, Proto(new AgentResourceRequestMessage2013 { AgentID = "web", ResourceVersion = 1, AgentVersion = 0 })));
 
-                var content = Encoding.ASCII.GetString(FromProto<AgentRulesResponseMessage>(reply.Item2).RulesFileContent);
+                var content = Encoding.UTF8.GetString(FromProto<AgentRulesResponseMessage>(reply.Item2).RulesFileContent);
+                Assert.Contains("<name>Zürich café</name>", content);
                 Assert.Contains("<allow />", content);
                 Assert.DoesNotContain("warn", content);
                 var agents = File.ReadAllText(host.DataFile("AgentsInfoData.xml"));
@@ -239,13 +240,14 @@ namespace WebMon.Tests.AgentListener
         [Fact]
         public void Http_Licensing_GivesKeyToUpToDateAgentsOnly()
         {
-            var outdated = "<AgentInfo><ID>old</ID><Outdated>true</Outdated></AgentInfo>";
+            var id = Guid.NewGuid();
+            var outdated = "<AgentInfo><ID>" + id + "</ID><Outdated>true</Outdated></AgentInfo>";
             using (var host = new AgentListenerHost(agentsInfoXml: outdated))
             {
                 var replies = Run(host, () => new[]
                 {
                     Post(host.HttpPort, OperationCodes.Licensing, Proto(new LicenseRequestMessage { AgentID = "new" })),
-                    Post(host.HttpPort, OperationCodes.Licensing, Proto(new LicenseRequestMessage { AgentID = "old" })),
+                    Post(host.HttpPort, OperationCodes.Licensing, Proto(new LicenseRequestMessage { AgentID = id.ToString().ToUpperInvariant() })),
                 });
 
                 Assert.Equal("TEST-KEY", FromProto<LicenseResponseMessage>(replies[0].Item2).LicenseKey);
