@@ -1,7 +1,8 @@
 /*
  * Stand-in for System.DirectoryServices.AccountManagement (not in Mono): the members that
  * 001's ActiveDirectory.cs/NetworkData.cs and 016's NetworkData.cs call, plus Principal.Save and
- * GroupPrincipal.Members, through which a test or example seeds the directory (DirectoryStore).
+ * GroupPrincipal.Members, through which a test or example seeds the directory (DirectoryStore); the
+ * machine context also holds this machine's own users and groups.
  */
 using System;
 using System.Collections.Generic;
@@ -55,7 +56,7 @@ namespace System.DirectoryServices.AccountManagement
 
         public string Name { get { return name ?? SamAccountName; } set { name = value; } }
 
-        public SecurityIdentifier Sid { get; private set; }
+        public SecurityIdentifier Sid { get; internal set; }
 
         /// <summary>Stores the principal in its context's directory (a new one gets a SID).</summary>
         public void Save()

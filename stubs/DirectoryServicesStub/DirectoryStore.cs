@@ -1,11 +1,15 @@
 /*
  * Stand-in for the directory host: the machine's local accounts and the domains' accounts that
- * System.DirectoryServices.AccountManagement would read. Kept in this process; principals get here
- * through Principal.Save(). A context name of null, "localhost" or the machine name is the machine.
+ * System.DirectoryServices.AccountManagement would read. The machine's accounts are this machine's
+ * users and groups (/etc/passwd, /etc/group), read at each search, beside the principals that
+ * Principal.Save() keeps in this process; domains hold only the latter. A context name of null,
+ * "localhost" or the machine name is the machine.
  */
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Security.Principal;
 
 namespace System.DirectoryServices.AccountManagement
 {
@@ -30,11 +34,38 @@ namespace System.DirectoryServices.AccountManagement
 
         internal static List<Principal> Principals(string store)
         {
-            lock (stores)
+            List<Principal> list;
+            lock (stores) list = stores.TryGetValue(store, out list) ? list.ToList() : new List<Principal>();
+            if (store == MachineStore)
+                list.AddRange(LocalAccounts().Where(a => !list.Any(p => p.GetType() == a.GetType()
+                    && string.Equals(p.SamAccountName, a.SamAccountName, StringComparison.OrdinalIgnoreCase))).ToList());
+            return list;
+        }
+
+        /// <summary>
+        /// This machine's users and groups; a group's members are those its line lists and the users
+        /// whose primary group it is. SIDs follow the uid/gid as Samba maps them (S-1-22-1-uid, S-1-22-2-gid).
+        /// </summary>
+        private static IEnumerable<Principal> LocalAccounts()
+        {
+            var machine = new PrincipalContext(ContextType.Machine);
+            var passwd = Fields("/etc/passwd");
+            var users = new Dictionary<string, UserPrincipal>();
+            foreach (var f in passwd)
+                users[f[0]] = new UserPrincipal(machine) { SamAccountName = f[0], Sid = new SecurityIdentifier("S-1-22-1-" + f[2]) };
+            var groups = Fields("/etc/group").Select(f =>
             {
-                List<Principal> list;
-                return stores.TryGetValue(store, out list) ? list.ToList() : new List<Principal>();
-            }
+                var group = new GroupPrincipal(machine) { SamAccountName = f[0], Sid = new SecurityIdentifier("S-1-22-2-" + f[2]) };
+                foreach (var name in f[3].Split(',').Concat(passwd.Where(u => u[3] == f[2]).Select(u => u[0])).Distinct())
+                    if (users.ContainsKey(name)) group.Members.Add(users[name]);
+                return group;
+            });
+            return users.Values.Cast<Principal>().Concat(groups);
+        }
+
+        private static List<string[]> Fields(string file)
+        {
+            return File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split(':')).Where(f => f.Length >= 4).ToList() : new List<string[]>();
         }
 
         internal static void Add(string store, Principal principal)

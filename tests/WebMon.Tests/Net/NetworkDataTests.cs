@@ -1,13 +1,19 @@
 using System;
 using System.ComponentModel.Composition.Hosting;
+using System.Diagnostics;
 using System.DirectoryServices.AccountManagement;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
+using System.Runtime.Caching;
 using WebMon.Common.Data;
 using WebMon.Common.Interfaces;
 using WebMon.Net;
+using WebMon.Tests.V2013SR1ToV2015;
+using WebMon.Upgrade.ConvertV2013SR1ToV2015;
 using Xunit;
+using V2013 = WebMon.Upgrade.SettingsContainerV2013SR1;
+using V2015 = WebMon.Upgrade.SettingsContainerV2015;
 
 namespace WebMon.Tests.Net
 {
@@ -66,6 +72,44 @@ namespace WebMon.Tests.Net
             Assert.Null(Network.ValidateUserOrGroup("nobody" + id));
             Assert.Equal("u" + id, Network.LoadUsersInGroup("g" + id).Single().Name);
             Assert.Equal("u" + id + "@example.org", Network.GetUserEmail("u" + id));
+        }
+
+        static void Sh(string command)
+        {
+            using (var p = Process.Start("sh", "-c \"" + command + "\"")) p.WaitForExit();
+        }
+
+        [Fact]
+        public void AccountsOfThisMachine_AreListedAndKeptAsPolicySources()
+        {
+            var id = Guid.NewGuid().ToString("N").Substring(0, 8);
+            string user = "lu" + id, group = "lg" + id;
+            Sh($"groupadd {group} && useradd {user} && usermod -aG {group} {user}");
+            // 001 keeps each "*" search for two minutes: cleared here and at the end for the other test that lists.
+            foreach (var key in MemoryCache.Default.Select(e => e.Key).ToList()) MemoryCache.Default.Remove(key);
+            try
+            {
+                Assert.Contains(Network.LoadUsers(), u => u.Name == user);
+                Assert.Contains(Network.LoadGroups(), g => g.Name == group);
+                Assert.Equal(user, Network.LoadUsersInGroup(group).Single().Name);
+                using (var folder = new InstallFolder2013())
+                {
+                    folder.Insert("tb_VirusScanningPoliciesUsers", "parent_id, name, item_type", "55555555-0000-0000-0000-000000000005", user, "user");
+                    folder.Insert("tb_VirusScanningPoliciesUsers", "parent_id, name, item_type", "55555555-0000-0000-0000-000000000005", group, "group");
+                    var old = new V2013.SettingsContainer();
+                    old.LoadFromPath(folder.Root);
+                    var converted = new V2015.SettingsContainer();
+                    new Converter(folder.Root).Convert(old, converted);
+                    var source = converted.Data.Policies.First(r => r.RuleInfo.Name == "Scanning").Source;
+                    Assert.Contains(source, s => (s as V2015.UserFilter)?.Name == user);
+                    Assert.Contains(source, s => (s as V2015.GroupFilter)?.Name == group);
+                }
+            }
+            finally
+            {
+                Sh($"userdel {user}; groupdel {group}");
+                foreach (var key in MemoryCache.Default.Select(e => e.Key).ToList()) MemoryCache.Default.Remove(key);
+            }
         }
 
         [Fact]
