@@ -7,7 +7,7 @@ namespace WebMon.Upgrade.Common
     /// Defines a container where all the settings' options are specified.
     /// </summary>
     [Flags]
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum SettingsOptions
     {
         [EnumMember]

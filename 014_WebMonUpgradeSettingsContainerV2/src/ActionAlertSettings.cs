@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV2013SR1
 {
-    [DataContract(Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public class AlertBandwidth
     {
 		
@@ -31,7 +31,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
 
     }
 	
-    [DataContract(Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public class ContentType
     {
 		
@@ -43,7 +43,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
     }
 
 
-    [DataContract(Namespace="http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace="http://www.landetro.com/WebMonitor/Services/")]
     public class ActionAlertSettings
     {
 		

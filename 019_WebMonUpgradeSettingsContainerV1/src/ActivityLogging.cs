@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV11 {
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ActivityLogging {
        
         [DataMember(Order = 1)]

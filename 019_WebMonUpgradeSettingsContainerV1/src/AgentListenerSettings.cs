@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV11
 {
-[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AgentListenerSettings
     {    
         [DataMember]

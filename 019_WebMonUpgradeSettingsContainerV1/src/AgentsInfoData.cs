@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV11
 {
-[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AgentsInfoData
     {
         [DataMember]
@@ -15,7 +15,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
         public List<AgentInfo> AgentsInfo = null;
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AgentInfo
     {
       [DataMember]        

@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV11
 {
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class WindowsAccount
     {
         /// <summary>
@@ -28,7 +28,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     }
 
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AuthorizationAccess
     {
         [DataMember]
@@ -54,7 +54,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     }
 
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AuthorizationRuleSettings
     {
         [DataMember]
@@ -76,7 +76,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
         public AuthorizationAccess AuthorizationAccess { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AuthorizationSettingsData
     {
         [DataMember]

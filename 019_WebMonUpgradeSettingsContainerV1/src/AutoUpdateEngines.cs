@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV11
 {
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AutoUpdateSettings
     {
         [DataMember]
@@ -25,7 +25,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
   /// <summary>
   /// Engine Data Container
   /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AutoUpdateEngineData
     {
         [DataMember]
@@ -39,7 +39,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
   /// <summary>
   /// Update status Container
   /// </summary>
-  [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class UpdateStatus
     {
         [DataMember]

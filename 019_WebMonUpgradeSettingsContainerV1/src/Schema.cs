@@ -8,7 +8,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
 {
     #region DataDefinitions
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AVScanning
     {
         [DataMember(Order = 0)]
@@ -24,7 +24,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
         public bool ShouldUseKaspersky { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class SortInfo
     {
@@ -35,7 +35,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
         public SortOrder SortDirection;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class DateRange
     {

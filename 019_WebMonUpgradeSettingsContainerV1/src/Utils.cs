@@ -299,7 +299,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
   #region Webmon 11 Models
 
   [Flags]
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum ActionType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -319,14 +319,14 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     AllBlocked = 64
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum AgentInfoFilterGroupByColumn
   {
     [System.Runtime.Serialization.EnumMember]
     Version,
   }
   [Flags]
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum AlertType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -344,7 +344,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     All = 1024
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum AntivirusEngine
   {
     [System.Runtime.Serialization.EnumMember]
@@ -352,7 +352,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     Kaspersky
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum ApplicationControlAction
   {
     [System.Runtime.Serialization.EnumMember]
@@ -360,7 +360,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     Block
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum AuthentificationType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -370,7 +370,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     FirebirdAuthentification,
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum BandwidthConstraints
   {
     [System.Runtime.Serialization.EnumMember]
@@ -380,7 +380,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     UploadOnly,
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum BandwithDataUnits
   {
     [System.Runtime.Serialization.EnumMember]
@@ -390,7 +390,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     GB,
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum BasicPolicyType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -412,7 +412,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     ThreatTrack
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum BlockActionType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -424,7 +424,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     WarnedAndContinue,
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum DalEntityType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -460,7 +460,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     Metadata
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum DataType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -470,7 +470,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     WebSites,
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum DatabaseType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -478,7 +478,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     MsSql,
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum DateRangeType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -497,7 +497,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     LastMonth,
   }
   [Flags]
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum DaysOfTheWeek : short
   {
     [System.Runtime.Serialization.EnumMember]
@@ -517,7 +517,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     AllDays = 127
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum EngineType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -533,7 +533,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     PatchFiles = 6
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum EntityType
   {
     [System.Runtime.Serialization.EnumMember]
@@ -561,7 +561,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     [System.Runtime.Serialization.EnumMember]
     Category
   }
-  [System.Runtime.Serialization.DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+  [System.Runtime.Serialization.DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
   public enum FinalAction
   {
     [System.Runtime.Serialization.EnumMember]

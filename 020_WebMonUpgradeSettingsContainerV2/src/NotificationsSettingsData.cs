@@ -4,7 +4,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV2016 {
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class NotificationsSettingsData {
 
         [DataMember]

@@ -10,7 +10,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016
     #region DataDefinitions
     #region Patch manager datadefinitions
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AVScanning
     {
         [DataMember(Order = 0)]
@@ -31,7 +31,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016
 
     #endregion Patch manager data defnitions
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class SortInfo
     {
@@ -42,7 +42,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016
         public SortOrder SortDirection;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class DateRange
     {

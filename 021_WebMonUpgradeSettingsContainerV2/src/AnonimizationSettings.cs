@@ -5,7 +5,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
     /// <summary>
     /// Defines anonymization settings to be used on objects that are passed remotely
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AnonimizationSettings
     {
         /// <summary>

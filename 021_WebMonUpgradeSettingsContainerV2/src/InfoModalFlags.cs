@@ -6,7 +6,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
     /// <summary>
     /// Info modal flags that determine if the information modal needs to be shown again in the web monitor
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class InfoModalFlags
     {
         /// <summary>

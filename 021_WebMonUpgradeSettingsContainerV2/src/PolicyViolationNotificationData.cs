@@ -7,7 +7,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
     /// <summary>
     /// PolicyViolationNotificationData container.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class PolicyViolationNotificationData
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
     /// <summary>
     /// Data passed between client and server for the proxy incoming connections settings
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ProxySettingsData
     {
         /// <summary>

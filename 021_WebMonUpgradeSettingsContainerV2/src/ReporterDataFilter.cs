@@ -8,7 +8,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
     /// A reporter data filter.
     /// </summary>
     [Serializable]
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ReporterDataFilter
     {
         /// <summary>
@@ -51,7 +51,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
     /// A reporter search data filter.
     /// </summary>
     [Serializable]
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ReporterSearchDataFilter
     {
         /// <summary>

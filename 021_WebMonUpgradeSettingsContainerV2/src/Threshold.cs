@@ -5,7 +5,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
     /// <summary>
     /// Base class for thresholds.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/"), KnownType(typeof(SurfTimeThreshold)), KnownType(typeof(BandwidthThreshold))]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/"), KnownType(typeof(SurfTimeThreshold)), KnownType(typeof(BandwidthThreshold))]
     public class Threshold
     {
         /// <summary>

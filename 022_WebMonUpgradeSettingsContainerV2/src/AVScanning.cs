@@ -5,7 +5,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
     /// <summary>
     /// Used for serializing AV filtering settings.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AVScanning
     {
         /// <summary>

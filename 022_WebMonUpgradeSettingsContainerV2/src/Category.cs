@@ -6,7 +6,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 	/// <summary>
     /// Category container.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
 	public class Category
 	{
 		/// <summary>
@@ -37,7 +37,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
     /// <summary>
     /// CategoryType container.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class CategoryType
     {
         /// <summary>

@@ -5,7 +5,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
     /// <summary>
     /// Defines possible database setup information
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class DatabaseSettings
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
     /// <summary>
     /// Miscellaneous settings.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class Miscellaneous
     {
         /// <summary>

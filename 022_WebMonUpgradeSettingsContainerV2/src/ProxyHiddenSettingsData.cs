@@ -5,7 +5,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
     /// <summary>
     /// Data passed between client and server for settings that are not accessible via UI
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ProxyHiddenSettingsData
     {
         /// <summary>

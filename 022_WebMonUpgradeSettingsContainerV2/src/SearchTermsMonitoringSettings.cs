@@ -7,7 +7,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
     /// <summary>
     /// Represents a data structure containing search terms monitoring settings.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SearchTermsMonitoringSettings
     {
         /// <summary>

@@ -4,7 +4,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 {
     using System.Runtime.Serialization;
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [System.Flags]
     public enum ActionType
     {
@@ -32,7 +32,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
 		RelayServer = 1
 	}
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum AntivirusEngine
     {
         [EnumMember]
@@ -43,7 +43,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         Vipre = 2
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum ApplicationControlAction
     {
         [EnumMember]
@@ -52,7 +52,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         Block = 1
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum AuthentificationType
     {
         [EnumMember]
@@ -63,7 +63,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         FirebirdAuthentification = 2
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum BandwidthConstraints
     {
         [EnumMember]
@@ -74,7 +74,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         UploadOnly = 2
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum BandwithDataUnits
    {
         [EnumMember]
@@ -85,7 +85,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         GB = 2
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DataType
     {
         [EnumMember]
@@ -96,7 +96,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         WebSites = 2
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DatabaseType
     {
         [EnumMember]
@@ -105,7 +105,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         MsSql = 1
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum DateRangeType
     {
         [EnumMember]
@@ -124,7 +124,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         LastMonth = 6
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [System.Flags]
     public enum DaysOfTheWeek : short
     {
@@ -146,7 +146,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         AllDays = Sunday | Monday | Tuesday | Wednesday | Thursday | Friday | Saturday
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum EngineType
     {
         [EnumMember]
@@ -172,7 +172,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         AllowOnly = 2
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum FinalAction
     {
         [EnumMember]
@@ -185,7 +185,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         Warn = 3,
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum HitsTimeInterval
    {
         [EnumMember]
@@ -200,7 +200,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         Month = 4,
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum InetDirection
    {
         [EnumMember]
@@ -211,7 +211,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         Upload = 2
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public enum IpAddressType
     {
         [EnumMember]

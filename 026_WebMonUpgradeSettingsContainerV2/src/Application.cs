@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV2016SR1
 {
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class Application
     {
         [DataMember]

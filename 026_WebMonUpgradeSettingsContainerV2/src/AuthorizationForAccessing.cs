@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV2016SR1
 {
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class WindowsAccount
     {
         /// <summary>
@@ -27,7 +27,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public bool IsGroup { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class LoginUserIdentity
     {
         /// <summary>
@@ -49,7 +49,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public string IPAddressOrIPRange { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AuthorizationAccess
     {
         [DataMember]
@@ -74,7 +74,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public bool ViewQuotas { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AuthorizationRule
     {
         [DataMember]
@@ -90,7 +90,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public IEnumerable<Int64> ViewDataForUsers { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AuthorizationRuleSettings
     {
         [DataMember]
@@ -112,7 +112,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public AuthorizationAccess AuthorizationAccess { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AuthorizationSettingsData
     {
         [DataMember]

@@ -10,7 +10,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 
     #region Patch manager datadefinitions
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class Patch
     {
         [DataMember]
@@ -53,7 +53,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public OS TargetOperatingSystem;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class PatchManagerSettings
     {
         [DataMember]
@@ -66,7 +66,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int Version;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AVScanning
     {
         [DataMember(Order = 0)]
@@ -87,7 +87,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 
     #endregion Patch manager data defnitions
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class EntityInfo
     {
         [DataMember]
@@ -97,7 +97,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public string Name;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class EntityData
     {
         [DataMember]
@@ -119,7 +119,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public SecurityData Security;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class PageInfo
     {
         [DataMember]
@@ -129,7 +129,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int RecordCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BasicDataFilter
     {
         [DataMember]
@@ -172,7 +172,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public IList<long> ComputerIds;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class DataFilter
     {
         [DataMember]
@@ -194,7 +194,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public DataType DataType;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AlertsFilter
     {
         [DataMember]
@@ -210,7 +210,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public IList<long> AlertIDs;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class SortInfo
     {
@@ -221,7 +221,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public SortOrder SortDirection;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class DateRange
     {
@@ -255,7 +255,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         }
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BandwidthData
     {
         [DataMember]
@@ -265,7 +265,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public long BytesUploaded;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ActivityData
     {
         [DataMember]
@@ -284,7 +284,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int UsersCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BlockedData
     {
         [DataMember]
@@ -300,7 +300,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public BlockedPolicyTypeData PolicyType;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BlockedPolicyData
     {
         [DataMember]
@@ -313,7 +313,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int UsersCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BlockedActionData
     {
         [DataMember]
@@ -323,7 +323,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public BlockedActionEntityData Entity;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BlockedDetailPolicyData
     {
         [DataMember]
@@ -333,7 +333,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int UsersCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BlockedActionEntityData
     {
         [DataMember]
@@ -349,7 +349,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int WarnedAndContinueRequestsCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BlockedPolicyTypeData
     {
         [DataMember]
@@ -359,7 +359,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public BlockedPolicyTypeEntityData Entity;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BlockedPolicyTypeEntityData
     {
         [DataMember]
@@ -372,7 +372,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int DownloadCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SecurityData
     {
         [DataMember]
@@ -382,7 +382,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public SecurityEntityData Entity;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SecurityDetailPolicyData
     {
         [DataMember]
@@ -392,7 +392,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int UsersCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SecurityEntityData
     {
         [DataMember]
@@ -405,7 +405,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int MaliciousCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ChartData
     {
         [DataMember]
@@ -415,7 +415,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public long Value;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class TopEntityData
     {
         [DataMember]
@@ -428,7 +428,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int UsersCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class RequestData
     {
         [DataMember]
@@ -492,7 +492,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public String WebsiteOrApplicationName;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class RequestMessage
     {
@@ -625,7 +625,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         }
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class PolicyInfo
     {
@@ -652,7 +652,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         }
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [Serializable]
     public class ThreatInfo
     {
@@ -671,7 +671,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         }
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AlertsEntityInfo
     {
         [DataMember]
@@ -681,7 +681,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public long Count;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AlertLogData
     {
         [DataMember(Order = 0)]
@@ -706,7 +706,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public string EmailAddress { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SearchTermData
     {
         [DataMember]
@@ -726,7 +726,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
             return string.Format("TriggerDate: {0}, SearchTerm: {1}, Engine: {2}, Username: {3}", TriggerDate, SearchTerm, Engine, Username);
         }
     }
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SearchTermsEngineSetting
     {
         [DataMember]
@@ -753,7 +753,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         }
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class BasicSearchDataFilter
     {
         [DataMember]
@@ -766,7 +766,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public IList<int> UserIDs;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SearchDataFilter
     {
         [DataMember]
@@ -785,7 +785,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public bool ShouldMatchNameFilterExactly;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SearchData
     {
         [DataMember]
@@ -801,7 +801,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int UsersCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SearchEntityData
     {
         [DataMember]
@@ -811,7 +811,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public SearchData Data;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SearchSort
     {
         [DataMember]
@@ -821,7 +821,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public SortOrder Direction;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class SearchRequestData
     {
         [DataMember]
@@ -837,7 +837,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public EntityInfo Engine;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class VirusData
     {
         [DataMember]
@@ -853,7 +853,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int UserCount;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class UserSurfTimeActivity
     {
         [DataMember]
@@ -872,7 +872,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public int SurfTimeMinutes;
     }
 
-    [DataContract(Namespace = "http://www.webmonitor-vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class WebInsigthsResult
     {
         [DataMember]

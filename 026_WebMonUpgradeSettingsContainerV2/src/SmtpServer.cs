@@ -4,7 +4,7 @@ using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV2016SR1
 {
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class EmailServerData
     {
         [DataMember(Order = 1)]
@@ -20,7 +20,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public bool EnableSsl { get; set; }
     }
 
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class EmailServerSettingsData
     {
         [DataMember]

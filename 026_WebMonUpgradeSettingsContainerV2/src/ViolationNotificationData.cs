@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 
 namespace WebMon.Upgrade.SettingsContainerV2016SR1
 {
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ContentType
     {
         [DataMember]
@@ -12,7 +12,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public string Name;
     }
 
-	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
 	public class HitsThreshold
 	{
 		[DataMember]
@@ -21,7 +21,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 		public int Count;
 	}
 
-	[DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+	[DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
 	public class EmailNotificationData
 	{
         /// <summary>

@@ -6,7 +6,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
 
         public static class Services
         {
-            public const string Namespace = "http://www.vendor.example/" + Constants.ModuleName + "/Services/";
+            public const string Namespace = "http://www.landetro.com/" + Constants.ModuleName + "/Services/";
         }
     }
 }

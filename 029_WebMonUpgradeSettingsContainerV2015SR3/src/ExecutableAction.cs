@@ -6,7 +6,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Base class for all executable actions.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     [KnownType(typeof(LicenseExceptionAction))]
     [KnownType(typeof(LogAction))]
     [KnownType(typeof(QueryUpdateAction))]
@@ -16,7 +16,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Defines a smartfilter alert action that can be used to send an email and notification center alert.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AlertAction:ExecutableAction
     {
         /// <summary>
@@ -58,7 +58,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Defines a smartfilter action that will ensure the captured URL is logged (if reporting is activated).
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class LogAction:ExecutableAction
     {
         /// <summary>
@@ -70,7 +70,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Defines a smartfilter action that allows URL modification.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class QueryUpdateAction:ExecutableAction
     {
         /// <summary>
@@ -88,7 +88,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Defines a smartfilter action that can be used to capture a License Exceeded exception.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class LicenseExceptionAction:ExecutableAction
     {}
 }

@@ -5,7 +5,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Data passed between client and server for the gateway mode settings
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class GatewaySettingsData
     {
         /// <summary>

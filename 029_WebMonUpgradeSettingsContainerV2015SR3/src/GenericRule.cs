@@ -7,7 +7,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// The generic rule in SmartFilter.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/"), KnownType(typeof(Rule)), KnownType(typeof(RemoteRule))]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/"), KnownType(typeof(Rule)), KnownType(typeof(RemoteRule))]
     public abstract class GenericRule
     {
         /// <summary>

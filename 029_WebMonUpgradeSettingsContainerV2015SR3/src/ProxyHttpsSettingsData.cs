@@ -7,7 +7,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Contains information about the proxy CA root certificate
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class CACertificateInformation
     {
         /// <summary>
@@ -35,7 +35,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Data passed between client and server for proxy http settings
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class ProxyHttpsSettingsData
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// DataContract-serializable interval definition with a start and an end time.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class TimeInterval
     {
         /// <summary>

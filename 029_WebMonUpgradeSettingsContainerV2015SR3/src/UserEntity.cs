@@ -5,7 +5,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
     /// <summary>
     /// Represents a data structure containing information about user identifier. This could be wildcard, Windows identity, IP address or Active Directory Group.
     /// </summary>
-    [DataContract(Namespace = "http://www.landetro.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class UserEntity
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace WebMon.Service
     /// </summary>
     public class AgentsInfoManager : IAgentsInfoManager
     {
-        [DataContract(Name = "AgentsInfoData", Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+        [DataContract(Name = "AgentsInfoData", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
         private class AgentsInfoData
         {
             [DataMember]

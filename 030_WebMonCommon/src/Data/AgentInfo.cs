@@ -8,7 +8,7 @@ namespace WebMon.Common.Data
     /// One agent in the registry; the contract is the one the settings container writes to
     /// Data\AgentsInfoData.xml.
     /// </summary>
-    [DataContract(Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AgentInfo
     {
         [DataMember]

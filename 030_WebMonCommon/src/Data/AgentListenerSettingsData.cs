@@ -6,7 +6,7 @@ namespace WebMon.Common.Data
     /// The stored agent listener settings, as the settings container writes them to
     /// Data\AgentListenerSettings.xml.
     /// </summary>
-    [DataContract(Name = "AgentListenerSettings", Namespace = "http://www.vendor.example/WebMonitor/Services/")]
+    [DataContract(Name = "AgentListenerSettings", Namespace = "http://www.landetro.com/WebMonitor/Services/")]
     public class AgentListenerSettingsData
     {
         [DataMember]

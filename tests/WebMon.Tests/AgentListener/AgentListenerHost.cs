@@ -13,7 +13,7 @@ namespace WebMon.Tests.AgentListener
     /// </summary>
     public sealed class AgentListenerHost : IDisposable
     {
-        public const string AgentsNs = "http://www.vendor.example/WebMonitor/Services/";
+        public const string AgentsNs = "http://www.landetro.com/WebMonitor/Services/";
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "webmon-al-" + Guid.NewGuid().ToString("N"));
         public readonly int Port = FreePort(), HttpPort = FreePort();
         public string LogsFolder => Path.Combine(Folder, "AgentLogs");
