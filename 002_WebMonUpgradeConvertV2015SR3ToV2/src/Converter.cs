@@ -49,6 +49,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
                 ConvertAgentListenerSettings(oldData, newData);
                 ConvertAgentsInfoData(oldData, newData);
                 ConvertProxyPacData(oldData, newData);
+                ConvertInfoModalFlags(oldData, newData);
 
                 Logger.Write(" **** End CONVERTING settings *** ");
             }
@@ -175,6 +176,20 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
             catch (Exception e)
             {
                 Logger.Write("Failed to convert ProxyPacData: {0}", e);
+            }
+        }
+
+        public void ConvertInfoModalFlags(SettingsV2015SR3 source, SettingsV2016 destination)
+        {
+            try
+            {
+                Logger.Write("Converting InfoModalFlags");
+                destination.InfoModalFlags = DataConversionHelper.ConvertInfoModalFlags(source.InfoModalFlags);
+                Logger.Write("InfoModalFlags were converted successfully");
+            }
+            catch (Exception e)
+            {
+                Logger.Write("Failed to convert InfoModalFlags: {0}", e);
             }
         }
     }

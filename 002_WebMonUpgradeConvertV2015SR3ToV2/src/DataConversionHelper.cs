@@ -512,6 +512,24 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
             };
         }
 
+        public static V2016.InfoModalFlags ConvertInfoModalFlags(V2015SR3.InfoModalFlags source)
+        {
+            if (source == null)
+                return null;
+
+            return new V2016.InfoModalFlags()
+            {
+                ShowCreatePolicyTutorial = source.ShowCreatePolicyTutorial,
+                ShowEditPolicyTutorial = source.ShowEditPolicyTutorial,
+                ShowWarningForDefaultPolicy = source.ShowWarningForDefaultPolicy,
+                ShowWarningForWhitelist = source.ShowWarningForWhitelist,
+                ShowWarningForBlacklist = source.ShowWarningForBlacklist,
+                ShowWarningForProxyAuthOff = source.ShowWarningForProxyAuthOff,
+                HideDisabledPolicies = source.HideDisabledPolicies,
+                Version = source.Version
+            };
+        }
+
         public static V2016.Rule ConvertRule(V2015SR3.Rule source)
         {
             if (source == null)
