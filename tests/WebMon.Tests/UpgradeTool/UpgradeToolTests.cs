@@ -13,6 +13,8 @@ using WMCfgUpgradeTool;
 using Xunit;
 using V11 = WebMon.Upgrade.SettingsContainerV11;
 using V2015 = WebMon.Upgrade.SettingsContainerV2015;
+using V2015SR2 = WebMon.Upgrade.SettingsContainerV2015SR2;
+using V2016 = WebMon.Upgrade.SettingsContainerV2016;
 
 namespace WebMon.Tests.UpgradeTool
 {
@@ -231,6 +233,9 @@ namespace WebMon.Tests.UpgradeTool
             using (var folder = new InstallFolder2013())
             {
                 folder.Insert("Config", "Item, Value", "DB_Version", "20130131");
+                folder.Insert("tb_WebFilteringPoliciesCategories", "parent_id, category, action, priority", "11111111-0000-0000-0000-000000000001", "News", 2, 1);
+                foreach (var name in new[] { "SiteCategoryGroups.xml", "SiteCategoryMapping.xml" })
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(folder.Root, name), true);
 
                 Assert.Equal(string.Join(",", Steps), string.Join(",", Run(folder.Root, oldBuild: "20130910")));
                 Assert.DoesNotContain("Error while trying", log.ToString());
@@ -239,7 +244,42 @@ namespace WebMon.Tests.UpgradeTool
                 settings.LoadFromPath(folder.Root);
                 Assert.Subset(new HashSet<string>(settings.Data.Policies.Select(p => p.RuleInfo.Name)), new HashSet<string> { "Filtering - block", "Downloads", "Blacklist" });
                 Assert.Equal(InstallFolder2013.LicenseKey, settings.Data.Licensing.LicenseKey);
+                var block = (V11.Rule)settings.Data.Policies.Single(p => p.RuleInfo.Name == "Filtering - block");
+                Assert.Subset(new HashSet<string>(block.Destination.OfType<V11.WebCategoryFilter>().Select(f => f.Category.Name)), new HashSet<string> { "Gambling", "News" });
             }
+        }
+
+        // The key the tool stores (under the one data-contract namespace) is read by every container of the chain.
+        [Fact]
+        public void NewKeyReachesV11FromAV2016Folder()
+        {
+            var root = NewInstall();
+            var old = new V2016.SettingsContainer();
+            old.Data.Licensing = new V2016.Licensing { LicenseKey = "OLDKEY" };
+            old.SaveToPath(root, SettingsOptions.AllSettings);
+
+            Run(root, "NEWKEY", oldBuild: "20160301");
+
+            var settings = new V11.SettingsContainer();
+            settings.LoadFromPath(root);
+            Assert.Equal("NEWKEY", settings.Data.Licensing.LicenseKey);
+        }
+
+        [Fact]
+        public void InfoModalFlagsOfV2015SR2ReachV11()
+        {
+            var root = NewInstall();
+            var old = new V2015SR2.SettingsContainer();
+            old.Data.InfoModalFlags = new V2015SR2.InfoModalFlags { ShowWarningForBlacklist = true, Version = 7 };
+            old.SaveToPath(root, SettingsOptions.AllSettings);
+
+            Run(root, oldBuild: "20150101");
+
+            var settings = new V11.SettingsContainer();
+            settings.LoadFromPath(root);
+            Assert.True(settings.Data.InfoModalFlags.ShowWarningForBlacklist);
+            Assert.False(settings.Data.InfoModalFlags.ShowCreatePolicyTutorial);
+            Assert.Equal(7, settings.Data.InfoModalFlags.Version);
         }
 
         [Fact]

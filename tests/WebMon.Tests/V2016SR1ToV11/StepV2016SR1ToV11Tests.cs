@@ -76,12 +76,12 @@ namespace WebMon.Tests.V2016SR1ToV11
             {
                 Rule("default", 90, Old.RuleBehavior.Default),
                 Rule("categories", 7, Old.RuleBehavior.Regular,
-                    new Old.WebCategoryFilter { Category = Cat(101) },
-                    new Old.MultipleWebCategoriesFilter { Categories = new List<Old.Category> { Cat(102), Cat(104) } }),
+                    new Old.WebCategoryFilter { Category = Cat(1) },
+                    new Old.MultipleWebCategoriesFilter { Categories = new List<Old.Category> { Cat(3), Cat(5) } }),
                 Rule("licence", 50, Old.RuleBehavior.Regular),
                 Rule("reputation", 9, Old.RuleBehavior.TemporaryAllow, new Old.ReputationIndexFilter { Start = 25, End = 70 }),
             };
-            var filter = new Old.ReporterBasicDataFilter { WebCategoryIds = new List<string> { "Pornography", "Malicious Sites" } };
+            var filter = new Old.ReporterBasicDataFilter { WebCategoryIds = new List<string> { "Adult Content", "Malware" } };
             old.Data.ReportsSettings = new List<Old.ReportData>
             {
                 new Old.ReportData { reportId = "r1", reportTitle = "Top sites", ReporterDataFilter = new Old.ReporterDataFilter { Include = filter } }
@@ -105,11 +105,11 @@ namespace WebMon.Tests.V2016SR1ToV11
                 var rules = data.Policies.Cast<New.Rule>().ToList();
                 Assert.Equal(new[] { "reputation", "categories", "licence", "default" }, rules.Select(r => r.RuleInfo.Name));
                 Assert.Equal(new[] { 1, 2, 50, 90 }, rules.Select(r => r.RuleInfo.Priority));
-                Assert.Equal(new[] { "Malware", "Phishing", "Adult Content", "Social Networking" }, Names(rules[1].Destination));
+                Assert.Equal(new[] { "Malware", "Adult Content", "Social Networking" }, Names(rules[1].Destination));
                 var reputation = (New.ReputationIndexFilter)rules[0].Destination.Single();
                 Assert.Equal(21u, reputation.Start);
                 Assert.Equal(80u, reputation.End);
-                Assert.Equal(new[] { "Adult Content", "Malware", "Phishing" }, data.ReportsSettings.Single().ReporterDataFilter.Include.WebCategoryIds);
+                Assert.Equal(new[] { "Adult Content", "Malware" }, data.ReportsSettings.Single().ReporterDataFilter.Include.WebCategoryIds);
             }
             Assert.Equal(SettingsVersion.V11, converted.Version);
         }
@@ -119,7 +119,7 @@ namespace WebMon.Tests.V2016SR1ToV11
         {
             var filters = ConvertDestination(
                 new Old.WebCategoryFilter { Category = Cat(999) },
-                new Old.MultipleWebCategoriesFilter { Categories = new List<Old.Category> { Cat(998), Cat(103) } });
+                new Old.MultipleWebCategoriesFilter { Categories = new List<Old.Category> { Cat(998), Cat(4) } });
 
             Assert.Equal(new[] { "Gambling" }, Names(filters));
             Assert.IsType<New.WebCategoryFilter>(filters.Single());
@@ -129,13 +129,13 @@ namespace WebMon.Tests.V2016SR1ToV11
         public void CategoriesAlreadyIncludedAreRemoved()
         {
             var filters = ConvertDestination(
-                new Old.WebCategoryFilter { Category = Cat(102) },
-                new Old.WebCategoryFilter { Category = Cat(102) },
-                new Old.MultipleWebCategoriesFilter { Categories = new List<Old.Category> { Cat(101), Cat(102) } },
-                new Old.MultipleWebCategoriesFilter { Categories = new List<Old.Category> { Cat(101), Cat(103) } },
+                new Old.WebCategoryFilter { Category = Cat(3) },
+                new Old.WebCategoryFilter { Category = Cat(3) },
+                new Old.MultipleWebCategoriesFilter { Categories = new List<Old.Category> { Cat(1), Cat(3) } },
+                new Old.MultipleWebCategoriesFilter { Categories = new List<Old.Category> { Cat(1), Cat(4) } },
                 new Old.UrlDestinationFilter { Name = "example.com" });
 
-            Assert.Equal(new[] { "Adult Content", "Malware", "Phishing", "Gambling" }, Names(filters.Where(f => !(f is New.UrlDestinationFilter))));
+            Assert.Equal(new[] { "Adult Content", "Malware", "Gambling" }, Names(filters.Where(f => !(f is New.UrlDestinationFilter))));
             Assert.Equal("example.com", filters.OfType<New.UrlDestinationFilter>().Single().Name);
         }
 
