@@ -1,7 +1,6 @@
 /*
- * LINQ-style helpers for sequences and dictionaries. AddOne and ForEach are iterator methods, so
- * nothing runs until their result is enumerated, and the action given to ForEach runs again on
- * every enumeration.
+ * LINQ-style helpers for sequences and dictionaries. AddOne is an iterator method, so nothing runs
+ * until its result is enumerated; ForEach runs its action on every item at once.
  */
 using System;
 using System.Collections.Generic;
@@ -27,12 +26,11 @@ namespace WebMon.Upgrade.Common
             yield return itemToAdd;
         }
 
-        public static IEnumerable<T> ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
         {
             foreach (T item in source)
             {
                 action(item);
-                yield return item;
             }
         }
 

@@ -42,7 +42,7 @@ namespace WebMon.Upgrade.Common
                 this.SplitPrincipalName(name, out samName, out domainName);
 
                 var activeDirectory = ActiveDirectory.CreateInstance();
-                var groupPrincipal = activeDirectory.SearchGroup(name, domainName);
+                var groupPrincipal = activeDirectory.SearchGroup(samName, domainName);
 
                 if (groupPrincipal != null)
                 {

@@ -37,7 +37,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
 
         public void AddSourceAlertData(ActionAlertSettings alertData, string webmonPath)
         {
-            if (alertData.MonitoringType == (AlertMonitoringType)0)
+            if (alertData.MonitoringType == AlertMonitoringType.None)
             {
                 return;
             }
@@ -288,7 +288,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                     return TimeIntervalType.Weekly;
 
                 case SettingsContainerV2013SR1.TimeIntervalType.Hourly:
-                    return TimeIntervalType.Monthly;
+                    return TimeIntervalType.Hourly;
 
                 default:
                     return TimeIntervalType.Daily;

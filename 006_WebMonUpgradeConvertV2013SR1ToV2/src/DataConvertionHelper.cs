@@ -1218,7 +1218,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         public static IList<string> ToReporterFileTypeNames(IList<string> sourceRealFileTypes)
         {
             var result = new List<string>();
-            sourceRealFileTypes.ForEach(
+            sourceRealFileTypes?.ForEach(
                 rf =>
                     {
                         switch (rf)

@@ -28,7 +28,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
         {
             this.policyData = policyData;
             List<v2015.Category> blockedCategories = new List<v2015.Category>();
-            List<v2015.Category> allowedCategories = new List<v2015.Category>();
+            List<v2015.Category> warnCategories = new List<v2015.Category>();
 
             foreach (v2013Sr1.RemoteFilteringPolicyEntity entity in policyData.EntityPolicyList)
             {
@@ -36,9 +36,9 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 {
                     blockedCategories.Add(DataConvertionHelper.ConvertCategory(entity.Value));
                 }
-                else if (entity.PolicyAction == v2013Sr1.RemoteFilteringPolicyAction.Allow)
+                else if (entity.PolicyAction == v2013Sr1.RemoteFilteringPolicyAction.Warn)
                 {
-                    allowedCategories.Add(DataConvertionHelper.ConvertCategory(entity.Value));
+                    warnCategories.Add(DataConvertionHelper.ConvertCategory(entity.Value));
                 }
             }
 
@@ -46,11 +46,11 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
             {
                 AddDerivedRule(v2015.FinalAction.Block, blockedCategories);
             }
-            if (allowedCategories.Any())
+            if (warnCategories.Any())
             {
-                AddDerivedRule(v2015.FinalAction.Warn, allowedCategories);
+                AddDerivedRule(v2015.FinalAction.Warn, warnCategories);
             }
-            if (!blockedCategories.Any() && !allowedCategories.Any() && HasReputationOrIncludedWebsites(policyData))
+            if (!blockedCategories.Any() && !warnCategories.Any() && HasReputationOrIncludedWebsites(policyData))
             {
                 AddDerivedRule(v2015.FinalAction.Block, null);
             }

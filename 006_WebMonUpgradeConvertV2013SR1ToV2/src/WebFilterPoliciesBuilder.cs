@@ -20,7 +20,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
 			foreach (var entityPolicyList in input.EntityPolicyList)
 			{
 				if (entityPolicyList.PolicyAction == WebFilteringPolicyAction.Block 
-					|| entityPolicyList.PolicyAction == WebFilteringPolicyAction.Allow)
+					|| entityPolicyList.PolicyAction == WebFilteringPolicyAction.Quarantine)
 				{
 					blockedCategories.Add(DataConvertionHelper.ConvertCategory(entityPolicyList.Value));
 				}

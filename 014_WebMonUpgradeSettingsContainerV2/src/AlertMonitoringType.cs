@@ -18,6 +18,12 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
             /// Report for each user.
             /// </summary>
             [EnumMember]
-            PerUser
+            PerUser,
+
+            /// <summary>
+            /// No monitoring.
+            /// </summary>
+            [EnumMember]
+            None
     }
 }

@@ -136,9 +136,7 @@ namespace WebMon.Net
                 SplitPrincipalName(name, out samName, out domainName);
 
                 ActiveDirectory ad = ActiveDirectory.CreateInstance();
-                // The whole input name, not the split account name, is passed along with the
-                // parsed domain.
-                var group = ad.SearchGroup(name, domainName);
+                var group = ad.SearchGroup(samName, domainName);
                 if (group != null)
                 {
                     var result = ConvertPrincipalToNetworkEntity(group, true);
@@ -294,12 +292,9 @@ namespace WebMon.Net
             try
             {
                 string domainName, samName;
-                // As in LoadUsersInGroup, the outputs are swapped: domainName holds the account
-                // name and samName holds the domain. The all-domains branch therefore searches the
-                // full input name within the parsed domain.
-                SplitPrincipalName(name, out domainName, out samName);
+                SplitPrincipalName(name, out samName, out domainName);
                 ActiveDirectory ad = ActiveDirectory.CreateInstance();
-                var principal = Properties.Settings.Default.localDomainOnly ? ad.SearchUserInLocalDomain(domainName) : ad.SearchUser(name, samName);
+                var principal = Properties.Settings.Default.localDomainOnly ? ad.SearchUserInLocalDomain(samName) : ad.SearchUser(samName, domainName);
                 if (principal != null)
                 {
                     Log.Trace.TraceEvent(global::System.Diagnostics.TraceEventType.Verbose, 0, "User email retrieved: {0}", principal.EmailAddress);

@@ -535,7 +535,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             var destObject = new SerDest.UpdateStatus
             {
                 // The status options cannot be mapped one to one, so the status is always reset.
-                StatusMessage = SerDest.StatusMessage.UpToDate,
+                StatusMessage = SerDest.StatusMessage.DownloadNotStarted,
             };
 
             return destObject;

@@ -58,6 +58,9 @@ namespace WebMon.Tests.Net
             var group = new GroupPrincipal(machine) { SamAccountName = "g" + id };
             group.Members.Add(user);
             group.Save();
+            var corp = new PrincipalContext(ContextType.Domain, "corp.example");
+            new UserPrincipal(corp) { SamAccountName = "e" + id, EmailAddress = "erin@corp.example" }.Save();
+            new GroupPrincipal(corp) { SamAccountName = "d" + id }.Save();
 
             Assert.Contains(Network.LoadUsers(), u => u.Name == "u" + id && u.Type == NetworkEntityType.User && u.Sid == user.Sid.ToString());
             Assert.Contains(Network.LoadGroups(), g => g.Name == "g" + id && g.Type == NetworkEntityType.Group);
@@ -66,6 +69,8 @@ namespace WebMon.Tests.Net
             Assert.Null(Network.ValidateUserOrGroup("nobody" + id));
             Assert.Equal("u" + id, Network.LoadUsersInGroup("g" + id).Single().Name);
             Assert.Equal("u" + id + "@example.org", Network.GetUserEmail("u" + id));
+            Assert.Equal("erin@corp.example", Network.GetUserEmail("e" + id + "@corp.example"));
+            Assert.Equal(NetworkEntityType.Group, Network.ValidateUserOrGroup("d" + id + "@corp.example").Type);
         }
 
         [Fact]

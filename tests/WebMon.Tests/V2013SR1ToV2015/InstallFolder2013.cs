@@ -165,7 +165,8 @@ namespace WebMon.Tests.V2013SR1ToV2015
                     new V2013.CategoryTypeXML { ID = 1, Name = "General", Categories = new List<V2013.CategoryXML>
                     {
                         new V2013.CategoryXML { ID = 1, Name = "Unavailable", BCValue = 0 },
-                        new V2013.CategoryXML { ID = 2, Name = "Gambling", BCValue = 12 }
+                        new V2013.CategoryXML { ID = 2, Name = "Gambling", BCValue = 12 },
+                        new V2013.CategoryXML { ID = 3, Name = "Adult Content", BCValue = 13 }
                     } }
                 }
             }, Path.Combine(Root, "SiteCategoryGroups.xml"));

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.DirectoryServices.AccountManagement;
 using System.IO;
 using System.Linq;
 using WebMon.Upgrade.Common;
@@ -36,6 +38,59 @@ namespace WebMon.Tests.V2013SR1ToV2015
                 var warn = Rule(converted, "Filtering - warn");
                 Assert.Equal(V2015.FinalAction.Warn, warn.Action);
                 Assert.Equal("Gambling", Assert.IsType<V2015.WebCategoryFilter>(warn.Destination.Single()).Category.Name);
+            }
+        }
+
+        private static string Categories(IEnumerable<V2015.DestinationFilter> destination)
+        {
+            return string.Join(",", destination.OfType<V2015.WebCategoryFilter>().Select(c => c.Category.Name).OrderBy(n => n));
+        }
+
+        [Fact]
+        public void CategoriesGoToTheRuleOfTheirActionAndDomainGroupsStaySources()
+        {
+            using (var folder = new InstallFolder2013())
+            {
+                const string id = "11111111-0000-0000-0000-000000000001";
+                folder.Insert("tb_WebFilteringPoliciesCategories", "parent_id, category, action, priority", id, "Adult Content", 3, 1);
+                var group = folder.Group + "@corp";
+                new GroupPrincipal(new PrincipalContext(ContextType.Domain, "corp")) { SamAccountName = folder.Group }.Save();
+                folder.Exec("UPDATE tb_WebFilteringPoliciesUsers SET name = @p0 WHERE item_type = 'group'", group);
+                var old = new V2013.SettingsContainer();
+                old.LoadFromPath(folder.Root);
+                old.Data.RemoteFilteringPolicies = new List<V2013.RemoteFilteringPolicyData> { new V2013.RemoteFilteringPolicyData
+                {
+                    Name = "Remote", WebGradeReputation = new V2013.WebGradeReputationData(), EntityPolicyList = new[] { V2013.RemoteFilteringPolicyAction.Block,
+                        V2013.RemoteFilteringPolicyAction.Warn, V2013.RemoteFilteringPolicyAction.Allow }.Select((a, i) =>
+                        new V2013.RemoteFilteringPolicyEntity { PolicyAction = a, Value = new V2013.Category { Name = new[] { "Gambling", "Adult Content", "Unavailable" }[i] } }).ToList()
+                } };
+                var converted = new V2015.SettingsContainer();
+                new Converter(folder.Root).Convert(old, converted);
+
+                var block = Rule(converted, "Filtering - block");
+                Assert.Equal("Adult Content,Gambling", Categories(block.Destination));
+                Assert.Contains(block.Source, s => s is V2015.GroupFilter && ((V2015.GroupFilter)s).Name == group);
+                var remote = converted.Data.RemotePolicies.Where(r => r.RuleInfo.Name.StartsWith("Remote")).ToDictionary(r => r.RuleInfo.Name, r => Categories(r.Destination));
+                Assert.Equal(new Dictionary<string, string> { { "Remote - Block", "Gambling" }, { "Remote - Warn", "Adult Content" } }, remote);
+            }
+        }
+
+        [Fact]
+        public void ReportFileTypesAndAllUsersHourlyAlertsAreConverted()
+        {
+            using (var folder = new InstallFolder2013())
+            {
+                var old = new V2013.SettingsContainer();
+                old.LoadFromPath(folder.Root);
+                old.Data.ReportSettings.Single().ReporterDataFilter.Exclude.FileTypeIds = null;
+                var alert = old.Data.ActionAlertSettings.Single(a => a.AlertType == V2013.ActionAlertType.BandwithAlertSettings);
+                alert.MonitoringType = V2013.AlertMonitoringType.AllUsers;
+                alert.TimeIntervalType = V2013.TimeIntervalType.Hourly;
+                var converted = new V2015.SettingsContainer();
+                new Converter(folder.Root).Convert(old, converted);
+
+                Assert.Equal(new[] { "Html" }, converted.Data.ReportsSettings.Single(r => r.reportId == "TopSites").ReporterDataFilter.Include.FileTypeNames);
+                Assert.Equal(V2015.TimeIntervalType.Hourly, Rule(converted, "BandwithAlertSettings alert").Threshold.Interval);
             }
         }
 

@@ -51,6 +51,7 @@ namespace WebMon.Tests.V2015SR2ToV2015SR3
             };
             d.CustomReportEntries = new Old.ReportsEntries { ReportsList = new List<Old.ReportEntry> { new Old.ReportEntry { reportId = "r1", reportTitle = "Top users" } } };
             d.InfoModalFlags = new Old.InfoModalFlags { ShowCreatePolicyTutorial = false, ShowWarningForWhitelist = true, Version = 3 };
+            d.AutoUpdateSettings = new Old.AutoUpdateSettings { Engines = new List<Old.AutoUpdateEngineData> { new Old.AutoUpdateEngineData { EngineType = Old.EngineType.BitDefender, UpdateStatus = new Old.UpdateStatus { StatusMessage = Old.StatusMessage.DownloadFailed } } } };
             d.ProxyPacContent = "function FindProxyForURL(url, host) { return \"DIRECT\"; }";
             var folder = NewFolder();
             old.SaveToPath(folder, SettingsOptions.AllSettings);
@@ -85,6 +86,7 @@ namespace WebMon.Tests.V2015SR2ToV2015SR3
             Assert.True(d.InfoModalFlags.ShowWarningForWhitelist);
             Assert.True(d.InfoModalFlags.HideDisabledPolicies);
             Assert.Equal(3, d.InfoModalFlags.Version);
+            Assert.Equal(New.StatusMessage.DownloadNotStarted, d.AutoUpdateSettings.Engines.Single().UpdateStatus.StatusMessage);
         }
 
         [Fact]
