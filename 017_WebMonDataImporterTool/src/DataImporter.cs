@@ -42,7 +42,7 @@ namespace WebMonDataImporterTool
 
                 // Embedded databases always use Firebird authentication; this overwrites the
                 // caller's settings object before it is logged and sent.
-                if (settings.DatabaseType.GetValueOrDefault() == DatabaseType.EmbeddedFirebird)
+                if (settings.DatabaseType.GetValueOrDefault() == DatabaseType.Firebird)
                 {
                     settings.AuthentificationType = AuthentificationType.FirebirdAuthentification;
                 }

@@ -200,13 +200,14 @@ namespace WebMonDataImporterTool
         }
 
         /// <summary>
-        /// Every file is opened with the same fixed user, server type and UTF8 character set; only
-        /// the path comes from the settings, inserted as given.
+        /// Every file is opened with the same fixed user, server type and UTF8 character set, without
+        /// pooling (each Close detaches the embedded engine); only the path comes from the settings,
+        /// inserted as given.
         /// </summary>
         private string GetConnectionString(DataImporterService.DatabaseSettings configuration)
         {
 
-            var result = string.Format("User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8;", configuration.EmbededDatabasePath);
+            var result = string.Format("User=SYSDBA; Password=masterkey; Database={0}; ServerType=1; Charset=UTF8; Pooling=false;", configuration.EmbededDatabasePath);
             return result;
         }
 

@@ -268,11 +268,11 @@ namespace WebMonDataImporterTool
                                ? (IDbValidator) new SqlDbValidator()
                                : new FbDbValidator();
                
-            // When not yet validated, validation starts; for MsSql it is preceded by
+            // When not yet validated, validation starts; for Firebird it is preceded by
             // ValidateFolder, which shows a warning and returns false when the file is missing.
             if ((!validServerSettings)
-                && (settings.DatabaseType != DatabaseType.MsSql
-                    || (settings.DatabaseType == DatabaseType.MsSql && ValidateFolder(selectedVersion, configuration.EmbededDatabasePath))))
+                && (settings.DatabaseType == DatabaseType.MsSql
+                    || (settings.DatabaseType != DatabaseType.MsSql && ValidateFolder(selectedVersion, configuration.EmbededDatabasePath))))
             {
                 validaVersion.BeginInvoke(selectedVersion, configuration, ValidateDatabaseSettingsCompleted, null);
                 ToggleTestingConnection(true);
@@ -306,8 +306,8 @@ namespace WebMonDataImporterTool
             }
             else
             {
-                // Reached when the MsSql file check failed; the user stays on the page to correct
-                // the path.
+                // Reached when the Firebird file check failed; the user stays on the page to
+                // correct the path.
                 e.Page = wizardPageSelectFolder;
             }
         }
@@ -583,8 +583,8 @@ namespace WebMonDataImporterTool
                 case DbValidationResult.Valid:
                     return true;
                 case DbValidationResult.NokNotLatestVersion:
-                    // The message depends on whether the 10 version is checked.
-                    MessageBox.Show(rbWebMon10.Checked ? Resources.ImportNotLatestDBVersion : Resources.UpgradeNotLatestDBVersion, Resources.WebMonImporter, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    // The message depends on whether the 11 version (the import) is checked.
+                    MessageBox.Show(rbWebMon11.Checked ? Resources.ImportNotLatestDBVersion : Resources.UpgradeNotLatestDBVersion, Resources.WebMonImporter, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 case DbValidationResult.NokSourceDbIsDestinationDb:
                     MessageBox.Show(Resources.SourceDbIsDestinationDB, Resources.WebMonImporter, MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using FirebirdSql.Data.FirebirdClient;
 
 namespace WebMonDataImporterTool
 {
@@ -11,10 +10,9 @@ namespace WebMonDataImporterTool
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // Ends when the form closes: FbDbValidator opens its files without pooling, so no
+            // attachment of the embedded engine outlives its check.
             Application.Run(new FormMain(new Settings()));
-            // Detaches the embedded engine from the validated file before the runtime shuts down;
-            // under Mono the process otherwise hangs on exit.
-            FbConnection.ClearAllPools();
         }
     }
 }

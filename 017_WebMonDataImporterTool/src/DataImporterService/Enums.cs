@@ -26,8 +26,6 @@ namespace WebMonDataImporterTool.DataImporterService
         Firebird = 0,
         [System.Runtime.Serialization.EnumMemberAttribute()]
         MsSql = 1,
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        EmbeddedFirebird = 2,
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="AuthentificationType", Namespace="http://www.landetro.com/WebMonitor/Services/")]

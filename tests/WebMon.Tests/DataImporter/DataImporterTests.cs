@@ -41,9 +41,9 @@ namespace WebMon.Tests.DataImporter
             Assert.True(condition());
         }
 
-        // The MS SQL choice: its file check refuses before any validator runs. (The Firebird choice
-        // loads Firebird's client into this process, which under the test host empties the WCF
-        // client section read from App.config; it is tried by hand, see the README.)
+        // The Firebird choice: its file check refuses before the validator loads Firebird's client
+        // (which under the test host empties the WCF client section read from App.config; a real
+        // file is tried by hand, see the README).
         [Theory]
         [InlineData("")]
         [InlineData("/nonexistent/WEBMON.FDB")]
@@ -55,7 +55,6 @@ namespace WebMon.Tests.DataImporter
             WaitFor(() => wizard.Page == "wizardPageSelectVersion");
             wizard.Next();
             WaitFor(() => wizard.Page == "wizardPageSelectFolder");
-            wizard.Check("rbSqlServer");
             wizard.SetPath(path);
             wizard.Next();
             Assert.Equal(wizard.Resource("WebMonDatabaseNotFound"), wizard.Answer(DialogResult.OK));
@@ -74,6 +73,7 @@ namespace WebMon.Tests.DataImporter
             WaitFor(() => wizard.Page == "wizardPageFinish");
             // Version 11 stays checked from the designer when the version page is skipped.
             Assert.Equal(wizard.Resource("ImportCompletedOkTitle"), wizard.FinishTitle);
+            Assert.Equal(AuthentificationType.FirebirdAuthentification, wizard.Authentication);
         }
 
         [Fact]

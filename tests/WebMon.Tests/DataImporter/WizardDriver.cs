@@ -120,13 +120,14 @@ namespace WebMon.Tests.DataImporter
 
         public string FinishTitle => OnUi(() => Field<InfoPage>("infoPageFinish").PageTitle);
 
+        /// <summary>The authentication the import job was started with.</summary>
+        public WebMonDataImporterTool.DataImporterService.AuthentificationType? Authentication => OnUi(() => Field<Settings>("settings").AuthentificationType);
+
         public bool Closed => OnUi(() => form.IsDisposed);
 
         public void Next() => ui.BeginInvoke(new Action(() => Field<Wizard>("wizard").btnNext.PerformClick()));
 
         public void Cancel() => ui.BeginInvoke(new Action(() => ((Button)typeof(Wizard).GetField("btnCancel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Field<Wizard>("wizard"))).PerformClick()));
-
-        public void Check(string radioButton) => OnUi(() => Field<RadioButton>(radioButton).Checked = true);
 
         public void SetPath(string path) => OnUi(() => Field<TextBox>("edPath").Text = path);
 
