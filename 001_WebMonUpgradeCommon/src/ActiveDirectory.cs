@@ -305,7 +305,15 @@ namespace WebMon.Upgrade.Common
         {
             IEnumerable<Principal> result = new List<Principal>();
 
-            IEnumerable<Principal> res = SearchUsersInGroupInSingleDomain(groupName, "localhost");
+            IEnumerable<Principal> res = null;
+            try
+            {
+                res = SearchUsersInGroupInSingleDomain(groupName, "localhost");
+            }
+            catch (Exception ex)
+            {
+                Logger.Write("Failed to search users in group {0} on localhost: {1}", groupName, ex.ToString());
+            }
             if (res != null)
                 result = res;
 
@@ -317,7 +325,7 @@ namespace WebMon.Upgrade.Common
             }
             catch (ActiveDirectoryObjectNotFoundException ex)
             {
-                Logger.Write("Failed to search users in local domain; fetched only those on localhost.Group {0}:{1}", ex.ToString(), groupName);
+                Logger.Write("Failed to search users in local domain; fetched only those on localhost.Group {0}:{1}", groupName, ex.ToString());
             }
 
             return result;
@@ -354,14 +362,21 @@ namespace WebMon.Upgrade.Common
 
         protected void SearchUsersInGroup(GroupPrincipal groupPrincipal, List<Principal> users)
         {
+            SearchUsersInGroup(groupPrincipal, users, new HashSet<string>());
+        }
+
+        private void SearchUsersInGroup(GroupPrincipal groupPrincipal, List<Principal> users, HashSet<string> visitedGroups)
+        {
             if (groupPrincipal == null || users == null) return;
+            if (!visitedGroups.Add(groupPrincipal.Sid.ToString())) return;
 
             try
             {
                 //foreach user and group in this group:
                 //--> check if it was yet found - if not add it.
                 //--> if it is group - call SearchUsersInGroup(groupPrincipal, users) (recursively)
-                foreach (var member in groupPrincipal.GetMembers())
+                using (var members = groupPrincipal.GetMembers())
+                foreach (var member in members)
                 {
                     if (member is UserPrincipal)
                     {
@@ -375,7 +390,7 @@ namespace WebMon.Upgrade.Common
                     else if (member is GroupPrincipal)
                     {
                         //recursive call on group (with the same "users" list) :
-                        SearchUsersInGroup(member as GroupPrincipal, users);
+                        SearchUsersInGroup(member as GroupPrincipal, users, visitedGroups);
                     }
                 }
             }
@@ -435,11 +450,13 @@ namespace WebMon.Upgrade.Common
             }
             catch (ActiveDirectoryObjectNotFoundException)
             {
-                //search current user on this machine only:
-                user = SearchUserInSingleDomainNoThrow(samName, "localhost");
-                if (user != null)
-                    return user;
+                //computer is not joined to a domain - search on this machine only (below).
             }
+
+            //search current user on this machine:
+            user = SearchUserInSingleDomainNoThrow(samName, "localhost");
+            if (user != null)
+                return user;
 
             return null;
         }

@@ -108,15 +108,32 @@ namespace System.DirectoryServices.AccountManagement
 
         public ICollection<Principal> Members { get; private set; }
 
-        public IEnumerable<Principal> GetMembers()
+        public PrincipalSearchResult<Principal> GetMembers()
         {
-            return Members.ToList();
+            return new PrincipalSearchResult<Principal>(Members.ToList());
         }
 
         public static GroupPrincipal FindByIdentity(PrincipalContext context, IdentityType identityType, string identityValue)
         {
             return FindByIdentity<GroupPrincipal>(context, identityValue);
         }
+    }
+
+    /// <summary>A search's result: the principals found; disposing it releases nothing here.</summary>
+    public class PrincipalSearchResult<T> : IEnumerable<T>, IDisposable
+    {
+        private readonly List<T> found;
+
+        public PrincipalSearchResult(List<T> found)
+        {
+            this.found = found;
+        }
+
+        public IEnumerator<T> GetEnumerator() { return found.GetEnumerator(); }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+
+        public void Dispose() { }
     }
 
     public class PrincipalSearcher : IDisposable

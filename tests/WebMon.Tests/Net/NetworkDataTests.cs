@@ -79,6 +79,22 @@ namespace WebMon.Tests.Net
             Assert.Equal(NetworkEntityType.Group, Network.ValidateUserOrGroup("d" + id + "@corp.example").Type);
         }
 
+        [Fact]
+        public void UsersInGroupsThatContainEachOther_AreFoundOnce()
+        {
+            var id = Guid.NewGuid().ToString("N").Substring(0, 8);
+            var machine = new PrincipalContext(ContextType.Machine);
+            var user = new UserPrincipal(machine) { SamAccountName = "u" + id };
+            var outer = new GroupPrincipal(machine) { SamAccountName = "o" + id };
+            var inner = new GroupPrincipal(machine) { SamAccountName = "i" + id };
+            outer.Members.Add(inner);
+            inner.Members.Add(outer);
+            inner.Members.Add(user);
+            foreach (var principal in new Principal[] { user, outer, inner }) principal.Save();
+
+            Assert.Equal("u" + id, Network.LoadUsersInGroup("o" + id).Single().Name);
+        }
+
         static void Sh(string command)
         {
             using (var p = Process.Start("sh", "-c \"" + command + "\"")) p.WaitForExit();
