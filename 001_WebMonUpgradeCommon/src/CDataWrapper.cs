@@ -60,6 +60,7 @@ namespace WebMon.Upgrade.Common
             if (reader.IsEmptyElement)
             {
                 Value = "";
+                reader.Read();
                 return;
             }
             // Moves from the start element to its first child. Only text, CDATA or an immediate
@@ -79,6 +80,7 @@ namespace WebMon.Upgrade.Common
                 default:
                     throw new InvalidOperationException("Expected text/cdata");
             }
+            reader.ReadEndElement();
         }
 
         #endregion
