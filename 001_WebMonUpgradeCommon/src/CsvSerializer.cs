@@ -82,7 +82,7 @@ namespace WebMon.Upgrade.Common
             List<string> result = new List<string>();
 
             //this regex first checks if the "," is within quotes. if not, it's a new column.
-            var csvRegEx = new Regex("(?:\"(?<m>[^\"]*)\")|(?<m>[^,]+)");
+            var csvRegEx = new Regex("(?<=^|,)(?:(?:\"(?<m>[^\"]*)\")|(?<m>[^,]*))");
 
             // The full text of each match is kept, so a quoted value keeps its quotes here. For
             // example, the row "Bob,Jr",42 gives the two values "Bob,Jr" with its quotes, and 42.
@@ -115,6 +115,7 @@ namespace WebMon.Upgrade.Common
                 // then the text is converted to the field's type, so "42" becomes int 42 for an
                 // int field. Text that cannot be converted throws from Convert.ChangeType, and a
                 // row with more values than header columns throws KeyNotFoundException.
+                if (lineFields[i].Length == 0) continue;
                 fieldOrderDictionary[i].SetValue(ret, Convert.ChangeType(lineFields[i].Replace("\"", ""), fieldOrderDictionary[i].FieldType));
             }
 
