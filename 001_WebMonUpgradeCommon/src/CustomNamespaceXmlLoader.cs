@@ -30,25 +30,30 @@ namespace WebMon.Upgrade.Common
         {
             // The copy is placed in the same directory as the source. File.Copy throws if a file
             // already exists at that path, so a copy left behind by an earlier call makes this
-            // method fail. If deserialization throws, the copy is not deleted.
+            // method fail. The copy is deleted even if deserialization throws.
             string backupPath = string.Format("{0}\\{1}-backup.{2}", Path.GetDirectoryName(filePath), Path.GetFileNameWithoutExtension(filePath), Path.GetExtension(filePath));
 
             //copy the original file
             File.Copy(filePath, backupPath);
 
-            //Modify Namespace on the backup file
-            ModifyNamespace(backupPath);
+            try
+            {
+                //Modify Namespace on the backup file
+                ModifyNamespace(backupPath);
 
-            //create a new loader using the DataContractSerializer.
-            DataContractSerializerUtility<T> loader = new DataContractSerializerUtility<T>();
+                //create a new loader using the DataContractSerializer.
+                DataContractSerializerUtility<T> loader = new DataContractSerializerUtility<T>();
 
-            //deserialize the object.
-            T ret = loader.Deserialize(backupPath);
+                //deserialize the object.
+                T ret = loader.Deserialize(backupPath);
 
-            //delete the backup config file
-            File.Delete(backupPath);
-
-            return ret;
+                return ret;
+            }
+            finally
+            {
+                //delete the backup config file
+                File.Delete(backupPath);
+            }
         }
 
         /// <summary>
