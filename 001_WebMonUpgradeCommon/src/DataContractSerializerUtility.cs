@@ -12,7 +12,7 @@ namespace WebMon.Upgrade.Common
         {
             var dirPath = Path.GetDirectoryName(filePath);
 
-            if(!Directory.Exists(dirPath))
+            if(!string.IsNullOrEmpty(dirPath) && !Directory.Exists(dirPath))
             {
                 Directory.CreateDirectory(dirPath);
             }
