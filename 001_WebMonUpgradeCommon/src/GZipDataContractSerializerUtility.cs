@@ -16,7 +16,7 @@ namespace WebMon.Upgrade.Common
             FileStream fs = null;
             try
             {
-                fs = new FileStream(filePath, FileMode.OpenOrCreate);
+                fs = new FileStream(filePath, FileMode.Create);
 
                 using (GZipStream zipStream = new GZipStream(fs, CompressionMode.Compress))
                 {
