@@ -23,7 +23,7 @@ namespace WebMon.Upgrade.Common.Utils
                 {
                     using (var hk = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64))
                     {
-                        var key = hk.OpenSubKey(path);
+                        using (var key = hk.OpenSubKey(path))
                         if (key != null)
                         {
                             // Any kind of value is turned into text, so a DWORD 1234 becomes
@@ -70,7 +70,7 @@ namespace WebMon.Upgrade.Common.Utils
                     {
                         // The subkey is opened for writing and must already exist. A missing
                         // subkey makes the method return false instead of creating it.
-                        var key = hk.OpenSubKey(subKey, true);
+                        using (var key = hk.OpenSubKey(subKey, true))
                         if (key != null)
                         {
                             // Passing a string stores a string value, replacing any existing value
