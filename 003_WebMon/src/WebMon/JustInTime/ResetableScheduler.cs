@@ -38,6 +38,11 @@ namespace WebMon.JustInTime
         private Timer innerTimer;
 
         /// <summary>
+        /// Serializes rounds and the start/stop state between the caller's thread and timer threads.
+        /// </summary>
+        private readonly object syncLock = new object();
+
+        /// <summary>
         /// Cleared after every successful worker run and handed to Log.LogIf with each failure.
         /// </summary>
         private ErrState isLogWorkerHandlerError = new ErrState();
@@ -86,12 +91,15 @@ namespace WebMon.JustInTime
         /// </summary>
         public void Start()
         {
-            if (!isStarted)
+            lock (syncLock)
             {
-                isStarted = true;
-                LaunchHandler(startHandler);
+                if (!isStarted)
+                {
+                    isStarted = true;
+                    LaunchHandler(startHandler);
+                }
+                TriggerRepeatableWorker();
             }
-            TriggerRepeatableWorker();
         }
 
         /// <summary>
@@ -100,18 +108,21 @@ namespace WebMon.JustInTime
         /// </summary>
         public void Reset()
         {
-            try
+            lock (syncLock)
             {
-                if (!isStarted)
+                try
                 {
-                    LaunchHandler(startHandler);
-                    isStarted = true;
+                    if (!isStarted)
+                    {
+                        LaunchHandler(startHandler);
+                        isStarted = true;
+                    }
                 }
-            }
-            finally
-            {
-                currentIteration = 0;
-                RescheduleRepeatableWorker();
+                finally
+                {
+                    currentIteration = 0;
+                    RescheduleRepeatableWorker();
+                }
             }
         }
 
@@ -127,7 +138,10 @@ namespace WebMon.JustInTime
 
         private void innerTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
-            TriggerRepeatableWorker();
+            lock (syncLock)
+            {
+                TriggerRepeatableWorker();
+            }
         }
 
         /// <summary>
