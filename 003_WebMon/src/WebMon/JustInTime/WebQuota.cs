@@ -170,8 +170,8 @@ namespace WebMon.JustInTime
 
         public int GetHashCode(QuotaItem obj)
         {
-            //Calculate the hash code for the policy name.
-            return obj.PolicyName.GetHashCode();
+            //Calculate the hash code for the policy id.
+            return obj.PolicyId == null ? 0 : obj.PolicyId.GetHashCode();
         }
     }
 
