@@ -6,6 +6,7 @@
 using System;
 
 using System.Runtime.CompilerServices;
+using System.Threading;
 
 internal class MemoryAllocator
 {
@@ -30,7 +31,7 @@ internal class MemoryAllocator
             "Allocated {0} bytes for pointer {1}",
             parameters);
 
-        m_blockCount += 1;
+        Interlocked.Increment(ref m_blockCount);
 
         return pMem;
     }
@@ -46,9 +47,9 @@ internal class MemoryAllocator
             "Freeing pointer {0}",
             parameters0);
 
-        m_blockCount -= 1;
+        Int32 blocksLeft = Interlocked.Decrement(ref m_blockCount);
 
-        Object[] parameters = { m_blockCount };
+        Object[] parameters = { blocksLeft };
 
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\memoryallocator.cpp",
