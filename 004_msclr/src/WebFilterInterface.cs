@@ -83,12 +83,11 @@ public partial class WebFilterInterface : IDisposable
     }
     
     /// <summary>
-    /// Releases without any check, unlike Dispose(true), which first tests whether the map still
-    /// exists.
+    /// Releases only while the map still exists, as Dispose(true) does.
     /// </summary>
     ~WebFilterInterface()
     {
-        ReleaseInterface();
+        ReleaseInterfaceIfActive();
     }
 
     /// <summary>
@@ -565,10 +564,10 @@ public partial class WebFilterInterface : IDisposable
 
             case (Int32)WPX_FILTER_NOTIFICATIONS.RT_FILTER_ERROR:
                 {
-                    WebSession session = GetSession(sessionId);
                     // The thread's Win32 last error. Value 5 is stored on the session as 405 and
                     // any other value as 500; nothing is stored for an unknown session id.
                     uint lastError = KERNEL32.GetLastError();
+                    WebSession session = GetSession(sessionId);
 
                     if (null != session)
                     {
@@ -624,8 +623,8 @@ public partial class WebFilterInterface : IDisposable
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        // Explicit disposal releases only if the interface is still active; finalization releases
-        // without that check, as the finalizer does.
+        // Explicit disposal releases only if the interface is still active; Dispose(false) releases
+        // without that check.
         if (disposing)
         {
             ReleaseInterfaceIfActive();
