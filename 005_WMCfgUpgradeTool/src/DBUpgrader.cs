@@ -1529,6 +1529,7 @@ namespace WMCfgUpgradeTool
 
                 // tb_alerting is read row by row, so each legacy row adds one more set of the
                 // three Notifications_* Config rows; a one-row table gives exactly one set.
+                drOleDB.Close();
                 query = "SELECT [sender], [smtpserver], [smtpport] FROM [tb_alerting]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1561,6 +1562,7 @@ namespace WMCfgUpgradeTool
 
                 // Each legacy recipient is copied as a new row; the list is not checked for
                 // duplicates here.
+                drOleDB.Close();
                 query = "SELECT [email_address] FROM [tb_alerting_emails]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1581,6 +1583,7 @@ namespace WMCfgUpgradeTool
                 // only "True" or "False" in any case. A NULL column gives an empty string, so
                 // Convert.ToBoolean throws FormatException, which aborts the rest of the migration
                 // through the constructor's outer catch.
+                drOleDB.Close();
                 query = "SELECT [check_hours], [check_for_updates], [notify_updates_successful], [enabled], [notify_users], [notify_admins], [admin_notification_message], [user_notification_message] FROM [tb_antiphishing]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1662,6 +1665,7 @@ namespace WMCfgUpgradeTool
 
                 #region tb_antiphishing_notifications
 
+                drOleDB.Close();
                 query = "SELECT [email_address] FROM [tb_antiphishing_notifications]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1680,6 +1684,7 @@ namespace WMCfgUpgradeTool
 
                 // Engine rows keep the legacy boolean text ("True" or "False") rather than
                 // Enabled/Disabled, unlike the antiphishing Config rows above.
+                drOleDB.Close();
                 query = "SELECT [check_hours], [check_for_updates], [notify_updates_successful], [enabled] FROM [tb_av_bitdefender]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1712,6 +1717,7 @@ namespace WMCfgUpgradeTool
 
                 // Only this engine's section also copies the suspicious, corrupted and hidden
                 // columns.
+                drOleDB.Close();
                 query = "SELECT [check_hours], [check_for_updates], [notify_updates_successful], [enabled], [suspicious], [corrupted], [hidden] FROM [tb_av_kaspersky]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1752,6 +1758,7 @@ namespace WMCfgUpgradeTool
 
                 #region tb_av_norman    mismatch
 
+                drOleDB.Close();
                 query = "SELECT [check_hours], [check_for_updates], [notify_updates_successful], [enabled] FROM [tb_av_norman]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1782,6 +1789,7 @@ namespace WMCfgUpgradeTool
 
                 // Legacy ids are carried over as text; SQLite's integer affinity converts numeric
                 // text into the INTEGER PRIMARY KEY, while non-numeric text makes the insert fail.
+                drOleDB.Close();
                 query = "SELECT [id], [item_value], [item_type] FROM [tb_blacklistitem]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1812,6 +1820,7 @@ namespace WMCfgUpgradeTool
 
                 // Same shape as the blacklist section: the legacy id is kept and item_type is
                 // translated.
+                drOleDB.Close();
                 query = "SELECT [id], [item_value], [item_type] FROM [tb_whitelistpermitem]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1841,6 +1850,7 @@ namespace WMCfgUpgradeTool
 
                 // Temporary whitelist rows translate grant_type through GetNewType and copy access
                 // and ttl as text.
+                drOleDB.Close();
                 query = "SELECT [id], [grant_value], [grant_type], [access], [ttl] FROM [tb_whitelisttempitem]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1878,6 +1888,7 @@ namespace WMCfgUpgradeTool
                 // Download-control policies keep their legacy ids, which the child sections below
                 // use as parent_id. If those ids are wrapped in braces, SanitizeDBGuids later
                 // strips them from both sides.
+                drOleDB.Close();
                 query = "SELECT [id], [name], [description], [enabled], [order], [notify_users], [notify_admins], [admin_notification_message], [user_notification_message] FROM [tb_dcrules]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1927,6 +1938,7 @@ namespace WMCfgUpgradeTool
                 #region tb_vsrules
 
                 // Same shape as the previous section, copied into the virus-scanning policy table.
+                drOleDB.Close();
                 query = "SELECT [id], [name], [description], [enabled], [order], [notify_users], [notify_admins], [admin_notification_message], [user_notification_message] FROM [tb_vsrules]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -1977,6 +1989,7 @@ namespace WMCfgUpgradeTool
 
                 // Legacy scrules rows become web-filtering policies; this is the only policy
                 // section that also copies rule_schedule.
+                drOleDB.Close();
                 query = "SELECT [id], [name], [description], [enabled], [order], [notify_users], [notify_admins], [admin_notification_message], [user_notification_message], [rule_schedule] FROM [tb_scrules]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2031,6 +2044,7 @@ namespace WMCfgUpgradeTool
                 #region tb_dcrule_contenttypes
 
                 // The legacy content_type column feeds the new contenttype column.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [content_type], [description], [action] FROM [tb_dcrule_contenttypes]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2061,6 +2075,7 @@ namespace WMCfgUpgradeTool
 
                 // The three legacy engine flags and dcwindow map to the use_* and
                 // show_downloadcontrolwindow columns in the same order.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [content_type], [description], [action], [av_bitdefender], [av_kaspersky], [av_norman], [dcwindow] FROM [tb_vsrule_contenttypes]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2107,6 +2122,7 @@ namespace WMCfgUpgradeTool
 
                 // file_type_id is bound as text into the integer filetype_id column, where SQLite
                 // converts numeric text to an integer.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [file_type_id], [action] FROM [tb_dcrule_filetypes]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2132,6 +2148,7 @@ namespace WMCfgUpgradeTool
 
                 #region tb_vsrule_filetypes
 
+                drOleDB.Close();
                 query = "SELECT [parent_id], [file_type_id], [action], [av_bitdefender], [av_kaspersky], [av_norman], [dcwindow] FROM [tb_vsrule_filetypes]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2173,6 +2190,7 @@ namespace WMCfgUpgradeTool
                 #region tb_dcrule_notifications
 
                 // Notification recipients are copied per policy, keyed by the legacy parent_id.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [email_address] FROM [tb_dcrule_notifications]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2194,6 +2212,7 @@ namespace WMCfgUpgradeTool
                 #region tb_scrule_notifications
 
                 // Same pattern for web-filtering policy recipients.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [email_address] FROM [tb_scrule_notifications]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2215,6 +2234,7 @@ namespace WMCfgUpgradeTool
                 #region tb_vsrule_notifications
 
                 // Same pattern for virus-scanning policy recipients.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [email_address] FROM [tb_vsrule_notifications]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2237,6 +2257,7 @@ namespace WMCfgUpgradeTool
 
                 // Policy members translate item_type through GetNewType, as the access-permission
                 // section does.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [item_value], [item_type] FROM [tb_dcrule_users]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2264,6 +2285,7 @@ namespace WMCfgUpgradeTool
                 #region tb_scrule_users
 
                 // Web-filtering members follow the same pattern.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [item_value], [item_type] FROM [tb_scrule_users]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2292,6 +2314,7 @@ namespace WMCfgUpgradeTool
                 #region tb_vsrule_users
 
                 // Virus-scanning members follow the same pattern.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [item_value], [item_type] FROM [tb_vsrule_users]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2320,6 +2343,7 @@ namespace WMCfgUpgradeTool
 
                 // The migration path never calls InsertDefaults, so tb_FileTypes holds only the
                 // legacy file types here, plus whatever the later schema steps add.
+                drOleDB.Close();
                 query = "SELECT [file_type], [content_type], [name], [description] FROM [tb_filetypes]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2350,6 +2374,7 @@ namespace WMCfgUpgradeTool
 
                 // tb_general supplies the Lic_Key stored in Config; the licence file written by
                 // the constructor is separate and may hold a different key.
+                drOleDB.Close();
                 query = "SELECT [serial], [temp_rules_ttl], [cache_hours], [retain_days] FROM [tb_general]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2389,6 +2414,7 @@ namespace WMCfgUpgradeTool
 
                 // Only the on/off flag, server, database name and user are read from the reporting
                 // table.
+                drOleDB.Close();
                 query = "SELECT [enabled], [sqladdress], [dbname], [sqlusername] FROM [tb_reportpack]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2430,6 +2456,7 @@ namespace WMCfgUpgradeTool
                 #region tb_scrule_categories
 
                 // Category names, actions and priorities are copied as text.
+                drOleDB.Close();
                 query = "SELECT [parent_id], [categories], [action], [priority] FROM [tb_scrule_categories]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2462,6 +2489,7 @@ namespace WMCfgUpgradeTool
                 // Webgrade_Database, check_hours feeds Webgrade_Update_Check_Hours,
                 // notify_updates_successful feeds Webgrade_Update_Success_Notifications and
                 // check_for_updates feeds Webgrade_Auto_Updates.
+                drOleDB.Close();
                 query = "SELECT [check_hours], [check_for_updates], [notify_updates_successful], [enabled] FROM [tb_webfiltering]";
                 cmdOleDB = new OleDbCommand(query, oleDBConn);
                 drOleDB = cmdOleDB.ExecuteReader();
@@ -2501,6 +2529,7 @@ namespace WMCfgUpgradeTool
                     cmd.ExecuteNonQuery();
                 }
 
+                drOleDB.Close();
                 //mozzfiltering does not present in database 
 
                 #endregion
@@ -3298,10 +3327,11 @@ namespace WMCfgUpgradeTool
                                     "AND [filetype_id] != 45 " +
                                     "AND [filetype_id] != 46 " +
                                     "AND [filetype_id] != 47 " +
+                                    "AND parent_id NOT IN (SELECT parent_id FROM [tb_DownloadControlPoliciesFileTypes] WHERE [filetype_id] IN (44, 45, 46, 47)) " +
                                     "AND [order] >= 10000 " +
                                     "GROUP BY parent_id";
                 // The join keeps policies with order of 10000 or more that have at least one
-                // file-type row outside 44 to 47, and GROUP BY parent_id returns one row per such
+                // file-type row outside 44 to 47 and no row for 44 to 47 yet, and GROUP BY parent_id returns one row per such
                 // policy, so each gets the four social ids added once per call.
                 cmd.CommandText = cmdString;
                 cmd.Transaction = transaction;

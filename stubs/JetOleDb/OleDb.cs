@@ -62,5 +62,10 @@ namespace System.Data.OleDb
         {
             get { return m_reader[name]; }
         }
+
+        public void Close()
+        {
+            m_reader.Close();
+        }
     }
 }

@@ -161,6 +161,16 @@ namespace WebMon.Tests.UpgradeTool
             Assert.Empty(Query(root, "SELECT parent_id FROM tb_DownloadControlPoliciesFileTypes WHERE parent_id LIKE '{%'"));
         }
 
+        [Fact]
+        public void FreshInstallKeepsOneRowPerSocialFileType()
+        {
+            var root = NewInstall("CREATE TABLE Config (Item TEXT, Value TEXT)");
+
+            Run(root);
+
+            Assert.Equal(new[] { "44", "45", "46", "47" }, Query(root, "SELECT filetype_id FROM tb_DownloadControlPoliciesFileTypes WHERE filetype_id >= 44 ORDER BY 1"));
+        }
+
         // The legacy tables and columns that the tool's SELECTs read from avapicfg.mdb.
         const string LegacyTables = "tb_accesspermission(item_value,item_type);tb_alerting(sender,smtpserver,smtpport);tb_alerting_emails(email_address);" +
             "tb_antiphishing(check_hours,check_for_updates,notify_updates_successful,enabled,notify_users,notify_admins,admin_notification_message,user_notification_message);" +
