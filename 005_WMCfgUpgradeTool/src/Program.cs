@@ -32,7 +32,8 @@ namespace WMCfgUpgradeTool
             try
             {
                 // attach to existing process if exists for feedback from console otherwise alloc new windows
-                AttachConsole(ATTACH_PARENT_PROCESS);
+                if (!AttachConsole(ATTACH_PARENT_PROCESS))
+                    AllocConsole();
             }
             catch 
             { 
@@ -65,6 +66,8 @@ namespace WMCfgUpgradeTool
                 argKey = splitPath[0];
                 if (splitPath.Length > 1)
                     argval = splitPath[1];
+                else
+                    argval = "";
                 switch (argKey.ToLower().Trim())
                 {
                     case "/key":
