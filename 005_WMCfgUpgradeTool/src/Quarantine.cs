@@ -174,7 +174,7 @@ namespace WMCfgUpgradeTool
             conn.Open();
 
             //This syntax maintains case of the column name in the create table.
-            string strCreate = @"CREATE TABLE quarantine("
+            string strCreate = @"CREATE TABLE IF NOT EXISTS quarantine("
                              + "url  TEXT, "
                              + "filename TEXT, "
                              + "ip TEXT, "
