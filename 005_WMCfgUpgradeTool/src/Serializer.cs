@@ -27,6 +27,7 @@ namespace WMCfgUpgradeTool
                 {
                     Logger.Write(String.Format("Serializer exception: {0}", ex.StackTrace));
                     EventLog.WriteEntry("DataContractSerializer", ex.StackTrace, EventLogEntryType.Warning);
+                    throw;
                     
                 }
                 finally
