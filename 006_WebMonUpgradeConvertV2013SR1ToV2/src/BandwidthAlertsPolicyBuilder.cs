@@ -94,7 +94,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                                    select
                                        ToDestinationCategory(c, categoryClassifier);
 
-                foreach (var destination in destinations)
+                foreach (var destination in destinations.Where(d => d != null))
                 {
                     rule.Destination.Add(new WebCategoryFilter { Category = destination });
                 }
@@ -204,14 +204,14 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
             const int Megabyte = 1024 * 1024;
             const int Kilobyte = 1024;
 
-            if (value >= Gigabyte)
+            if (value >= Gigabyte && value % Gigabyte == 0)
             {
                 var normalizedValue = value / Gigabyte;
 
                 return normalizedValue;
             }
 
-            if (value >= Megabyte)
+            if (value >= Megabyte && value % Megabyte == 0)
             {
                 var normalizedValue = value / Megabyte;
 
@@ -259,12 +259,12 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
             const int Megabyte = 1024 * 1024;
             const int Kilobyte = 1024;
 
-            if (value >= Gigabyte)
+            if (value >= Gigabyte && value % Gigabyte == 0)
             {
                 return BandwithDataUnits.GB;
             }
 
-            if (value >= Megabyte)
+            if (value >= Megabyte && value % Megabyte == 0)
             {
                 return BandwithDataUnits.MB;
             }

@@ -95,6 +95,26 @@ namespace WebMon.Tests.V2013SR1ToV2015
         }
 
         [Fact]
+        public void BandwidthAlertOf1500KilobytesKeepsItsValueAndLeavesAnUnknownCategoryOut()
+        {
+            using (var folder = new InstallFolder2013())
+            {
+                var old = new V2013.SettingsContainer();
+                old.LoadFromPath(folder.Root);
+                var alert = old.Data.ActionAlertSettings.Single(a => a.AlertType == V2013.ActionAlertType.BandwithAlertSettings);
+                alert.Bandwidth.BytesDownloaded = 1500;
+                alert.Categories.Add("No such category");
+                var converted = new V2015.SettingsContainer();
+                new Converter(folder.Root).Convert(old, converted);
+
+                var bandwidth = Rule(converted, "BandwithAlertSettings alert");
+                Assert.Equal(1500, ((V2015.BandwidthThreshold)bandwidth.Threshold).ThresholdValue);
+                Assert.Equal(V2015.BandwithDataUnits.KB, ((V2015.BandwidthThreshold)bandwidth.Threshold).Units);
+                Assert.Equal("Gambling", Categories(bandwidth.Destination));
+            }
+        }
+
+        [Fact]
         public void UnknownDownloadActionCodeLeavesDownloadPoliciesOut()
         {
             using (var folder = new InstallFolder2013())
