@@ -60,6 +60,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
             catch (Exception ex)
             {
                 Logger.Write("Settings conversion failed: {0}", ex);
+                throw;
             }
         }
 
