@@ -81,7 +81,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                    select
                     ToDestinationCategory(c, categoryClassifier);
 
-            foreach (var destination in destinations)
+            foreach (var destination in destinations.Where(d => d != null))
             {
                 rule.Destination.Add(new WebCategoryFilter { Category = destination });
             }
