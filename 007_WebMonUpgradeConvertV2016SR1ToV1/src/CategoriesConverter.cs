@@ -227,6 +227,10 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
                     }
 
                     var categorySource = categoriesClassifier.GetCategoryById(ids[i]);
+                    if (categorySource == null)
+                    {
+                        continue;
+                    }
                     if (i == 0)
                     {                                                                       
                         categorySourceV11.BcValue = ids[i];
