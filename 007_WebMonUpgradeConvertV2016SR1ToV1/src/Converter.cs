@@ -53,6 +53,7 @@ namespace WebMon.Upgrade.ConvertV2016SR1ToV11
             catch (Exception ex)
             {
                 Logger.Write("Settings conversion failed: {0}", ex.Message);
+                throw;
             }
         }
 
