@@ -11,6 +11,7 @@ using System.IO.Compression;
 
 internal static class LogBackup
 {
+    [ThreadStatic] private static bool compressFailed;
     internal static string CreateGzFileName(string baseName, int index)
     {
 
@@ -76,12 +77,22 @@ internal static class LogBackup
             string newfile = fileName + ".1.csv";
             // Renaming frees the live name "app.csv" before compression starts; if "app.csv" is
             // missing, File.Move throws and the error goes to DumpDiag.
-            File.Move(thisfile, newfile);
+            if (File.Exists(newfile))
+            {
+                // A copy left by a failed compression goes into this archive too.
+                File.AppendAllText(newfile, File.ReadAllText(thisfile));
+                File.Delete(thisfile);
+            }
+            else
+            {
+                File.Move(thisfile, newfile);
+            }
 
+            compressFailed = false;
             CompressFile(newfile, CreateGzFileName(fileName, 1));
 
             // The uncompressed copy is removed after archive 1 has been written.
-            if (File.Exists(newfile))
+            if (!compressFailed && File.Exists(newfile))
             {
                 File.Delete(newfile);
             }
@@ -99,8 +110,9 @@ internal static class LogBackup
             bool loop = true;
             byte[] buffer = new byte[2048];
 
-            Stream stream = new FileStream(fileName, FileMode.Open);
-            Stream gzip = new GZipStream(new FileStream(compressedFileName, FileMode.OpenOrCreate), CompressionMode.Compress);
+            using (Stream stream = new FileStream(fileName, FileMode.Open))
+            using (Stream gzip = new GZipStream(new FileStream(compressedFileName, FileMode.OpenOrCreate), CompressionMode.Compress))
+            {
 
             while (loop)
             {
@@ -114,9 +126,11 @@ internal static class LogBackup
 
             stream.Close();
             gzip.Close();
+            }
         }
         catch (Exception ex)
         {
+            compressFailed = true;
             LogUtils.DumpDiag("LogBackup::CompressFile" + ":" + ex.Message);
         }
     }
