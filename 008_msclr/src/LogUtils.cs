@@ -139,7 +139,7 @@ public class LogUtils
 		StreamWriter file = null;
 		try
 		{
-			file = new StreamWriter(m_logErrorFileName);
+			file = new StreamWriter(m_logErrorFileName, true);
 			file.WriteLine(message);
 			file.Flush();
 			file.Close();
@@ -201,25 +201,25 @@ public class LogUtils
 				{
 					string param = line;
 					param = line.Replace("LogLevel=", "");
-					m_logLevel = int.Parse(param);
+					m_logLevel = ParseSetting(param, m_logLevel);
 				}
 				if (line.Contains("CompactMode="))
 				{
 					string param = line;
 					param = line.Replace("CompactMode=", "");
-					m_compactMode = int.Parse(param);
+					m_compactMode = ParseSetting(param, m_compactMode);
 				}
 				if (line.Contains("SessionLog="))
 				{
 					string param = line;
 					param = line.Replace("SessionLog=", "");
-					m_sessionLog = int.Parse(param);
+					m_sessionLog = ParseSetting(param, m_sessionLog);
 				}
 				if (line.Contains("SessionLogLvl="))
 				{
 					string param = line;
 					param = line.Replace("SessionLogLvl=", "");
-					m_sessionLogLevel = int.Parse(param);
+					m_sessionLogLevel = ParseSetting(param, m_sessionLogLevel);
 				}
 			}
 			file.Close();
@@ -228,7 +228,25 @@ public class LogUtils
 		{
 			DumpDiag("LogUtils::ReadAndParseIniFile" + ":" + e.Message);
 		}
+		finally
+		{
+			if (file != null)
+			{
+				file.Close();
+			}
+		}
 		return;
+	}
+
+	private static int ParseSetting(string param, int current)
+	{
+		int value;
+		if (int.TryParse(param, out value))
+		{
+			return value;
+		}
+		DumpDiag("LogUtils::ReadAndParseIniFile" + ":" + param);
+		return current;
 	}
 
 	public const int kMaxBackupFileDepth = 10;
