@@ -227,6 +227,8 @@ namespace FtpClient
 
                 byte[] buffer = new byte[1000];
                 string listStr = "";
+                Decoder decoder = Encoding.UTF8.GetDecoder();
+                char[] chars = new char[Encoding.UTF8.GetMaxCharCount(1000)];
                 int read;
                 do
                 {
@@ -234,7 +236,8 @@ namespace FtpClient
                     read = stream.EndRead(asyncResult);
                     if (read > 0)
                     {
-                        listStr += Encoding.UTF8.GetString(buffer, 0, read);
+                        int charCount = decoder.GetChars(buffer, 0, read, chars, 0);
+                        listStr += new string(chars, 0, charCount);
                     }
                 }
                 while (read > 0);
@@ -310,7 +313,7 @@ namespace FtpClient
                     string parentDir = (0 == i ? "/" : dirName.Substring(0, i));
                     string parentLink = string.Format("&nbsp;&nbsp;&nbsp;<A HREF=\"{0}\">Parent directory</A>",
                                                 HttpUtility.HtmlAttributeEncode(parentDir));
-                    listFormatted.AppendFormat(string.Format("\r\n{0}\r\n\r\n", parentLink));
+                    listFormatted.Append(string.Format("\r\n{0}\r\n\r\n", parentLink));
                 }
 
                 foreach (string line in list)
