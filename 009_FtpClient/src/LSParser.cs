@@ -66,7 +66,7 @@ namespace FtpClient
                 data.Date = DateTime.ParseExact(parts[0], "MM-dd-yy", CultureInfo.InvariantCulture).ToString("MMM dd yyyy");
                 data.Time = DateTime.Parse(parts[1]).ToString("HH:mm");
                 //rest is file name
-                data.Name = GetNameFromParts(parts, 3);
+                data.Name = GetNameFromLine(lsLine, parts, 3);
                 ExtractTypeAndEsc(ref data);
                 return data;
             }
@@ -116,7 +116,7 @@ namespace FtpClient
                 }
 
                 //rest is file name
-                data.Name = GetNameFromParts(parts, 8 + nPos);
+                data.Name = GetNameFromLine(lsLine, parts, 8 + nPos);
                 ExtractTypeAndEsc(ref data);
                 return data;
             }
@@ -155,6 +155,17 @@ namespace FtpClient
             }
 
             return name;
+        }
+
+        private static string GetNameFromLine(string lsLine, string[] parts, int namePos)
+        {
+            int pos = 0;
+            for (int i = 0; i < namePos; i++)
+            {
+                pos = lsLine.IndexOf(parts[i], pos, StringComparison.Ordinal) + parts[i].Length;
+            }
+
+            return lsLine.Substring(lsLine.IndexOf(parts[namePos], pos, StringComparison.Ordinal));
         }
 
         private static LineType GetLineType(string lsLine)
