@@ -32,6 +32,7 @@ namespace CheckProxySettings
                 IPAddress.TryParse(ProxyName, out targetIp);
             }
             
+            Socket socket = null;
             try
             {
                 if (targetIp == null)
@@ -54,11 +55,12 @@ namespace CheckProxySettings
 
                 LogInfo("Ip for machine {0} is {1}", ProxyName, targetIp.ToString());
                 
-                Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 IPEndPoint remote_LocalIp = new IPEndPoint(IPAddress.Parse("0.0.0.0"), 0);
                 socket.Bind(remote_LocalIp);
                 IPEndPoint socket_remote = new IPEndPoint(targetIp, ProxyPort);
                 socket.Connect(socket_remote);
+                socket.ReceiveTimeout = 5000;
                 socket.LingerState = new LingerOption(false, 0);
                 socket.NoDelay = false;
                 
@@ -94,6 +96,10 @@ namespace CheckProxySettings
             catch (Exception ex)
             {
                 LogInfo("Unexpected ERROR checking chained proxy: {0}", ex.Message);
+                if (socket != null)
+                {
+                    socket.Close();
+                }
                 return false;
             }
 
@@ -136,7 +142,7 @@ namespace CheckProxySettings
                     case 0:
                         continue;
                     case 255:
-                        continue;
+                        return wpadUrl;
                 }
 
                 if (counter + 1 >= response.Length)
@@ -191,10 +197,12 @@ namespace CheckProxySettings
         protected static bool IsWPADInfoLocalHost(string wpadInfo)
         {
             IPAddress[] ips = Dns.GetHostAddresses(Dns.GetHostName());
+            Uri wpadUri;
+            string wpadHost = Uri.TryCreate(wpadInfo.Trim('\0', ' '), UriKind.Absolute, out wpadUri) ? wpadUri.DnsSafeHost : wpadInfo;
 
             foreach (IPAddress ip in ips)
             {
-                if (wpadInfo.Contains(ip.ToString()))
+                if (string.Equals(wpadHost, ip.ToString(), StringComparison.OrdinalIgnoreCase))
                 {
                     return true;
                 }
@@ -230,13 +238,14 @@ namespace CheckProxySettings
             }
 
             result.Append("Remote hosts having WPAD settings on DHCP (option 252):\n");
+            Socket server = null;
             try
             {
                 IPEndPoint ep_sender = new IPEndPoint(IPAddress.Parse("0.0.0.0"), DhcpClientPort);
                 IPEndPoint ep_receiver = DhcpServerEndPoint;
 
                 byte[] receivedData;
-                byte[] _sendingPacket = new byte[246];
+                byte[] _sendingPacket = new byte[247];
                 for (int i = 0; i < _sendingPacket.Length; i++)
                 {
                     _sendingPacket[i] = 0;
@@ -293,9 +302,10 @@ namespace CheckProxySettings
                 _sendingPacket[243] = 55;
                 _sendingPacket[244] = 0x01;
                 _sendingPacket[245] = 0xfc;
+                _sendingPacket[246] = 255;
 
                 ep_sender = new IPEndPoint(IPAddress.Parse("0.0.0.0"), DhcpClientPort);
-                Socket server = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                server = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 server.Bind(ep_sender);
                 server.EnableBroadcast = true;
                 server.DontFragment = true;
@@ -312,8 +322,9 @@ namespace CheckProxySettings
                     IAsyncResult asyncResult = server.BeginReceiveFrom(responseArray, 0, 4096, SocketFlags.None, ref remoteEP, null, null);
                     if (asyncResult.AsyncWaitHandle.WaitOne(5000, true))
                     {
-                        server.EndReceiveFrom(asyncResult, ref remoteEP);
-                        whpadURL = GetWPADURLFromDHCPOffer(responseArray);
+                        receivedData = new byte[server.EndReceiveFrom(asyncResult, ref remoteEP)];
+                        Array.Copy(responseArray, receivedData, receivedData.Length);
+                        whpadURL = GetWPADURLFromDHCPOffer(receivedData);
                         if (!string.IsNullOrEmpty(whpadURL) && 
                             !IsHostLocal(((IPEndPoint)remoteEP).Address) && 
                             !IsWPADInfoLocalHost(whpadURL))
@@ -331,6 +342,10 @@ namespace CheckProxySettings
             }
             catch (Exception ex)
             {
+                if (server != null)
+                {
+                    server.Close();
+                }
                 return ex.Message;
             }
             
