@@ -92,6 +92,7 @@ namespace WebMon.Upgrade.ConvertV2016ToV2016SR1
             catch (System.Exception e)
             {
                 Logger.Write("Settings conversion failed: {0}", e.Message);
+                throw;
             }
         }
 
