@@ -42,7 +42,10 @@ namespace WebMon.Core
                         remoteChannel = new IpcChannel(channelProps, null, null);
                         ChannelServices.RegisterChannel(remoteChannel, false);
 
-                        RemotingConfiguration.RegisterActivatedServiceType(typeof(ChainedNegotiateAuthenticatorWrapper));
+                        if (!RemotingConfiguration.IsActivationAllowed(typeof(ChainedNegotiateAuthenticatorWrapper)))
+                        {
+                            RemotingConfiguration.RegisterActivatedServiceType(typeof(ChainedNegotiateAuthenticatorWrapper));
+                        }
                     }
                 }
                 catch (Exception ex)
@@ -62,6 +65,7 @@ namespace WebMon.Core
                     if (remoteChannel != null)
                     {
                         ChannelServices.UnregisterChannel(remoteChannel);
+                        remoteChannel = null;
                     }
                 }
                 catch (Exception ex)

@@ -49,5 +49,28 @@ namespace WebMon.Tests.Core
                 Assert.DoesNotContain(ChannelServices.RegisteredChannels, c => c is IpcChannel);
             }
         }
+
+        [Fact]
+        public void ServiceStartAfterStop_PublishesWrapperAgain()
+        {
+            using (var host = new AgentListenerHost())
+            {
+                var module = host.Container.GetExportedValues<IServiceModule>().OfType<ChainedNegotiateAuthenticatorModule>().Single();
+                module.Start();
+                module.Stop();
+                module.Start();
+                var domain = AppDomain.CreateDomain("ipc-client", null, AppDomain.CurrentDomain.SetupInformation);
+                try
+                {
+                    var client = (IpcClient)domain.CreateInstanceAndUnwrap(typeof(IpcClient).Assembly.FullName, typeof(IpcClient).FullName);
+                    Assert.Equal("True " + typeof(ChainedNegotiateAuthenticatorWrapper).FullName, client.ActivateAndCall());
+                }
+                finally
+                {
+                    module.Stop();
+                    AppDomain.Unload(domain);
+                }
+            }
+        }
     }
 }
