@@ -219,7 +219,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
                 FileInfo file = new FileInfo(databaseFile);
 
                 //Copy Configuration Db to the newly created folder
-                File.Copy(file.FullName, Path.Combine(interfaceBackupFolderPath, file.Name));
+                File.Copy(file.FullName, Path.Combine(interfaceBackupFolderPath, file.Name), true);
 
                 Logger.Write("Backup successfully completed for Configuration Db file");
             }
@@ -234,7 +234,7 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
         {
             foreach (FileInfo file in files)
             {
-                File.Copy(file.FullName, Path.Combine(destinationFolderPath, file.Name));
+                File.Copy(file.FullName, Path.Combine(destinationFolderPath, file.Name), true);
             }
         }
 
