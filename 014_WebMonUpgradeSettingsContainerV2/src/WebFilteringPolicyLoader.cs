@@ -168,7 +168,9 @@ namespace WebMon.Upgrade.SettingsContainerV2013SR1
                 var categories = new List<Category>();
                 foreach (var category in policy.Categories)
                 {
-                    var cat = classifier.GetCategoryByName(category);
+                    var cat = classifier.GetCategoryByName(category == Constants.AnyCategoryNameInDb ? Constants.AnyCategoryNameInXML : category);
+                    if (cat == null)
+                        continue;
                     categories.Add(new Category() { 
                         ID = cat.ID, 
                         Name = cat.Name,

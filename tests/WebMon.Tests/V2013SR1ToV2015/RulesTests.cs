@@ -129,6 +129,19 @@ namespace WebMon.Tests.V2013SR1ToV2015
             }
         }
 
+        [Fact]
+        public void OverrideRuleWithTheAnyCategoryKeepsTheFilteringPolicy()
+        {
+            using (var folder = new InstallFolder2013())
+            {
+                folder.Insert("tb_WebFilteringPoliciesCategories", "parent_id, category, action, priority", "11111111-0000-0000-0000-000000000001", "any AND Gambling", 2, 2);
+                V2013.SettingsContainer old; SettingsOptions loaded;
+                var converted = Convert(folder, out old, out loaded);
+
+                Assert.Contains(converted.Data.Policies, r => r.RuleInfo.Name == "Filtering - block");
+            }
+        }
+
         [Theory]
         [InlineData(10 * 1024 * 1024, -1, "MB", 10)]
         [InlineData(-1, 120, "Hours", 2)]
