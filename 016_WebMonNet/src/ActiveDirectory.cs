@@ -81,7 +81,11 @@ namespace WebMon.Net
 
 			try 
 			{
-				IEnumerable<Principal> localDomainResults = SearchGroupsInSingleDomainNoThrow(nameFilter, Domain.GetComputerDomain().Name);
+				IEnumerable<Principal> localDomainResults;
+				using (Domain computerDomain = Domain.GetComputerDomain())
+				{
+					localDomainResults = SearchGroupsInSingleDomainNoThrow(nameFilter, computerDomain.Name);
+				}
 				if (localDomainResults != null) {
 					results = results.Union(localDomainResults, new PrincipalComparer());
 				}
@@ -298,13 +302,23 @@ namespace WebMon.Net
 
 		protected void SearchUsersInGroup(GroupPrincipal groupPrincipal, List<Principal> users)
 		{
+			SearchUsersInGroup(groupPrincipal, users, new HashSet<string>());
+		}
+
+		private void SearchUsersInGroup(GroupPrincipal groupPrincipal, List<Principal> users, HashSet<string> visitedGroups)
+		{
 			if (groupPrincipal == null || users == null)
 			{
 				return;
 			}
 			try
 			{
-				foreach (Principal member in groupPrincipal.GetMembers())
+				if (!visitedGroups.Add(groupPrincipal.Sid.ToString()))
+				{
+					return;
+				}
+				using (PrincipalSearchResult<Principal> members = groupPrincipal.GetMembers())
+				foreach (Principal member in members)
 				{
 					if (member is UserPrincipal)
 					{
@@ -316,7 +330,7 @@ namespace WebMon.Net
 					}
 					else if (member is GroupPrincipal)
 					{
-						SearchUsersInGroup(member as GroupPrincipal, users);
+						SearchUsersInGroup(member as GroupPrincipal, users, visitedGroups);
 					}
 				}
 			}
