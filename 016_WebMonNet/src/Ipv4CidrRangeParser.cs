@@ -49,7 +49,7 @@ namespace WebMon.Net
 
         private static int SetSignificantBits(byte bitsCount)
         {
-            return ~(int)(uint.MaxValue >> bitsCount);
+            return bitsCount >= 32 ? -1 : ~(int)(uint.MaxValue >> bitsCount);
         }
 
         private static uint ConvertAddressToUInt(IPAddress address)

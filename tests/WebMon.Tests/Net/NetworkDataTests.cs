@@ -32,6 +32,7 @@ namespace WebMon.Tests.Net
         [InlineData("10.0.0.1-20", "10.0.0.1", "10.0.0.20")]
         [InlineData("192.168.1.77/24", "192.168.1.0", "192.168.1.255")]
         [InlineData("10.1.*", "10.1.0.0", "10.1.255.255")]
+        [InlineData("10.0.0.5/32", "10.0.0.5", "10.0.0.5")]
         public void ParseIpv4MultiFormat_GivesTheRangeOfEachForm(string text, string start, string end)
         {
             Assert.True(Network.ValidateIpv4MultiFormat(text));
