@@ -35,9 +35,10 @@ namespace WebMonDataImporterTool
 
         public void Start(Settings settings)
         {
+            DataImporterServiceClient service = null;
             try
             {
-                var service = new DataImporterServiceClient();
+                service = new DataImporterServiceClient();
                 service.Open();
 
                 // Embedded databases always use Firebird authentication; this overwrites the
@@ -76,6 +77,10 @@ namespace WebMonDataImporterTool
             }
             catch (Exception exception)
             {
+                if (service != null)
+                {
+                    service.Abort();
+                }
                 Log.Trace.TraceEvent(TraceEventType.Error, (int)Log.Event.Issue, "Failed to start data importer job: {0}", exception);
                 throw;
             }
@@ -101,9 +106,10 @@ namespace WebMonDataImporterTool
 
         public void Stop()
         {
+            DataImporterServiceClient service = null;
             try
             {
-                var service = new DataImporterServiceClient();
+                service = new DataImporterServiceClient();
                 service.Open();
                 service.StopJob(jobId);
                 service.Close();
@@ -113,6 +119,10 @@ namespace WebMonDataImporterTool
             }
             catch (Exception exception)
             {
+                if (service != null)
+                {
+                    service.Abort();
+                }
                 Log.Trace.TraceEvent(TraceEventType.Warning, (int)Log.Event.Issue, "Failed to start data importer job: {0}", exception);
                 throw;
             }
@@ -125,10 +135,11 @@ namespace WebMonDataImporterTool
         public DataImporterProgress GetProgress()
         {
             DataImporterProgress progress  = null;
+            DataImporterServiceClient service = null;
 
             try
             {
-                var service = new DataImporterServiceClient();
+                service = new DataImporterServiceClient();
                 service.Open();
                 progress = service.GetJobProgress(jobId);
 
@@ -136,6 +147,10 @@ namespace WebMonDataImporterTool
             }
             catch (Exception exception)
             {
+                if (service != null)
+                {
+                    service.Abort();
+                }
                 Log.Trace.TraceEvent(TraceEventType.Warning, (int)Log.Event.Issue, "Failed to start data importer job: {0}", exception);
            }
             return progress;
