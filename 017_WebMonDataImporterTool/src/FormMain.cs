@@ -138,6 +138,8 @@ namespace WebMonDataImporterTool
         /// </summary>
         private void wizardPageWelcome_CloseFromNext(object sender, PageEventArgs e)
         {
+            // The later pages read the version from the radio buttons.
+            SetCheckedVersion(settings.ImporterType.GetValueOrDefault());
             if (settings.ImporterType == null)
             {
                 e.Page = wizardPageSelectVersion;

@@ -71,8 +71,8 @@ namespace WebMon.Tests.DataImporter
             WaitFor(() => wizard.Page == "wizardPageProgress");
             WaitFor(() => wizard.Progress > 0);
             WaitFor(() => wizard.Page == "wizardPageFinish");
-            // Version 11 stays checked from the designer when the version page is skipped.
-            Assert.Equal(wizard.Resource("ImportCompletedOkTitle"), wizard.FinishTitle);
+            // The stored version 10 is checked when the version page is skipped.
+            Assert.Equal(wizard.Resource("UpgradeCompletedOkTitle"), wizard.FinishTitle);
             Assert.Equal(AuthentificationType.FirebirdAuthentification, wizard.Authentication);
         }
 
