@@ -41,8 +41,10 @@ namespace LANDETRO.WebMonitor.UI.SplashScreen
                         {
                             var request = (HttpWebRequest)WebRequest.Create($"{MainWindow.webUIAddress}WebSiteStatus");
                             request.UserAgent = MainWindow.userAgent;
-                            var response = request.GetResponse();
-                            isConnected = true;
+                            using (var response = request.GetResponse())
+                            {
+                                isConnected = true;
+                            }
                         }
                         catch (WebException ex)
                         {
@@ -51,6 +53,7 @@ namespace LANDETRO.WebMonitor.UI.SplashScreen
                                 isConnected = true;
                                 isRedirected = true;
                             }
+                            ex.Response?.Dispose();
                         }
                         catch (Exception)
                         {
