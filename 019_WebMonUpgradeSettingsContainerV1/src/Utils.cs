@@ -215,6 +215,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
       proxyConfiguration.ChainedProxyEncryptedPassword = sourceData.ProxySettingsData.ChainedProxyData.Password;
 
       proxyConfiguration.NetworkConfiguration = sourceData.ProxySettingsData.NetworkConfiguration;
+      proxyConfiguration.AuthenticationCacheInactiveUsersRemovalSec = sourceData.ProxySettingsData.AuthenticationCacheInactiveUsersRemovalSec;
 
       // transparent proxy settings
       if (sourceData.TransparentProxySettingsData != null)
@@ -229,7 +230,6 @@ namespace WebMon.Upgrade.SettingsContainerV11
                                                                  : sourceData.TransparentProxySettingsData.TransparentProxyExceptedClientIPs.ToList();
         proxyConfiguration.TransparentProxyPort = sourceData.TransparentProxySettingsData.TransparentProxyPort;
         proxyConfiguration.InheritGeneralProxyAuthSettings = sourceData.TransparentProxySettingsData.InheritGeneralProxyAuthSettings;
-        proxyConfiguration.AuthenticationCacheInactiveUsersRemovalSec = sourceData.ProxySettingsData.AuthenticationCacheInactiveUsersRemovalSec;
       }
     }
 
