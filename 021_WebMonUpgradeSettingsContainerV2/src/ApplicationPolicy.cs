@@ -42,10 +42,12 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 if (result)
                 {
-                    result = this.TargetApplications.Count() == ap.TargetApplications.Count();
+                    result = (this.TargetApplications == null || ap.TargetApplications == null)
+                        ? this.TargetApplications == ap.TargetApplications
+                        : this.TargetApplications.Count() == ap.TargetApplications.Count();
                 }
 
-                if (result)
+                if (result && this.TargetApplications != null)
                 {
                     for (int i = 0; i < this.TargetApplications.Count() && result != false; i++)
                     {
