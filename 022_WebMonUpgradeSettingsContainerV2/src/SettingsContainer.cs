@@ -828,7 +828,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015
         {
             foreach (var file in files)
             {
-                File.Copy(file.FullName, Path.Combine(destinationFolderPath, file.Name));
+                File.Copy(file.FullName, Path.Combine(destinationFolderPath, file.Name), true);
             }
         }
 

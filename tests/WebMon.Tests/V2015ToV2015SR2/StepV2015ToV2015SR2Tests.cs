@@ -130,5 +130,20 @@ namespace WebMon.Tests.V2015ToV2015SR2
             Assert.Equal(SettingsOptions.AllSettings, fromFile.LoadFromContainerFile(file));
             AssertConverted(fromFile.Data);
         }
+
+        [Fact]
+        public void LoadBacksUpOverWhatAFailedBackupLeftBehind()
+        {
+            var folder = NewFolder();
+            var left = Path.Combine(folder, "Data", "WebMon2015SettingsBackup", "Data");
+            Directory.CreateDirectory(left);
+            Directory.CreateDirectory(Path.Combine(folder, "Data", "Alerting"));
+            File.WriteAllText(Path.Combine(left, "Notes.xml"), "<old/>");
+            File.WriteAllText(Path.Combine(folder, "Data", "Notes.xml"), "<new/>");
+
+            new Old.SettingsContainer().LoadFromPath(folder);
+
+            Assert.True(File.Exists(Path.Combine(folder, "Data", "WebMon2015SettingsBackup.zip")));
+        }
     }
 }
