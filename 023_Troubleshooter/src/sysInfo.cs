@@ -36,9 +36,11 @@ namespace Troubleshooter
 
         public XmlDocument readXmlFile(string filename)
         {
-            XmlReader reader = XmlReader.Create(filename);
             XmlDocument xdocument = new XmlDocument();
-            xdocument.Load(reader);
+            using (XmlReader reader = XmlReader.Create(filename))
+            {
+                xdocument.Load(reader);
+            }
             return xdocument;
         }
 
@@ -124,14 +126,20 @@ namespace Troubleshooter
                         }
                         wmixmlResult += "</value>";
                       }
+                      catch (ThreadAbortException)
+                      {
+                      }
                       catch (Exception resex)
                       {
-                        wmixmlResult += "<propvalue>" + resex.ToString() + "</propvalue></value>";
+                        wmixmlResult += "<propvalue>" + resex.ToString() + "</propvalue></property></value>";
                       }
                     }
                     wmixmlResult += "</values>";
                     wmixmlResult += "</item>";
                     nextReady(ref wmitxb);
+                }
+                catch (ThreadAbortException)
+                {
                 }
                 catch (Exception)
                 {
@@ -157,7 +165,10 @@ namespace Troubleshooter
             {
                 for (i = 0; i < keyNames.Length; i++)
                 {
-                    result += getKeyListing(rk.OpenSubKey(keyNames[i]));
+                    using (RegistryKey subKey = rk.OpenSubKey(keyNames[i]))
+                    {
+                        result += getKeyListing(subKey);
+                    }
                 }
             }
             String[] valueNames = rk.GetValueNames();
@@ -181,6 +192,12 @@ namespace Troubleshooter
         {
             try
             {
+                if (txb.InvokeRequired)
+                {
+                    System.Windows.Forms.TextBox target = txb;
+                    txb.BeginInvoke((MethodInvoker)delegate { nextReady(ref target); });
+                    return;
+                }
                 int batchSize = txb.Text.IndexOf(";");
                 txb.Text = txb.Text.Remove(batchSize, 1);
                 txb.Text = txb.Text.Insert(batchSize, " (Ready)");
@@ -218,7 +235,7 @@ namespace Troubleshooter
             XmlDocument xdocument = readXmlFile("siconfig.xml");
 
             //Collect Installed Windows Update information
-            string xmlResult = "<?xml version=\"1.0\" encoding=\"ISO8859-1\" ?> <systemInfo> <windowsUpdates>";
+            string xmlResult = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?> <systemInfo> <windowsUpdates>";
             foreach (XmlNode subelement in xdocument.SelectNodes("//systemInfo//windowsUpdates//item"))
             {
                 nextReady(ref txb);
@@ -230,17 +247,17 @@ namespace Troubleshooter
                 {
                     try
                     {
-                        RegistryKey rk = Registry.LocalMachine.OpenSubKey(key);
+                        using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(key))
                         if (rk != null)
                         {
                             String[] subKeyNames = rk.GetSubKeyNames();
                             for (int i = 0; i < subKeyNames.Length; i++)
                             {
-                                RegistryKey rk2 = rk.OpenSubKey(subKeyNames[i]);
+                                using (RegistryKey rk2 = rk.OpenSubKey(subKeyNames[i]))
                                 if (rk2 != null)
                                 {
-                                    String updName = rk2.GetValue("Description").ToString();
-                                    String updValue = rk2.GetValue("InstalledDate").ToString();
+                                    String updName = rk2.GetValue("Description", "").ToString();
+                                    String updValue = rk2.GetValue("InstalledDate", "").ToString();
                                     xmlResult += "<item>";
                                     xmlResult += "<description>" + updName + "</description>";
                                     xmlResult += "<installedDate>" + updValue + "</installedDate>";
@@ -274,7 +291,7 @@ namespace Troubleshooter
                 {
                     try
                     {
-                        RegistryKey rk = Registry.LocalMachine.OpenSubKey(key);
+                        using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(key))
                         if (rk != null)
                         {
                             string value = rk.GetValue(ifValue).ToString();
@@ -316,30 +333,40 @@ namespace Troubleshooter
                         xmlResult += "<displayName>" + displayName + "</displayName>";
                         if (fkey == "HKEY_LOCAL_MACHINE")
                         {
-                            RegistryKey rk = Registry.LocalMachine.OpenSubKey(key);
-                            xmlResult += getKeyListing(rk);
+                            using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(key))
+                            {
+                                xmlResult += getKeyListing(rk);
+                            }
                         }
                         if (fkey == "HKEY_CLASSES_ROOT")
                         {
-                            RegistryKey rk = Registry.ClassesRoot.OpenSubKey(key);
-                            xmlResult += getKeyListing(rk);
+                            using (RegistryKey rk = Registry.ClassesRoot.OpenSubKey(key))
+                            {
+                                xmlResult += getKeyListing(rk);
+                            }
                         }
 
                         if (fkey == "HKEY_CURRENT_USER")
                         {
-                            RegistryKey rk = Registry.CurrentUser.OpenSubKey(key);
-                            xmlResult += getKeyListing(rk);
+                            using (RegistryKey rk = Registry.CurrentUser.OpenSubKey(key))
+                            {
+                                xmlResult += getKeyListing(rk);
+                            }
                         }
                         if (fkey == "HKEY_USERS")
                         {
-                            RegistryKey rk = Registry.Users.OpenSubKey(key);
-                            xmlResult += getKeyListing(rk);
+                            using (RegistryKey rk = Registry.Users.OpenSubKey(key))
+                            {
+                                xmlResult += getKeyListing(rk);
+                            }
                         }
 
                         if (fkey == "HKEY_CURRENT_CONFIG")
                         {
-                            RegistryKey rk = Registry.CurrentConfig.OpenSubKey(key);
-                            xmlResult += getKeyListing(rk);
+                            using (RegistryKey rk = Registry.CurrentConfig.OpenSubKey(key))
+                            {
+                                xmlResult += getKeyListing(rk);
+                            }
                         }
                         xmlResult += "</item>";
                     }
@@ -474,7 +501,7 @@ namespace Troubleshooter
                         result = "The Cacls command could not gather the ACL information.";
                     }
 
-                    if (result.Trim() == "The Cacls command can be run only on disk drives that use the NTFS file system.")
+                    if (result.Trim() == "the cacls command can be run only on disk drives that use the ntfs file system.")
                     {
                         outputStr = "<subItem>ACLS cannot be retrieved from a non NTFS drive.</subItem>";
                     }
@@ -574,10 +601,9 @@ namespace Troubleshooter
                         xmlResult += "<values>";
                         ManagementScope scope = new ManagementScope();
                         ObjectQuery oquery = new ObjectQuery(query);
-                        ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, oquery);
-                        ManagementObjectCollection results = searcher.Get();
                         int resultCount = 0;
-
+                        using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, oquery))
+                        using (ManagementObjectCollection results = searcher.Get())
                         foreach (ManagementObject r in results)
                         {
                             try
