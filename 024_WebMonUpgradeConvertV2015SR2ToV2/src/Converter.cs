@@ -53,6 +53,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
             catch (Exception e)
             {
                 Logger.Write("Settings conversion failed: {0}", e.Message);
+                throw;
             }
         }
 
