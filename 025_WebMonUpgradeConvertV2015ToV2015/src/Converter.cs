@@ -56,6 +56,7 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
             catch (Exception ex)
             {
                 Logger.Write("Settings conversion failed: {0}", ex.Message);
+                throw;
             }
         }
 
