@@ -22,11 +22,13 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 ApplicationPolicy xPolicy = (ApplicationPolicy)other;
                 equal = ID.Equals(xPolicy.ID)
                   && Action == xPolicy.Action
-                  && Name.Equals(xPolicy.Name)
+                  && object.Equals(Name, xPolicy.Name)
                   && IsActive == xPolicy.IsActive;
                 if (equal)
-                    equal = System.Linq.Enumerable.Count<Application>(TargetApplications) == System.Linq.Enumerable.Count<Application>(xPolicy.TargetApplications);
-                if (equal)
+                    equal = (TargetApplications == null || xPolicy.TargetApplications == null)
+                        ? TargetApplications == xPolicy.TargetApplications
+                        : System.Linq.Enumerable.Count<Application>(TargetApplications) == System.Linq.Enumerable.Count<Application>(xPolicy.TargetApplications);
+                if (equal && TargetApplications != null)
                 {
                     for (int i = 0; i < System.Linq.Enumerable.Count<Application>(TargetApplications) && equal != false; i++)
                     {
@@ -46,7 +48,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 hash = (hash * 16777619) ^ (!object.ReferenceEquals(null, Action) ? Action.GetHashCode() : 0);
                 hash = (hash * 16777619) ^ (!object.ReferenceEquals(null, Name) ? Name.GetHashCode() : 0);
                 hash = (hash * 16777619) ^ (!object.ReferenceEquals(null, IsActive) ? IsActive.GetHashCode() : 0);
-                foreach (var app in TargetApplications)
+                foreach (var app in TargetApplications ?? Enumerable.Empty<Application>())
                 {
                     hash = (hash * 16777619) ^ (!object.ReferenceEquals(null, app) ? app.GetHashCode() : 0);
                 }
