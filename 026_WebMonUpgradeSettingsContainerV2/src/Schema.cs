@@ -665,7 +665,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         public override string ToString()
         {
             StringBuilder info = new StringBuilder();
-            info.AppendFormat("Names: {0}, ", string.Join(", ", Names));
+            info.AppendFormat("Names: {0}, ", Names != null ? string.Join(", ", Names) : "null");
             info.AppendFormat("Description: {0}, ", Description);
             return info.ToString();
         }
