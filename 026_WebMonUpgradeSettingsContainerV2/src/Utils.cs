@@ -148,7 +148,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
             {
                 proxyConfiguration.IsTransparentProxyActive = sourceData.TransparentProxySettingsData.Enabled;
                 proxyConfiguration.TransparentAuthenticationExceptedIPs = sourceData.TransparentProxySettingsData.AuthenticationExceptedIPs == null ? new List<string>() : sourceData.TransparentProxySettingsData.AuthenticationExceptedIPs.ToList();
-                proxyConfiguration.TransparentAuthenticationType = GetAuthenticationType(sourceData.TransparentProxySettingsData.AuthenticationType);
+                proxyConfiguration.TransparentAuthenticationType = sourceData.TransparentProxySettingsData.AuthenticationEnabled ? GetAuthenticationType(sourceData.TransparentProxySettingsData.AuthenticationType) : "None";
                 proxyConfiguration.TransparentProxyExceptedClientIPs = sourceData.TransparentProxySettingsData.TransparentProxyExceptedClientIPs == null ? new List<string>() : sourceData.TransparentProxySettingsData.TransparentProxyExceptedClientIPs.ToList();
                 proxyConfiguration.TransparentProxyPort = sourceData.TransparentProxySettingsData.TransparentProxyPort;
                 proxyConfiguration.InheritGeneralProxyAuthSettings = sourceData.TransparentProxySettingsData.InheritGeneralProxyAuthSettings;
