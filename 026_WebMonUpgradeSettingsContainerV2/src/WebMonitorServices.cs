@@ -123,6 +123,12 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
             this.faultyEngine = faultyEngine;
         }
 
+        protected ExtensionControllerException(SerializationInfo info, StreamingContext context) :
+            base(info, context)
+        {
+            this.faultyEngine = (EngineType)info.GetValue("FaultyEngine", typeof(EngineType));
+        }
+
         [SecurityPermission(SecurityAction.Demand, SerializationFormatter = true)]
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
@@ -130,6 +136,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 throw new ArgumentNullException("info");
 
             base.GetObjectData(info, context);
+            info.AddValue("FaultyEngine", faultyEngine, typeof(EngineType));
         }
     }
 }
