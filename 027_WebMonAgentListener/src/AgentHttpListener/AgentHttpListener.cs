@@ -117,6 +117,10 @@ namespace WebMon.AgentListener.AgentHttpListener
             {
                 Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Information, 0, "Failed to process an incoming agent request. Possible cause: service is stopping.");
             }
+            catch (Exception ex)
+            {
+                Log.Trace.TraceEvent(System.Diagnostics.TraceEventType.Error, 0, "Failed to process an incoming agent request: " + ex);
+            }
         }
     }
 }
