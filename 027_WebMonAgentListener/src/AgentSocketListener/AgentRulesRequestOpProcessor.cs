@@ -103,7 +103,7 @@ namespace WebMon.AgentListener.AgentSocketListener
                     // Only warn elements found at root/rule/actions are matched. Each is replaced
                     // by an empty allow element, so attributes or children of the warn element are
                     // not carried over.
-                    IEnumerable<XElement> elements = xdoc.Root.Elements("rule").Elements("actions").Elements("warn");
+                    IEnumerable<XElement> elements = xdoc.Root.Elements("rule").Elements("actions").Elements("warn").ToList();
                     foreach (XElement warnActionelement in elements)
                     {
                         warnActionelement.ReplaceWith(new XElement("allow"));

@@ -138,6 +138,17 @@ namespace WebMon.Tests.AgentListener
         }
 
         [Fact]
+        public void Tcp_RulesRequest_FromVersion0Agent_GetsEveryWarnOfARuleAsAllow()
+        {
+            using (var host = new AgentListenerHost(rulesXml: "<rules><rule><Version>5</Version><actions><warn/><warn/></actions></rule></rules>"))
+            {
+                var reply = Run(host, () => Send(host.Port, 0, Proto(new AgentResourceRequestMessage2013 { AgentID = "old", ResourceVersion = 1, AgentVersion = 0 })));
+
+                Assert.DoesNotContain("warn", Encoding.UTF8.GetString(FromProto<AgentRulesResponseMessage>(reply.Item2).RulesFileContent));
+            }
+        }
+
+        [Fact]
         public void Tcp_WebRequestsLog_IsWrittenAsCsv()
         {
             using (var host = new AgentListenerHost())
