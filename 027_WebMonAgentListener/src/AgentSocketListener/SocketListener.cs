@@ -192,7 +192,17 @@ namespace WebMon.AgentListener.AgentSocketListener
                 // Blocks the calling thread while MaxClientConnections connections are open, so a
                 // pooled args object is free whenever the accept below completes.
                 theMaxConnectionsEnforcer.WaitOne();
-                bool willRaiseEvent = listenSocket.AcceptAsync(acceptEventArg);
+                bool willRaiseEvent;
+                try
+                {
+                    willRaiseEvent = listenSocket.AcceptAsync(acceptEventArg);
+                }
+                catch (SocketException)
+                {
+                    // The accept was never posted, so the slot taken above is given back.
+                    theMaxConnectionsEnforcer.Release();
+                    throw;
+                }
                 // A false return means the accept finished synchronously, so no Completed event
                 // fires and the result is handled here.
                 if (!willRaiseEvent)
