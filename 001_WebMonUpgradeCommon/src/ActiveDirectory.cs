@@ -98,7 +98,9 @@ namespace WebMon.Upgrade.Common
 
             try
             {
-                IEnumerable<Principal> tmpResult = SearchGroupsInSingleDomainNoThrow(nameFilter, Domain.GetComputerDomain().Name);
+                IEnumerable<Principal> tmpResult;
+                using (Domain domain = Domain.GetComputerDomain())
+                    tmpResult = SearchGroupsInSingleDomainNoThrow(nameFilter, domain.Name);
                 if (tmpResult != null)
                     result = result.Union(tmpResult, new PrincipalComparer());
             }
@@ -201,7 +203,9 @@ namespace WebMon.Upgrade.Common
             //search users in "this machine" domain:
             try
             {
-                IEnumerable<Principal> tmpResult = SearchUsersInSingleDomainNoThrow(nameFilter, Domain.GetComputerDomain().Name);
+                IEnumerable<Principal> tmpResult;
+                using (Domain domain = Domain.GetComputerDomain())
+                    tmpResult = SearchUsersInSingleDomainNoThrow(nameFilter, domain.Name);
                 if (tmpResult != null)
                     result = result.Union(tmpResult, new PrincipalComparer());
             }
@@ -319,7 +323,9 @@ namespace WebMon.Upgrade.Common
 
             try
             {
-                IEnumerable<Principal> tmpResult = SearchUsersInGroupInSingleDomain(groupName, Domain.GetComputerDomain().Name);
+                IEnumerable<Principal> tmpResult;
+                using (Domain domain = Domain.GetComputerDomain())
+                    tmpResult = SearchUsersInGroupInSingleDomain(groupName, domain.Name);
                 if (tmpResult != null)
                     result = result.Union(tmpResult, new PrincipalComparer());
             }
@@ -444,7 +450,8 @@ namespace WebMon.Upgrade.Common
             try
             {
                 //try to search user in current domain of the computer with WebGUI installed.
-                user = SearchUserInSingleDomainNoThrow(samName, Domain.GetComputerDomain().Name);
+                using (Domain domain = Domain.GetComputerDomain())
+                    user = SearchUserInSingleDomainNoThrow(samName, domain.Name);
                 if (user != null)
                     return user;
             }
