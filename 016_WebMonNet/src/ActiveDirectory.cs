@@ -166,7 +166,11 @@ namespace WebMon.Net
 
 			try 
 			{
-				IEnumerable<Principal> localDomainResults = SearchUsersInSingleDomainNoThrow(nameFilter, Domain.GetComputerDomain().Name);
+				IEnumerable<Principal> localDomainResults;
+				using (Domain computerDomain = Domain.GetComputerDomain())
+				{
+					localDomainResults = SearchUsersInSingleDomainNoThrow(nameFilter, computerDomain.Name);
+				}
 				if (localDomainResults != null) {
 					results = results.Union(localDomainResults, new PrincipalComparer());
 				}
@@ -247,7 +251,15 @@ namespace WebMon.Net
 		{
 			IEnumerable<Principal> results = new List<Principal>();
 
-			IEnumerable<Principal> localhostResults = SearchUsersInGroupInSingleDomain(groupName, "localhost");			
+			IEnumerable<Principal> localhostResults = null;
+			try
+			{
+				localhostResults = SearchUsersInGroupInSingleDomain(groupName, "localhost");
+			}
+			catch (Exception ex)
+			{
+				Log.Trace.TraceEvent(TraceEventType.Warning, 0, "Failed to search users in group {0} on localhost: {1}", groupName, ex);
+			}
 			if (localhostResults != null) 
 			{
 				results = localhostResults;
@@ -255,7 +267,11 @@ namespace WebMon.Net
 
 			try 
 			{
-				IEnumerable<Principal> localDomainResults = SearchUsersInGroupInSingleDomain(groupName, Domain.GetComputerDomain().Name);
+				IEnumerable<Principal> localDomainResults;
+				using (Domain computerDomain = Domain.GetComputerDomain())
+				{
+					localDomainResults = SearchUsersInGroupInSingleDomain(groupName, computerDomain.Name);
+				}
 				if (localDomainResults != null) {
 					results = results.Union(localDomainResults, new PrincipalComparer());
 				}
@@ -372,7 +388,11 @@ namespace WebMon.Net
 		{
 			try 
 			{
-				UserPrincipal userPrincipal = SearchUserInSingleDomainNoThrow(samName, Domain.GetComputerDomain().Name);
+				UserPrincipal userPrincipal;
+				using (Domain computerDomain = Domain.GetComputerDomain())
+				{
+					userPrincipal = SearchUserInSingleDomainNoThrow(samName, computerDomain.Name);
+				}
 				if (userPrincipal != null)
 				{
 					return userPrincipal;
@@ -380,11 +400,12 @@ namespace WebMon.Net
 			}
 			catch (ActiveDirectoryObjectNotFoundException)
 			{
-				var user = SearchUserInSingleDomainNoThrow(samName, "localhost");
-				if (user != null)
-				{
-					return user;
-				}
+				// not joined to a domain: this machine is searched below
+			}
+			var user = SearchUserInSingleDomainNoThrow(samName, "localhost");
+			if (user != null)
+			{
+				return user;
 			}
 			return null;
 		}
