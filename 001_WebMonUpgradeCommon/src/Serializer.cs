@@ -59,7 +59,7 @@ namespace WebMon.Upgrade.Common
                 var dirPath = Path.GetDirectoryName(filePath);
 
                 //If the directory doesn't exist, create it.
-                if (!Directory.Exists(dirPath))
+                if (!string.IsNullOrEmpty(dirPath) && !Directory.Exists(dirPath))
                 {
                     Directory.CreateDirectory(dirPath);
                 }
