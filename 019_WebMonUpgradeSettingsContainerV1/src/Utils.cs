@@ -26,7 +26,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
 
         var filesToCopy = Directory.EnumerateFiles(targetPath).Select(file => new FileInfo(file));
         CopyFiles(filesToCopy, backupPath);
-        Logger.Write("Backup successfully completed for folder", targetPath);
+        Logger.Write("Backup successfully completed for folder {0}", targetPath);
       }
       catch (Exception ex)
       {
@@ -55,7 +55,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
           Select(file => new FileInfo(file));
 
         CopyFiles(filesToCopy, backupPath);
-        Logger.Write("Backup successfully completed for folder", targetPath);
+        Logger.Write("Backup successfully completed for folder {0}", targetPath);
       }
       catch (Exception ex)
       {

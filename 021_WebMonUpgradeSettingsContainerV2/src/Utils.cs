@@ -37,7 +37,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 CopyFiles(files, backupPath);
 
-                Logger.Write("Backup successfully completed for folder", targetPath);
+                Logger.Write("Backup successfully completed for folder {0}", targetPath);
             }
             catch (Exception ex)
             {

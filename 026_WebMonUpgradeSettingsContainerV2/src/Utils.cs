@@ -18,7 +18,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 var files = Directory.EnumerateFiles(targetPath).Select(file => new FileInfo(file));
 
                 CopyFiles(files, backupPath);
-                Logger.Write("Backup successfully completed for folder", targetPath);
+                Logger.Write("Backup successfully completed for folder {0}", targetPath);
             }
             catch (Exception ex)
             {
@@ -35,7 +35,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 var files = Directory.EnumerateFiles(targetPath).Where(file => fileCondition(file)).Select(file => new FileInfo(file)); 
 
                 CopyFiles(files, backupPath);
-                Logger.Write("Backup successfully completed for folder", targetPath);
+                Logger.Write("Backup successfully completed for folder {0}", targetPath);
             }
             catch (Exception ex)
             {

@@ -19,7 +19,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
 
                 CopyFiles(files, backupPath);
 
-                Logger.Write("Backup successfully completed for folder", targetPath);
+                Logger.Write("Backup successfully completed for folder {0}", targetPath);
             }
             catch (Exception ex)
             {
@@ -37,7 +37,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
 
                 CopyFiles(files, backupPath);
 
-                Logger.Write("Backup successfully completed for folder", targetPath);
+                Logger.Write("Backup successfully completed for folder {0}", targetPath);
             }
             catch (Exception ex)
             {
