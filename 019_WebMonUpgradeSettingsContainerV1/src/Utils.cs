@@ -73,7 +73,7 @@ namespace WebMon.Upgrade.SettingsContainerV11
     {
       foreach (var fileToCopy in files)
       {
-        File.Copy(fileToCopy.FullName, Path.Combine(destinationFolderPath, fileToCopy.Name));
+        File.Copy(fileToCopy.FullName, Path.Combine(destinationFolderPath, fileToCopy.Name), true);
       }
     }
 

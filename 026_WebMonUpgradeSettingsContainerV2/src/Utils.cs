@@ -48,7 +48,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
         {
             foreach (var file in files)
             {
-                File.Copy(file.FullName, Path.Combine(destinationFolderPath, file.Name));
+                File.Copy(file.FullName, Path.Combine(destinationFolderPath, file.Name), true);
             }
         }
 

@@ -50,7 +50,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR3
         {
             foreach (var file in files)
             {
-                File.Copy(file.FullName, Path.Combine(destinationFolderPath, file.Name));
+                File.Copy(file.FullName, Path.Combine(destinationFolderPath, file.Name), true);
             }
         }
 
