@@ -143,6 +143,7 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
             proxyConfiguration.ChainedProxyUserName = sourceData.ProxySettingsData.ChainedProxyData.UseAlternativeCredentials ? sourceData.ProxySettingsData.ChainedProxyData.Username : string.Empty;
             proxyConfiguration.ChainedProxyEncryptedPassword = sourceData.ProxySettingsData.ChainedProxyData.Password;
             proxyConfiguration.NetworkConfiguration = sourceData.ProxySettingsData.NetworkConfiguration;
+            proxyConfiguration.AuthenticationCacheInactiveUsersRemovalSec = sourceData.ProxySettingsData.AuthenticationCacheInactiveUsersRemovalSec;
 
             if (sourceData.TransparentProxySettingsData != null)
             {
@@ -152,7 +153,6 @@ namespace WebMon.Upgrade.SettingsContainerV2016SR1
                 proxyConfiguration.TransparentProxyExceptedClientIPs = sourceData.TransparentProxySettingsData.TransparentProxyExceptedClientIPs == null ? new List<string>() : sourceData.TransparentProxySettingsData.TransparentProxyExceptedClientIPs.ToList();
                 proxyConfiguration.TransparentProxyPort = sourceData.TransparentProxySettingsData.TransparentProxyPort;
                 proxyConfiguration.InheritGeneralProxyAuthSettings = sourceData.TransparentProxySettingsData.InheritGeneralProxyAuthSettings;
-                proxyConfiguration.AuthenticationCacheInactiveUsersRemovalSec = sourceData.ProxySettingsData.AuthenticationCacheInactiveUsersRemovalSec;
             }
         }
 
