@@ -224,7 +224,9 @@ namespace WebMon.Upgrade.SettingsContainerV11
         proxyConfiguration.TransparentAuthenticationExceptedIPs = sourceData.TransparentProxySettingsData.AuthenticationExceptedIPs == null
                                                                     ? new List<string>()
                                                                     : sourceData.TransparentProxySettingsData.AuthenticationExceptedIPs.ToList();
-        proxyConfiguration.TransparentAuthenticationType = GetAuthenticationType(sourceData.TransparentProxySettingsData.AuthenticationType);
+        proxyConfiguration.TransparentAuthenticationType = sourceData.TransparentProxySettingsData.AuthenticationEnabled
+                                                             ? GetAuthenticationType(sourceData.TransparentProxySettingsData.AuthenticationType)
+                                                             : "None";
         proxyConfiguration.TransparentProxyExceptedClientIPs = sourceData.TransparentProxySettingsData.TransparentProxyExceptedClientIPs == null
                                                                  ? new List<string>()
                                                                  : sourceData.TransparentProxySettingsData.TransparentProxyExceptedClientIPs.ToList();
