@@ -37,7 +37,7 @@ namespace WebMon.Upgrade.SettingsContainerV2015SR2
 
                 result = this.ID.Equals(ap.ID) &&
                             this.Action == ap.Action &&
-                            this.Name.Equals(ap.Name) &&
+                            object.Equals(this.Name, ap.Name) &&
                             this.IsActive == ap.IsActive;
 
                 if (result)
