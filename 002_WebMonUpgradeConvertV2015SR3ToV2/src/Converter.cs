@@ -56,6 +56,7 @@ namespace WebMon.Upgrade.ConvertV2015SR3ToV2016
             catch (Exception e)
             {
                 Logger.Write("Settings conversion failed: {0}", e.Message);
+                throw;
             }
         }
 
