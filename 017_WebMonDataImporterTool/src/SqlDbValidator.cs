@@ -182,7 +182,17 @@ namespace WebMonDataImporterTool
         public bool IsDbSourceSameAsDestination(DatabaseSettings settings)
         {
             var client = new DataImporterServiceClient();
-            return client.IsDbSourceSameAsDestination(settings);
+            try
+            {
+                var result = client.IsDbSourceSameAsDestination(settings);
+                client.Close();
+                return result;
+            }
+            catch
+            {
+                client.Abort();
+                throw;
+            }
         }
     }
 }
