@@ -95,9 +95,10 @@ namespace Troubleshooter
                     ObjectQuery oquery = new ObjectQuery(query);
                     ManagementObjectSearcher searcher = new ManagementObjectSearcher(scope, oquery);
                     searcher.Options.ReturnImmediately = true;
-                    ManagementObjectCollection results = searcher.Get();
                     int resultCount = 0;
 
+                    using (searcher)
+                    using (ManagementObjectCollection results = searcher.Get())
                     foreach (ManagementObject r in results)
                     {
                       try
