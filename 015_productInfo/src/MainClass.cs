@@ -367,7 +367,7 @@ namespace productInfo
 
             ///////////////////////////////
             // Create xml resultFile
-            string xmlOut = "<?xml version=\"1.0\" encoding=\"ISO8859-1\" ?>  <productInfo>";
+            string xmlOut = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?>  <productInfo>";
 
             ///////////////////////////////
             // Export Config Information
