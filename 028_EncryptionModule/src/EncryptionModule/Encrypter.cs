@@ -1,7 +1,7 @@
 /*
  * Keeps exceptions away from callers. Encrypt passes text to FIPSCompliantEncrypter.SetData.
- * DecryptSMTPPass tries Module1.ys with fixed arguments, then Encrypter.Decrypt, and returns an
- * empty string if both throw.
+ * DecryptSMTPPass tries RijndaelPasswordDecrypter.Decrypt with fixed arguments, then
+ * Encrypter.Decrypt, and returns an empty string if both throw.
  */
 using System;
 
@@ -36,7 +36,7 @@ namespace EncryptionModule
                 string iv = "0123456789012345";
                 try
                 {
-                    result = Module1.ys(@string, passPhrase, saltValue, hashName, 5, iv, 256);
+                    result = RijndaelPasswordDecrypter.Decrypt(@string, passPhrase, saltValue, hashName, 5, iv, 256);
                 }
                 catch (Exception)
                 {

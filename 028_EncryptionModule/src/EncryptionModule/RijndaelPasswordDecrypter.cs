@@ -10,9 +10,9 @@ using System.Text;
 
 namespace EncryptionModule
 {
-    internal static class Module1
+    internal static class RijndaelPasswordDecrypter
     {
-        public static string ys(string cipherText, string passPhrase, string saltValue, string hashAlgorithm,
+        public static string Decrypt(string cipherText, string passPhrase, string saltValue, string hashAlgorithm,
             int passwordIterations, string initVector, int keySize)
         {
             byte[] ivBytes = Encoding.ASCII.GetBytes(initVector);
