@@ -42,8 +42,7 @@ namespace EncryptionModule
                 {
                     // Runs only when the first attempt throws; a failure here reaches the outer
                     // handler.
-                    string decrypted = Encrypter.Decrypt(@string);
-                    result = decrypted;
+                    result = Encrypter.Decrypt(@string);
                 }
             }
             catch (Exception)
