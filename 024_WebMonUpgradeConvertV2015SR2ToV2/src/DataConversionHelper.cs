@@ -188,7 +188,7 @@ namespace WebMon.Upgrade.ConvertV2015SR2ToV2015SR3
 
             var destObject = new SerDest.FileTypesList
             {
-                FileTypeList = (IEnumerable<SerDest.FileType>)source.FileTypeList.Select(fileType => ToFileType(fileType)).ToList(),
+                FileTypeList = source.FileTypeList.Select(fileType => ToFileType(fileType)).ToList(),
             };
 
             return destObject;

@@ -144,7 +144,7 @@ namespace WebMon.Upgrade.ConvertV2015ToV2015SR2
 
             return new FileTypesList
             {
-                FileTypeList = source.FileTypeList.Select(fileType => { return (FileType)ToFileType(fileType);  }).ToList()
+                FileTypeList = source.FileTypeList.Select(fileType => { return ToFileType(fileType);  }).ToList()
             };
         }
 

@@ -84,7 +84,7 @@ namespace WebMon.AgentListener.AgentSocketListener
             // The server's version is always sent, so an agent whose version already matches gets
             // a reply with no file content.
             AgentRulesResponseMessage responseMessage = new AgentRulesResponseMessage() { RulesVersion = policy.Version };
-            long receivedVersion = (long)request.ResourceVersion;
+            long receivedVersion = request.ResourceVersion;
 
             // Agent information
             UpdateAgentInfo(request, remoteEndPoint);

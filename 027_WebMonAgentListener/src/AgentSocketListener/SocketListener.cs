@@ -63,7 +63,7 @@ namespace WebMon.AgentListener.AgentSocketListener
             // with 100 connections the buffer manager is created for 819200 bytes.
             int bytesToPreAllocatePerSAEA = listenerSettings.BufferSize * listenerSettings.OpsToPreAllocate;
             this.theBufferManager = new BufferManager(
-                (int)(bytesToPreAllocatePerSAEA * listenerSettings.MaxClientConnections),
+                bytesToPreAllocatePerSAEA * listenerSettings.MaxClientConnections,
                 bytesToPreAllocatePerSAEA);
 
             poolOfRecSendEventArgs = new System.Collections.Concurrent.ConcurrentStack<SocketAsyncEventArgs>();
