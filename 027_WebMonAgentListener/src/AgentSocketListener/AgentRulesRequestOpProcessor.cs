@@ -28,7 +28,7 @@ namespace WebMon.AgentListener.AgentSocketListener
     /// </summary>
     [PartCreationPolicy(CreationPolicy.NonShared)]
     [Export(typeof(IAgentOperationProcessor))]
-    [OperationCode(OperationCode = 0)]
+    [OperationCode(OperationCode = (int)OperationCodes.AgentRules)]
     public class AgentRulesRequestOpProcessor : IAgentOperationProcessor
     {
         private IPolicySettings policySettings;

@@ -120,7 +120,7 @@ namespace WebMon.AgentListener.AgentSocketListener
             // machine's byte order.
             Buffer.BlockCopy(lengthDataAsBytes, 0, dataToSend, 0, sendPrefixLength);
 
-            Byte[] operationStatusCodeBytes = BitConverter.GetBytes(0);
+            Byte[] operationStatusCodeBytes = BitConverter.GetBytes((int)ServerStatusCodes.Success);
             Buffer.BlockCopy(operationStatusCodeBytes, 0, dataToSend, sendPrefixLength, operationStatusCodeLength);
 
             // Copy the message bytes after the length.

@@ -21,7 +21,7 @@ namespace WebMon.AgentListener.AgentSocketListener
     /// </summary>
     [Export(typeof(IAgentOperationProcessor))]
     [PartCreationPolicy(CreationPolicy.NonShared)]
-    [OperationCode(OperationCode = 1)]
+    [OperationCode(OperationCode = (int)OperationCodes.AgentLogs)]
     public class SendAgentWebRequestsOpProcessor : IAgentOperationProcessor
     {
         private IFile fileWrapper;
