@@ -22,14 +22,12 @@ internal class MemoryAllocator
     {
         void* pMem = KERNEL32.HeapAlloc(m_hHeap, 0U, size);
 
-        Object[] parameters = { size, (uint)pMem };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\memoryallocator.cpp",
             "MemoryAllocator::alloc_mem",
             sessionId,
             "Allocated {0} bytes for pointer {1}",
-            parameters);
+            size, (uint)pMem);
 
         Interlocked.Increment(ref m_blockCount);
 
@@ -38,25 +36,21 @@ internal class MemoryAllocator
 
     public unsafe static void free_mem(Int32 sessionId, void* pMem)
     {
-        Object[] parameters0 = { (uint)pMem };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\memoryallocator.cpp",
             "MemoryAllocator::free_mem",
             sessionId,
             "Freeing pointer {0}",
-            parameters0);
+            (uint)pMem);
 
         Int32 blocksLeft = Interlocked.Decrement(ref m_blockCount);
-
-        Object[] parameters = { blocksLeft };
 
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\memoryallocator.cpp",
             "MemoryAllocator::free_mem",
             sessionId,
             "There are {0} blocks left",
-            parameters);
+            blocksLeft);
 
         KERNEL32.HeapFree(m_hHeap, 0U, pMem);
     }

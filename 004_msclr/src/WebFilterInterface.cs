@@ -33,14 +33,11 @@ public partial class WebFilterInterface : IDisposable
     /// </summary>
     unsafe public WebFilterInterface([MarshalAs(UnmanagedType.U1)] bool loadFilter)
     {
-        Object[] nothing0 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::WebFilterInterface",
             -1,
-            "Initializing web filter interface",
-            nothing0);
+            "Initializing web filter interface");
 
         // The map is created only if it is missing, so a second instance reuses the sessions of
         // the first.
@@ -49,37 +46,28 @@ public partial class WebFilterInterface : IDisposable
 
         if (true == loadFilter)
         {
-            Object[] nothing1 = { };
-
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::WebFilterInterface",
                 -1,
-                "Loading filter...",
-                nothing1);
+                "Loading filter...");
 
             ISAPIFilterLoader.LoadEx();
         }
         else
         {
-            Object[] nothing2 = { };
-
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::WebFilterInterface",
                 -1,
-                "The filter is disabled",
-                nothing2);
+                "The filter is disabled");
         }
-
-        Object[] nothing3 = { };
 
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::WebFilterInterface",
             -1,
-            "Web filter initialization sequence completed",
-            nothing3);
+            "Web filter initialization sequence completed");
     }
     
     /// <summary>
@@ -96,14 +84,11 @@ public partial class WebFilterInterface : IDisposable
     /// </summary>
     private void ReleaseInterface()
     {
-        Object[] nothing0 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::!WebFilterInterface",
             -1,
-            "Destroying web filter interface",
-            nothing0);
+            "Destroying web filter interface");
 
         // Clear pending sessions
         DiscardAllSessions();
@@ -118,14 +103,11 @@ public partial class WebFilterInterface : IDisposable
             ISAPIFilterLoader.Unload();
         }
 
-        Object[] nothing1 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::!WebFilterInterface",
             -1,
-            "Filter interface destroyed",
-            nothing1);
+            "Filter interface destroyed");
     }
 
     /// <summary>
@@ -150,37 +132,28 @@ public partial class WebFilterInterface : IDisposable
         {
             try
             {
-                Object[] nothing0 = { };
-
                 LANDETROLog.LogInfo(
                     "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                     "WebFilterInterface::SetWriteToClient",
                     sessionId,
-                    "Begin SetWriteToClient",
-                    nothing0);
+                    "Begin SetWriteToClient");
 
                 GetOrAddSession(sessionId).SetWriteToClientPf(pfWriteToClient);
             }
             catch (System.Exception e)
             {
-                Object[] nothing1 = { };
-
                 LANDETROLog.LogError(
                     "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                     "WebFilterInterface::SetWriteToClient",
                     sessionId,
-                    e.Message,
-                    nothing1);
+                    e.Message);
             }
-
-            Object[] nothing2 = { };
 
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::SetWriteToClient",
                 sessionId,
-                "End SetWriteToClient",
-                nothing2);
+                "End SetWriteToClient");
         }
     }
 
@@ -190,14 +163,11 @@ public partial class WebFilterInterface : IDisposable
     /// </summary>
     public void SetServerVars(Int32 sessionId, Dictionary<string, string> serverVars)
     {
-        Object[] nothing0 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::SetServerVars",
             sessionId,
-            "Begin SetServerVars",
-            nothing0);
+            "Begin SetServerVars");
 
         if (true == ISAPIFilterLoader.IsFilterLoaded())
         {
@@ -207,24 +177,18 @@ public partial class WebFilterInterface : IDisposable
             }
             catch (System.Exception e)
             {
-                Object[] nothing1 = { };
-
                 LANDETROLog.LogError(
                     "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                     "WebFilterInterface::SetServerVars",
                     sessionId,
-                    e.Message,
-                    nothing1);
+                    e.Message);
             }
-
-            Object[] nothing2 = { };
 
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::SetServerVars",
                 sessionId,
-                "End SetServerVars",
-                nothing2);
+                "End SetServerVars");
         }
     }
 
@@ -240,14 +204,11 @@ public partial class WebFilterInterface : IDisposable
             return 0;
         }
 
-        Object[] nothing = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::GetLastErrorCode",
             -1,
-            "Get last error code invoked",
-            nothing);
+            "Get last error code invoked");
 
         WebSession session = GetSession(sessionId);
 
@@ -265,14 +226,11 @@ public partial class WebFilterInterface : IDisposable
     /// </summary>
     public Dictionary<string, string> GetServerVars(Int32 sessionId)
     {
-        Object[] nothing = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::GetServerVars",
             -1,
-            "Get server vars invoked",
-            nothing);
+            "Get server vars invoked");
 
         if (false == ISAPIFilterLoader.IsFilterLoaded())
         {
@@ -283,14 +241,11 @@ public partial class WebFilterInterface : IDisposable
 
         if (null == session)
         {
-            Object[] nothing2 = { };
-
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::GetServerVars",
                 sessionId,
-                "Session not found",
-                nothing2);
+                "Session not found");
 
             return null;
         }
@@ -304,14 +259,11 @@ public partial class WebFilterInterface : IDisposable
     /// </summary>
     public Dictionary<string, string> GetHeaders(Int32 sessionId)
     {
-        Object[] nothing = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::GetHeaders",
             -1,
-            "Get headers invoked",
-            nothing);
+            "Get headers invoked");
         if (false == ISAPIFilterLoader.IsFilterLoaded())
         {
             return null;
@@ -321,14 +273,11 @@ public partial class WebFilterInterface : IDisposable
 
         if (null == session)
         {
-            Object[] nothing2 = { };
-
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::GetHeaders",
                 sessionId,
-                "Session not found",
-                nothing2);
+                "Session not found");
 
             return null;
         }
@@ -346,14 +295,11 @@ public partial class WebFilterInterface : IDisposable
 
         if (session == null)
         {
-            Object[] nothing = { };
-
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::GetOrAddSession",
                 sessionId,
-                "Session not found, adding",
-                nothing);
+                "Session not found, adding");
 
             session = AddSession(sessionId);
         }
@@ -384,14 +330,11 @@ public partial class WebFilterInterface : IDisposable
     /// </summary>
     internal static WebSession AddSession(Int32 sessionId)
     {
-        Object[] nothing0 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::AddSession",
             sessionId,
-            "Creating session",
-            nothing0);
+            "Creating session");
 
         lock (m_lockVar)
         {
@@ -408,14 +351,11 @@ public partial class WebFilterInterface : IDisposable
     /// </summary>
     internal static void DiscardSession(Int32 sessionId)
     {
-        Object[] nothing0 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::DiscardSession",
             sessionId,
-            "Destroying session",
-            nothing0);
+            "Destroying session");
 
         lock (m_lockVar)
         {
@@ -425,14 +365,11 @@ public partial class WebFilterInterface : IDisposable
             }
             else
             {
-                Object[] nothing1 = { };
-
                 LANDETROLog.LogInfo(
                     "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                     "WebFilterInterface::DiscardSession",
                     sessionId,
-                    "Session id not found in discard session",
-                    nothing1);
+                    "Session id not found in discard session");
             }
         }
     }
@@ -458,37 +395,29 @@ public partial class WebFilterInterface : IDisposable
         // Remove the session
         m_sessions.Remove(sessionId);
 
-        Object[] nothing0 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::DiscardSessionNoLock",
             sessionId,
-            "Session destroyed",
-            nothing0);
+            "Session destroyed");
     }
 
     internal static void DiscardAllSessions()
     {
-        Object[] nothing0 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::DiscardAllSessions",
             -1,
-            "Destroying all sessions",
-            nothing0);
+            "Destroying all sessions");
 
         lock (m_lockVar)
         {
-            Object[] nothing1 = { m_sessions.Count };
-
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::DiscardAllSessions",
                 -1,
                 "Session count: {0}",
-                nothing1);
+                m_sessions.Count);
 
             // Keys are copied first, because removing entries while enumerating the dictionary
             // would throw InvalidOperationException.
@@ -498,26 +427,20 @@ public partial class WebFilterInterface : IDisposable
             }
 
             foreach(Int32 sessionId in sessionIdList) {
-                Object[] nothing2 = { };
-
                 LANDETROLog.LogInfo(
                     "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                     "WebFilterInterface::DiscardAllSessions",
                     sessionId,
-                    "Destroying session",
-                    nothing2);
+                    "Destroying session");
 
                 DiscardSessionNoLock(sessionId);
             }
-
-            Object[] nothing3 = { };
 
             LANDETROLog.LogInfo(
                 "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                 "WebFilterInterface::DiscardAllSessions",
                 -1,
-                "All sessions destroyed",
-                nothing3);
+                "All sessions destroyed");
         }
     }
 
@@ -533,28 +456,22 @@ public partial class WebFilterInterface : IDisposable
         {
             case (Int32)WPX_FILTER_NOTIFICATIONS.RT_FILTER_ALL_NOTIFICATIONS_HANDLED:
                 {
-                    Object[] nothing0 = { };
-
                     LANDETROLog.LogInfo(
                         "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                         "WebFilterInterface::ConvertResult",
                         sessionId,
-                        "Finished notification",
-                        nothing0);
+                        "Finished notification");
 
                     return 1;
                 }
 
             case (Int32)WPX_FILTER_NOTIFICATIONS.RT_END_OF_REQUEST_NOTIFICATION:
                 {
-                    Object[] nothing1 = { };
-
                     LANDETROLog.LogInfo(
                         "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                         "WebFilterInterface::ConvertResult",
                         sessionId,
-                        "Request handled notifications",
-                        nothing1);
+                        "Request handled notifications");
 
                     // Deallocate resources applicable for the current request
                     OnEndSession(sessionId);
@@ -581,27 +498,21 @@ public partial class WebFilterInterface : IDisposable
                         }
                     }
 
-                    Object[] nothing0 = { };
-
                     LANDETROLog.LogInfo(
                         "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
                         "WebFilterInterface::ConvertResult",
                         sessionId,
-                        "Error",
-                        nothing0);
+                        "Error");
 
                     return 2;
                 }
         }
 
-        Object[] nothing2 = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\webfilterinterface.cpp",
             "WebFilterInterface::ConvertResult",
             sessionId,
-            "Default",
-            nothing2);
+            "Default");
 
         return 0;
     }

@@ -77,14 +77,11 @@ public class WebSession : IDisposable
     /// </summary>
     private unsafe void SessionSpecificCleanup()
     {
-        Object[] nothing = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\websession.cpp",
             "WebSession::!WebSession",
             m_sessionId,
-            "Cleaning up after a session ...",
-            nothing);
+            "Cleaning up after a session ...");
 
         MSVCR80.delete((void*)m_pFilterContext);
         // Cleared right after the delete so the field never holds a released address.
@@ -92,14 +89,12 @@ public class WebSession : IDisposable
 
         // Request specific cleanup
         // request objects are part of the session and thus longer live than the clients connections
-        Object[] blockCount = { m_allocatedMemory.Count };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\websession.cpp",
             "WebSession::!WebSession",
             m_sessionId,
             "Releasing {0} blocks of memory",
-            blockCount);
+            m_allocatedMemory.Count);
 
         // The request is disposed before the session blocks are freed, because it returns its own
         // blocks itself.
@@ -127,14 +122,12 @@ public class WebSession : IDisposable
             m_sessionCount -= 1;
         }
 
-        Object[] sessionCount = { m_sessionCount };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\websession.cpp",
             "WebSession::!WebSession",
             m_sessionId,
             "There are still {0} sessions left",
-            sessionCount);
+            m_sessionCount);
     }
 
     /// <summary>
@@ -207,14 +200,11 @@ public class WebSession : IDisposable
     /// </summary>
     public unsafe void* AllocMem(Int32 size)
     {
-        Object[] nothing = { };
-
         LANDETROLog.LogInfo(
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\websession.cpp",
             "WebSession::AllocMem",
             m_sessionId,
-            "Allocating memory ...",
-            nothing);
+            "Allocating memory ...");
 
         IntPtr pMem = new IntPtr(MemoryAllocator.alloc_mem(m_sessionId, (ulong)size));
 
@@ -222,8 +212,7 @@ public class WebSession : IDisposable
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\websession.cpp",
             "WebSession::AllocMem",
             m_sessionId,
-            "Adding to list ...",
-            nothing);
+            "Adding to list ...");
 
         m_allocatedMemory.Add(pMem);
 
@@ -231,8 +220,7 @@ public class WebSession : IDisposable
             "c:\\buildagent\\work\\webmonitor.build\\sources\\src\\isapitranslator\\websession.cpp",
             "WebSession::AllocMem",
             m_sessionId,
-            "Memory allocation completed",
-            nothing);
+            "Memory allocation completed");
 
         return pMem.ToPointer();
     }
