@@ -385,7 +385,7 @@ public partial class WebFilterInterface : IDisposable
         // First cleanup response and request
         m_sessions[sessionId].EndRequest();
         
-        IDisposable disposableSession = (IDisposable)(m_sessions[sessionId]);
+        IDisposable disposableSession = m_sessions[sessionId];
 
         if (null != disposableSession)
         {

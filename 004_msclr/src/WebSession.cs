@@ -83,7 +83,7 @@ public class WebSession : IDisposable
             m_sessionId,
             "Cleaning up after a session ...");
 
-        MSVCR80.delete((void*)m_pFilterContext);
+        MSVCR80.delete(m_pFilterContext);
         // Cleared right after the delete so the field never holds a released address.
         m_pFilterContext = null;
 

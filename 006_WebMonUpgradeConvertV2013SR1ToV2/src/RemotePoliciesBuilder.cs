@@ -105,7 +105,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                     Priority = Priority++
                 }
             };
-            remoteRule.Version = (long)Converter.Version2015;
+            remoteRule.Version = Converter.Version2015;
             return remoteRule;
         }
 

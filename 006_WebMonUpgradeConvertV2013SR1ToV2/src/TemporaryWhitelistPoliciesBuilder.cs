@@ -48,7 +48,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 LastModified = DateTime.Now,
                 Priority = BasePolicyBuilder.Priority++
             };
-            TempWhitelistRule.Version = (long)Converter.Version2015;
+            TempWhitelistRule.Version = Converter.Version2015;
         }
 
         private void SetWhitelistedSite()

@@ -42,7 +42,7 @@ namespace WebMon.Upgrade.ConvertV2013SR1ToV2015
                 Priority = BasePolicyBuilder.Priority++,
                 Behavior = v2015.RuleBehavior.AlwaysAllow
             };
-            WhitelistRule.Version = (long)Converter.Version2015;
+            WhitelistRule.Version = Converter.Version2015;
         }
 
         private void SetWhitelistedSites()

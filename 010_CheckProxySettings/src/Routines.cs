@@ -136,7 +136,7 @@ namespace CheckProxySettings
             int optionLength = 0;
             for (int counter = 240; counter < response.Length; counter++)
             {
-                optionID = (int)response[counter];
+                optionID = response[counter];
                 switch (optionID)
                 {
                     case 0:
@@ -150,7 +150,7 @@ namespace CheckProxySettings
                     break;
                 }
 
-                optionLength = (int)response[++counter];
+                optionLength = response[++counter];
                 if (counter + optionLength >= response.Length)
                 {
                     break;
