@@ -42,9 +42,7 @@ namespace WebMon.Upgrade.Common
         /// </summary>
         public static IEnumerable<T> IntersectOneExceptDefault<T>(this IEnumerable<T> source, T item)
         {
-            T testVar = default(T);
-
-            if (item != null && !item.Equals(testVar))
+            if (item != null && !item.Equals(default(T)))
             {
                 if (source.IsNullOrEmpty())
                 {

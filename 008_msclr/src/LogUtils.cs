@@ -124,14 +124,12 @@ public class LogUtils
 
 	public static string IntToString(int val)
 	{
-		int i = val;
-		return i.ToString();
+		return val.ToString();
 	}
 
 	public static string IntToHexString(int val)
 	{
-		int i = val;
-		return i.ToString("X");
+		return val.ToString("X");
 	}
 
 	public static void DumpDiag(string message)
@@ -199,26 +197,22 @@ public class LogUtils
 				}
 				if (line.Contains("LogLevel="))
 				{
-					string param = line;
-					param = line.Replace("LogLevel=", "");
+					string param = line.Replace("LogLevel=", "");
 					m_logLevel = ParseSetting(param, m_logLevel);
 				}
 				if (line.Contains("CompactMode="))
 				{
-					string param = line;
-					param = line.Replace("CompactMode=", "");
+					string param = line.Replace("CompactMode=", "");
 					m_compactMode = ParseSetting(param, m_compactMode);
 				}
 				if (line.Contains("SessionLog="))
 				{
-					string param = line;
-					param = line.Replace("SessionLog=", "");
+					string param = line.Replace("SessionLog=", "");
 					m_sessionLog = ParseSetting(param, m_sessionLog);
 				}
 				if (line.Contains("SessionLogLvl="))
 				{
-					string param = line;
-					param = line.Replace("SessionLogLvl=", "");
+					string param = line.Replace("SessionLogLvl=", "");
 					m_sessionLogLevel = ParseSetting(param, m_sessionLogLevel);
 				}
 			}
