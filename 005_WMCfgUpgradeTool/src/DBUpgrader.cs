@@ -103,7 +103,7 @@ namespace WMCfgUpgradeTool
                         // An unreadable version means no schema step can be placed safely, so none
                         // run; the flag still queues the settings-file converters using the
                         // caller's oldBuild.
-                        if (dbDate == -1)
+                        if (dbDate == Constants.dbUnknownVersion)
                         {
                             Logger.Write("Unknown configuration.db database version detected, not upgrading it.");
                             migratedToLANDETRORemote = true;
@@ -1314,7 +1314,7 @@ namespace WMCfgUpgradeTool
         private int GetDBVersion(SQLiteConnection conn)
         {
             // -1 is the value the constructor checks for to skip every schema step.
-            int dbDate = -1;
+            int dbDate = Constants.dbUnknownVersion;
 
             try
             {
@@ -1362,7 +1362,7 @@ namespace WMCfgUpgradeTool
             }
 
             // The Config table is created only when the caller passes -1 as the version.
-            if (dbDate == -1)
+            if (dbDate == Constants.dbUnknownVersion)
             {
                 query += "CREATE TABLE [Config] ([Item] [Text], [Value] [Text]);";
             }

@@ -29,7 +29,7 @@ namespace WMCfgUpgradeTool
                 else
                 {
                     versionNo = int.Parse(version.Value);
-                    if (versionNo == 1)
+                    if (versionNo == Constants.CurrentAgentsInfoDataVersion)
                     {
                         loadData = false;
                         Logger.Write("Same version of AgentInfoData.xml was found. Update Skipped.");
@@ -56,7 +56,7 @@ namespace WMCfgUpgradeTool
 
                     AgentsInfoData agentsInfoData = new AgentsInfoData();
                     {
-                        agentsInfoData.Version = 1;
+                        agentsInfoData.Version = Constants.CurrentAgentsInfoDataVersion;
                         agentsInfoData.AgentsInfo = agentsInfoList;
                         Serializer.SerializeObjectDataContract(agentsInfoData, xmlPath);
                         Logger.Write("AgentsInfoData update finished succesfully.");

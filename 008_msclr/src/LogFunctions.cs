@@ -12,7 +12,7 @@ internal static class LogFunctions
     {
         try
         {
-            LogWriter.AddLogEntry(0, fileName, functionName, sessionId, message, args);
+            LogWriter.AddLogEntry(LogWriter.E_ERROR, fileName, functionName, sessionId, message, args);
         }
         catch (Exception ex)
         {
@@ -24,7 +24,7 @@ internal static class LogFunctions
     {
         try
         {
-            LogWriter.AddLogEntry(3, fileName, functionName, sessionId, message, args);
+            LogWriter.AddLogEntry(LogWriter.E_WARNING, fileName, functionName, sessionId, message, args);
         }
         catch (Exception ex)
         {
@@ -36,7 +36,7 @@ internal static class LogFunctions
     {
         try
         {
-            LogWriter.AddLogEntry(9, fileName, functionName, sessionId, message, args);
+            LogWriter.AddLogEntry(LogWriter.E_INFO, fileName, functionName, sessionId, message, args);
         }
         catch (Exception ex)
         {

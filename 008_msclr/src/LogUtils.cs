@@ -454,9 +454,9 @@ public class MsgMap
 
 internal class LogWriter
 {
-	private const int E_ERROR = 0;
-	private const int E_WARNING = 3;
-	private const int E_INFO = 9;
+	internal const int E_ERROR = 0;
+	internal const int E_WARNING = 3;
+	internal const int E_INFO = 9;
 
 	public static void AddLogEntry(int logLevel, string fileName, string functionName, int sessionId, string message, params object[] args)
 	{
