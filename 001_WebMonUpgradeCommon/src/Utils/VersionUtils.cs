@@ -21,11 +21,11 @@ namespace WebMon.Upgrade.Common.Utils
             {
                 RegistryHelper regHelper = new RegistryHelper();
 
-                var socks = regHelper.GetValue("SOFTWARE\\LANDETRO\\WebMonitor", "Build");
+                var buildValue = regHelper.GetValue("SOFTWARE\\LANDETRO\\WebMonitor", "Build");
 
-                if (!string.IsNullOrEmpty(socks))
+                if (!string.IsNullOrEmpty(buildValue))
                 {
-                    ret.BuildNumber = Convert.ToInt32(socks);
+                    ret.BuildNumber = Convert.ToInt32(buildValue);
                 }
 
                 // This is assigned after the build number. A non-numeric Build value such as abc
