@@ -44,7 +44,7 @@ public class WebRequest : IDisposable
         m_parentSessionId = -1;
     }
 
-    private void Cleanup2()
+    private void CleanupIfActive()
     {
         if (m_parentSessionId != -1)
             Cleanup();
