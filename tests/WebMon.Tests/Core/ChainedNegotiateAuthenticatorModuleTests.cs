@@ -35,17 +35,7 @@ namespace WebMon.Tests.Core
             {
                 var module = host.Container.GetExportedValues<IServiceModule>().OfType<ChainedNegotiateAuthenticatorModule>().Single();
                 module.Start();
-                var domain = AppDomain.CreateDomain("ipc-client", null, AppDomain.CurrentDomain.SetupInformation);
-                try
-                {
-                    var client = (IpcClient)domain.CreateInstanceAndUnwrap(typeof(IpcClient).Assembly.FullName, typeof(IpcClient).FullName);
-                    Assert.Equal("True " + typeof(ChainedNegotiateAuthenticatorWrapper).FullName, client.ActivateAndCall());
-                }
-                finally
-                {
-                    module.Stop();
-                    AppDomain.Unload(domain);
-                }
+                AssertWrapperPublishedThenStop(module);
                 Assert.DoesNotContain(ChannelServices.RegisteredChannels, c => c is IpcChannel);
             }
         }
@@ -59,17 +49,23 @@ namespace WebMon.Tests.Core
                 module.Start();
                 module.Stop();
                 module.Start();
-                var domain = AppDomain.CreateDomain("ipc-client", null, AppDomain.CurrentDomain.SetupInformation);
-                try
-                {
-                    var client = (IpcClient)domain.CreateInstanceAndUnwrap(typeof(IpcClient).Assembly.FullName, typeof(IpcClient).FullName);
-                    Assert.Equal("True " + typeof(ChainedNegotiateAuthenticatorWrapper).FullName, client.ActivateAndCall());
-                }
-                finally
-                {
-                    module.Stop();
-                    AppDomain.Unload(domain);
-                }
+                AssertWrapperPublishedThenStop(module);
+            }
+        }
+
+        /// <summary>Activates the wrapper over IPC from another domain, then stops the module.</summary>
+        private static void AssertWrapperPublishedThenStop(ChainedNegotiateAuthenticatorModule module)
+        {
+            var domain = AppDomain.CreateDomain("ipc-client", null, AppDomain.CurrentDomain.SetupInformation);
+            try
+            {
+                var client = (IpcClient)domain.CreateInstanceAndUnwrap(typeof(IpcClient).Assembly.FullName, typeof(IpcClient).FullName);
+                Assert.Equal("True " + typeof(ChainedNegotiateAuthenticatorWrapper).FullName, client.ActivateAndCall());
+            }
+            finally
+            {
+                module.Stop();
+                AppDomain.Unload(domain);
             }
         }
     }
