@@ -3,6 +3,7 @@ using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Collections;
+using System.Security;
 using Microsoft.Win32;
 
 namespace productInfo
@@ -162,7 +163,7 @@ namespace productInfo
             {
                 xmlOut = xmlOut + "<item>";
                 xmlOut = xmlOut + "<name>MSINFO</name>";
-                xmlOut = xmlOut + "<value>Failed to create in " + processExitCode + " " + ErrorMessage + "</value>";
+                xmlOut = xmlOut + "<value>Failed to create in " + processExitCode + " " + SecurityElement.Escape(ErrorMessage) + "</value>";
                 xmlOut = xmlOut + "</item>";
             }
             return xmlOut;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Management;
 using System.Reflection;
+using System.Security;
 using System.Xml;
 using Microsoft.Win32;
 using System.Windows.Forms;
@@ -88,7 +89,7 @@ namespace Troubleshooter
                 try
                 {
                     wmixmlResult += "<item>";
-                    wmixmlResult += "<key>" + key + "</key>";
+                    wmixmlResult += "<key>" + SecurityElement.Escape(key) + "</key>";
                     wmixmlResult += "<values>";
 
                     ManagementScope scope = new ManagementScope();
@@ -113,11 +114,11 @@ namespace Troubleshooter
                         wmixmlResult += "<value>";
                         for (l = 0; l < i; l++)
                         {
-                            wmixmlResult += "<property><propname>" + propList[l] + "</propname>";
+                            wmixmlResult += "<property><propname>" + SecurityElement.Escape(propList[l].ToString()) + "</propname>";
                             if (r[propList[l].ToString()] != null)
                             {
                                 string value = r[propList[l].ToString()].ToString();
-                                wmixmlResult += "<propvalue>" + value + "</propvalue>";
+                                wmixmlResult += "<propvalue>" + SecurityElement.Escape(value) + "</propvalue>";
                             }
                             else
                             {
@@ -132,7 +133,7 @@ namespace Troubleshooter
                       }
                       catch (Exception resex)
                       {
-                        wmixmlResult += "<propvalue>" + resex.ToString() + "</propvalue></property></value>";
+                        wmixmlResult += "<propvalue>" + SecurityElement.Escape(resex.ToString()) + "</propvalue></property></value>";
                       }
                     }
                     wmixmlResult += "</values>";
@@ -161,7 +162,7 @@ namespace Troubleshooter
             }
             String[] keyNames = rk.GetSubKeyNames();
             result += "<subKey>";
-            result += "<subKeyName>" + rk.Name + "</subKeyName>";
+            result += "<subKeyName>" + SecurityElement.Escape(rk.Name) + "</subKeyName>";
             if (keyNames.Length > 0)
             {
                 for (i = 0; i < keyNames.Length; i++)
@@ -176,13 +177,13 @@ namespace Troubleshooter
             for (i = 0; i < valueNames.Length; i++)
             {
                 result += "<object>";
-                result += "<name>" + valueNames[i] + "</name>";
+                result += "<name>" + SecurityElement.Escape(valueNames[i]) + "</name>";
                 string value = "No Value";
                 if (rk.GetValue(valueNames[i]) != null)
                 {
                     value = rk.GetValue(valueNames[i]).ToString();
                 }
-                result += "<value>" + value + "</value>";
+                result += "<value>" + SecurityElement.Escape(value) + "</value>";
                 result += "</object>";
             }
             result += "</subKey>";
@@ -260,8 +261,8 @@ namespace Troubleshooter
                                     String updName = rk2.GetValue("Description", "").ToString();
                                     String updValue = rk2.GetValue("InstalledDate", "").ToString();
                                     xmlResult += "<item>";
-                                    xmlResult += "<description>" + updName + "</description>";
-                                    xmlResult += "<installedDate>" + updValue + "</installedDate>";
+                                    xmlResult += "<description>" + SecurityElement.Escape(updName) + "</description>";
+                                    xmlResult += "<installedDate>" + SecurityElement.Escape(updValue) + "</installedDate>";
                                     xmlResult += "</item>";
                                 }
                             }
@@ -297,17 +298,17 @@ namespace Troubleshooter
                         {
                             string value = rk.GetValue(ifValue).ToString();
                             xmlResult += "<item>";
-                            xmlResult += "<key>" + key + "</key>";
-                            xmlResult += "<object>" + ifValue + "</object>";
-                            xmlResult += "<value>" + value + "</value>";
+                            xmlResult += "<key>" + SecurityElement.Escape(key) + "</key>";
+                            xmlResult += "<object>" + SecurityElement.Escape(ifValue) + "</object>";
+                            xmlResult += "<value>" + SecurityElement.Escape(value) + "</value>";
                             xmlResult += "</item>";
                         }
                     }
                     catch (Exception)
                     {
                         xmlResult += "<item>";
-                        xmlResult += "<key>" + key + "</key>";
-                        xmlResult += "<object>" + ifValue + "</object>";
+                        xmlResult += "<key>" + SecurityElement.Escape(key) + "</key>";
+                        xmlResult += "<object>" + SecurityElement.Escape(ifValue) + "</object>";
                         xmlResult += "<value>Registry lookup failed</value>";
                         xmlResult += "</item>";
                     }
@@ -331,7 +332,7 @@ namespace Troubleshooter
                     try
                     {
                         xmlResult += "<item>";
-                        xmlResult += "<displayName>" + displayName + "</displayName>";
+                        xmlResult += "<displayName>" + SecurityElement.Escape(displayName) + "</displayName>";
                         if (fkey == "HKEY_LOCAL_MACHINE")
                         {
                             using (RegistryKey rk = Registry.LocalMachine.OpenSubKey(key))
@@ -373,7 +374,7 @@ namespace Troubleshooter
                     }
                     catch (Exception)
                     {
-                        xmlResult += "<subKey> <subKeyName>" + fkey + "</subKeyName>";
+                        xmlResult += "<subKey> <subKeyName>" + SecurityElement.Escape(fkey) + "</subKeyName>";
                         xmlResult += "<object><name>search</name><value>failed</value></object>";
                         xmlResult += "</subKey>";
                         xmlResult += "</item>";
@@ -399,15 +400,15 @@ namespace Troubleshooter
 
                         String value = pinf.GetValue(null, null).ToString();
                         xmlResult += "<item>";
-                        xmlResult += "<key>" + key + "</key>";
-                        xmlResult += "<value>" + value + "</value>";
+                        xmlResult += "<key>" + SecurityElement.Escape(key) + "</key>";
+                        xmlResult += "<value>" + SecurityElement.Escape(value) + "</value>";
                         xmlResult += "</item>";
                         nextReady(ref txb);
                     }
                     catch (Exception)
                     {
                         xmlResult += "<item>";
-                        xmlResult += "<key>" + key + "</key>";
+                        xmlResult += "<key>" + SecurityElement.Escape(key) + "</key>";
                         xmlResult += "<value>SystemInfo lookup failed</value>";
                         xmlResult += "</item>";
                     }
@@ -429,15 +430,15 @@ namespace Troubleshooter
                     {
                         string value = Environment.GetEnvironmentVariable(key).ToString();
                         xmlResult += "<item>";
-                        xmlResult += "<key>" + key + "</key>";
-                        xmlResult += "<value>" + value + "</value>";
+                        xmlResult += "<key>" + SecurityElement.Escape(key) + "</key>";
+                        xmlResult += "<value>" + SecurityElement.Escape(value) + "</value>";
                         xmlResult += "</item>";
                         nextReady(ref txb);
                     }
                     catch (Exception)
                     {
                         xmlResult += "<item>";
-                        xmlResult += "<key>" + key + "</key>";
+                        xmlResult += "<key>" + SecurityElement.Escape(key) + "</key>";
                         xmlResult += "<value>Environment lookup failed</value>";
                         xmlResult += "</item>";
                     }
@@ -508,7 +509,7 @@ namespace Troubleshooter
                     }
                     else
                     {
-                        outputStr = "<subItem>" + result + "</subItem>";
+                        outputStr = "<subItem>" + SecurityElement.Escape(result) + "</subItem>";
                         outputStr = outputStr.Replace(":n", ":None");
                         outputStr = outputStr.Replace(":r", ":Read");
                         outputStr = outputStr.Replace(":w", ":Write");
@@ -533,7 +534,7 @@ namespace Troubleshooter
                         outputStr = outputStr.Replace("<subItem> </subItem>", "");
                     }
 
-                    xmlResult = xmlResult + "<item><path>" + path + "</path>" + outputStr + "</item>";
+                    xmlResult = xmlResult + "<item><path>" + SecurityElement.Escape(path) + "</path>" + outputStr + "</item>";
                 }
             }
             xmlResult += "</ACL>";
@@ -597,7 +598,7 @@ namespace Troubleshooter
                         }
 
                         xmlResult += "<item>";
-                        xmlResult += "<key>(" + caption + " , " + description + " , " + installDate + " , " + name + " , " + status + ")</key>";
+                        xmlResult += "<key>" + SecurityElement.Escape("(" + caption + " , " + description + " , " + installDate + " , " + name + " , " + status + ")") + "</key>";
 
                         xmlResult += "<values>";
                         ManagementScope scope = new ManagementScope();
@@ -650,12 +651,12 @@ namespace Troubleshooter
                                 {
                                     val += "Status: )";
                                 }
-                                xmlResult += "<value>" + val + "</value>";
+                                xmlResult += "<value>" + SecurityElement.Escape(val) + "</value>";
                                 resultCount++;
                             }
                             catch (Exception ex)
                             {
-                                xmlResult += "<value>" + ex.ToString() + "</value>";
+                                xmlResult += "<value>" + SecurityElement.Escape(ex.ToString()) + "</value>";
                             }
                         }
                         xmlResult += "</values>";
@@ -674,7 +675,6 @@ namespace Troubleshooter
 
             xmlResult += "</COMObjectSearch>";
             xmlResult += "</systemInfo>";
-            xmlResult = xmlResult.Replace("&", "&amp;");
             try
             {
                 StreamWriter sw = File.CreateText(productRootPath + "\\" + supportFolder + "//simoduleresults.xml");

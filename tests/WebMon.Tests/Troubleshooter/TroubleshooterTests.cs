@@ -32,7 +32,7 @@ namespace WebMon.Tests.Troubleshooter
         {
             using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\LANDETRO\WebMonitor"))
             {
-                key.SetValue("Version", "11.0");
+                key.SetValue("Version", "11.0 <SR1>");
             }
             var progressBar = new ProgressBar();
             var textBox = new TextBox();
@@ -45,7 +45,7 @@ namespace WebMon.Tests.Troubleshooter
             Assert.Contains("(Ready)", textBox.Text);
             var results = new XmlDocument();
             results.Load(Path.Combine(m_productRoot, "support", "simoduleresults.xml"));
-            Assert.Equal("11.0", results.SelectSingleNode("//registry/item/value").InnerText);
+            Assert.Equal("11.0 <SR1>", results.SelectSingleNode("//registry/item/value").InnerText);
             Assert.Equal(Environment.GetEnvironmentVariable("PATH"), results.SelectSingleNode("//environmentClass/item/value").InnerText);
             Assert.Equal(SystemInformation.ComputerName, results.SelectSingleNode("//systemInformationClass/item/value").InnerText);
             Assert.NotNull(results.SelectSingleNode("//wmi/item"));
@@ -64,8 +64,9 @@ namespace WebMon.Tests.Troubleshooter
             Assert.Contains("Copying important config files  (ready)", textBox.Text);
             Assert.True(File.Exists(Path.Combine(m_productRoot, "support", "settings", "ProxyConfig.xml")));
             Assert.True(File.Exists(Path.Combine(m_productRoot, "support", "debug", "Proxy.csv")));
-            // Read as text: the failed msinfo32 start leaves its exception text unescaped in the file.
+            // The failed msinfo32 start's exception text (with <...> in its stack trace) is escaped, so the file loads.
             string results = File.ReadAllText(Path.Combine(m_productRoot, "support", "pimoduleresults.xml"));
+            new XmlDocument().LoadXml(results);
             Assert.Contains("<item><name>Product</name><value>WebMonitor</value></item>", results);
             Assert.Contains("<settingsFiles><file>" + Path.Combine(m_productRoot, "Data", "ProxyConfig.xml") + " Copied </file></settingsFiles>", results);
         }
