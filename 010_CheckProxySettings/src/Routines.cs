@@ -346,7 +346,7 @@ namespace CheckProxySettings
                 {
                     server.Close();
                 }
-                return ex.Message;
+                return result.ToString() + ex.Message;
             }
             
             return result.ToString();

@@ -81,6 +81,28 @@ namespace WebMon.Tests.ProxySettings
         }
 
         [Fact]
+        public void WpadCheckKeepsTheDnsPartWhenTheDhcpPortIsTaken()
+        {
+            using (var taken = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+            {
+                taken.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
+                taken.Bind(new IPEndPoint(IPAddress.Any, 0));
+                CheckWPADServices.WpadHostName = "localhost";
+                CheckWPADServices.DhcpServerEndPoint = new IPEndPoint(IPAddress.Loopback, 9);
+                CheckWPADServices.DhcpClientPort = ((IPEndPoint)taken.LocalEndPoint).Port;
+
+                string report = CheckWPADServices.GetWPADService();
+
+                if (report != "") // "" when no IPv4 interface has a MAC address
+                {
+                    const string headers = "Remote hosts having WPAD settings on DNS:\nRemote hosts having WPAD settings on DHCP (option 252):\n";
+                    Assert.StartsWith(headers, report);
+                    Assert.True(report.Length > headers.Length, report); // followed by the bind error
+                }
+            }
+        }
+
+        [Fact]
         public void WpadUrlIsReadFromOfferOptionsOnly()
         {
             Assert.Equal("http://10.0.0.1/wpad.dat", WpadProbe.UrlFromOffer(Offer("http://10.0.0.1/wpad.dat")));
