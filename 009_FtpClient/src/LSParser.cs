@@ -64,7 +64,7 @@ namespace FtpClient
                 }                
 
                 data.Date = DateTime.ParseExact(parts[0], "MM-dd-yy", CultureInfo.InvariantCulture).ToString("MMM dd yyyy");
-                data.Time = DateTime.Parse(parts[1]).ToString("HH:mm");
+                data.Time = DateTime.Parse(parts[1], CultureInfo.InvariantCulture).ToString("HH:mm");
                 //rest is file name
                 data.Name = GetNameFromLine(lsLine, parts, 3);
                 ExtractTypeAndEsc(ref data);
