@@ -115,7 +115,7 @@ namespace WMCfgUpgradeTool
                         break;
                     case "/destinationpath":
                         if (argval != null)
-                            AppendPath(argval);
+                            DestPath = AppendPath(argval);
                         break;
                 }
             }

@@ -115,12 +115,14 @@ namespace WebMon.Tests.UpgradeTool
             return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", "..", "..", "005_WMCfgUpgradeTool", "bin", configuration, "net48", "WMCfgUpgradeTool.exe"));
         }
 
-        [Fact]
-        public void FreshInstallStartedAsExeGetsTablesDefaultsAndVersionRows()
+        [Theory]
+        [InlineData("/sourcepath=")]
+        [InlineData("/destinationpath=")]
+        public void FreshInstallStartedAsExeGetsTablesDefaultsAndVersionRows(string pathArgument)
         {
             var root = NewInstall("CREATE TABLE Config (Item TEXT, Value TEXT)");
 
-            RunExe("/sourcepath=" + root, "/version=11.0", "/build=1100");
+            RunExe(pathArgument + root, "/version=11.0", "/build=1100");
 
             Assert.Equal("20130131", Config(root, "DB_Version"));
             Assert.Equal("11.0", Config(root, "Version"));
